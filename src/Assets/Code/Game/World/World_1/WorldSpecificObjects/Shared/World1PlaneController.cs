@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class World1PlaneController : MonoBehaviour
+{
+    [SerializeField]
+    private Animator planeAnimator;
+
+    void Awake()
+    {
+        planeAnimator.SetBool("planeAnimation", true);
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class Names
+{
+    public class Buttons
+    {
+        public const string UPGRADE = "UPGRADE";
+        public const string BUY = "BUY";
+    }
+
+    public class Scenes
+    {
+        public const string GDPR_SCENE = "GDPR";
+        public const string GAME_SCENE = "GameScene";
+        public const string DIRECTOR_SCENE = "DirectorScene";
+        public const string LIGHTS_SCENE = "LightsScene";
+    }
+    
+    public class DBSuffix
+    {
+        public static string GetWorldDBSuffix(int worldID)
+        {
+            string s = "_World" + (worldID);
+            return s;
+        }
+
+        public static string GetEconomyExperimentVariantDBSuffix(int economyVariant = 1, bool dbInit = false)
+        {
+            if (dbInit == false)
+            {
+                string s = "_v1";
+                return s;
+            }
+            else
+            {
+                string s = "_v" + economyVariant;
+                return s;
+            }
+        }
+    }
+}

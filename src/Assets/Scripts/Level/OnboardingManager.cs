@@ -1,0 +1,6 @@
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+public class OnboardingManager : Singleton<OnboardingManager>
+{
+}

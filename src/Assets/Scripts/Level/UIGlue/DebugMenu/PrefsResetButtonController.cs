@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PrefsResetButtonController : MonoBehaviour
+{
+    public void OnClick()
+    {
+        DebugMethods.RemovePrefs();
+    }
+}

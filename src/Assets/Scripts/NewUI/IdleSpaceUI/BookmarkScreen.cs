@@ -1,0 +1,9 @@
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+namespace IdleSpaceUI
+{
+    public class BookmarkScreen : BookmarkTypeDependent
+    {
+    }
+}

@@ -1,0 +1,37 @@
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+public class UIResetPopupManager : MonoBehaviour
+{
+    [SerializeField, Required] private UIResetPopupVisualManager visualManager;
+
+    public void Init()
+    {
+        visualManager.Init();
+    }
+
+    public void Show()
+    {
+        visualManager.Show();
+    }
+
+    public void OnCloseButton()
+    {
+        Hide();
+    }
+
+    public void OnResetButton()
+    {
+        Singleton<ScreenFader>.Instance.FadeInOut(fadeInDuration: 0.3f, fadeOutDuration: 0.3f, fadeColor: Color.white, blackDuration: 0.1f, onHalfFade: () => { Singleton<IdleCoreManager>.Instance.UIWriter.TryResetWorld(); });
+
+        Singleton<SoundManager>.Instance.PlaySound(SoundType.Reset);
+
+        Hide();
+    }
+
+    private void Hide()
+    {
+        visualManager.Hide();
+        PopupManager.Instance.IsAnyPopUpActive = false;
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+public class ScreenUpgradeGA : MonoBehaviour
+{
+    [SerializeField] private ScreenUpgradeTypeGA type;
+    [SerializeField, Required] private Camera cam;
+
+    public Camera Camera => cam;
+
+    [Obsolete("Use this method only for initializing!")]
+    public void Refresh()
+    {
+        cam = transform.GetComponentInChildren<Camera>();
+        string newName = transform.name;
+	    newName = newName.Replace("GoldenAge", string.Empty);
+        type = (ScreenUpgradeTypeGA)Enum.Parse(typeof(ScreenUpgradeTypeGA), newName);
+    }
+}

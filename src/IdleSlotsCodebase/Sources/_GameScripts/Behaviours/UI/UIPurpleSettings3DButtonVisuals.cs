@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class UIPurpleSettings3DButtonVisuals : UI3DButtonVisuals
+{
+    protected override GlobalMaterialType GetActiveButtonMaterialType()
+    {
+        return GlobalMaterialType.BlueSettingsButton;
+    }
+
+    protected override GlobalMaterialType GetClickedButtonMaterialType()
+    {
+        return GlobalMaterialType.BlueSettingsButton;
+    }
+
+    protected override GlobalMaterialType GetDisabledButtonMaterialType()
+    {
+        return GlobalMaterialType.BlueSettingsButton;
+    }
+
+    protected override TextWithShadowColorMethods GetTextWithShadowColorMethods()
+    {
+        return new TextWithShadowColorMethods(
+            x => Color.white,
+            x => Color.white,
+            x => DBs.UIThemeDB.Generals.SettingsButtonsTextShadowColor,
+            x => DBs.UIThemeDB.Generals.SettingsButtonsTextShadowColor);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PlayerDataKeyValidator
+{
+    public bool IsValid(string key)
+    {
+        return key.Length > 3;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace FenleZa {
+    public class ExperimentManager : Singleton<ExperimentManager> {
+        
+    }
+}

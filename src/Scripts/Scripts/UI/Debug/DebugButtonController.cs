@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DebugButtonController : MonoBehaviour
+{
+	[SerializeField]
+	GameObject body;
+
+	void Update()
+	{
+	}
+}
