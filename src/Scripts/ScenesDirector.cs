@@ -52,6 +52,7 @@ public class ScenesDirector : MonoBehaviour
 	//////////////////
 	public void OpenFirstScene()
 	{
+		OpenMainScene();
 	}
 
 	private void OpenMainScene()

@@ -1,0 +1,7 @@
+using System.Collections;
+
+// Work SceneLoader runs as a coroutine around a scene load.
+public interface ISceneCor
+{
+	IEnumerator Worker();
+}

@@ -1,0 +1,5 @@
+// The scenes SceneLoader opens by name; each name is the scene's name.
+public enum SceneNames
+{
+	GameplayScene
+}

@@ -1,0 +1,92 @@
+// Stand-in for what a Unity scene file holds beyond its root objects: every null serialized field of a
+// Unity object type on a component of the scene is filled. A GameObject or Transform becomes a new child
+// named after the field; a component type gets a new child carrying it, except that a game MonoBehaviour
+// already in the scene is reused (one manager per type); a ScriptableObject is the Resources asset of
+// its type name, or an empty one; art (sprites, materials, clips, ...) is a blank placeholder.
+// [Serializable] class fields are created and filled the same way; lists and arrays stay empty.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    internal static class SceneFiller
+    {
+        public static void Fill(SceneData scene)
+        {
+            var queue = new Queue<Component>(scene.roots.SelectMany(r => Player.Tree(r, true)).SelectMany(g => g.m_components));
+            while (queue.Count > 0)
+            {
+                var c = queue.Dequeue();
+                if (!(c is Transform))
+                    FillObject(c, c.gameObject, queue, 0);
+            }
+        }
+
+        private static void FillObject(object target, GameObject owner, Queue<Component> queue, int depth)
+        {
+            foreach (var f in Serialization.SerializedFields(target.GetType()))
+            {
+                if (f.IsDefined(typeof(HideInInspector), false))
+                    continue;
+                Type t = f.FieldType;
+                object value = f.GetValue(target);
+                if (typeof(Object).IsAssignableFrom(t))
+                {
+                    if (ReferenceEquals(value, null))
+                        f.SetValue(target, Make(t, f.Name, owner, queue));
+                }
+                else if (t.IsArray || Serialization.IsList(t))
+                {
+                    if (value == null)
+                        f.SetValue(target, t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : (IList)Activator.CreateInstance(t));
+                }
+                else if (Serialization.IsSerializableClass(t) && !t.IsValueType && depth < 7)
+                {
+                    if (value == null)
+                        f.SetValue(target, value = Activator.CreateInstance(t, true));
+                    FillObject(value, owner, queue, depth + 1);
+                }
+            }
+        }
+
+        private static Object Make(Type t, string name, GameObject owner, Queue<Component> queue)
+        {
+            if (t.IsAbstract || t.IsInterface || t == typeof(Object) || t == typeof(Component) || t == typeof(MonoBehaviour))
+                return null;
+            if (t == typeof(GameObject))
+                return Child(name, owner);
+            if (typeof(Component).IsAssignableFrom(t))
+            {
+                if (t.Assembly != typeof(Object).Assembly)
+                {
+                    var existing = Player.AllGameObjects().SelectMany(g => g.m_components).Where(t.IsInstanceOfType)
+                        .OrderBy(c => c.GetType() == t ? 0 : 1).FirstOrDefault();
+                    if (existing != null)
+                        return existing;
+                }
+                var child = Child(name, owner);
+                if (t == typeof(Transform))
+                    return child.transform;
+                var component = child.AddComponent(t);
+                foreach (var c in child.m_components)
+                    queue.Enqueue(c);
+                return component;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(t))
+                return Resources.LoadByTypeName(t) ?? ScriptableObject.CreateInstance(t);
+            var placeholder = (Object)Activator.CreateInstance(t, true);
+            placeholder.name = name;
+            return placeholder;
+        }
+
+        private static GameObject Child(string name, GameObject owner)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(owner.transform, false);
+            return child;
+        }
+    }
+}
