@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 static class Commands
@@ -27,9 +28,9 @@ static class Commands
                 default: Console.WriteLine("unknown command: " + words[0]); return 0;
             }
         }
-        catch (Exception e) when (!(e is TargetInvocationException))
+        catch (Exception e)
         {
-            Console.WriteLine("error: " + e.Message);
+            Console.WriteLine("error: " + (e.InnerException ?? e).Message);
             return 0;
         }
     }
@@ -64,12 +65,20 @@ static class Commands
         return match ?? throw new ArgumentException("no object " + path);
     }
 
+    // A press as the event system delivers it: pointer down, up and click to the handlers on the object.
     private static void Click(string path)
     {
         var go = Find(path);
-        var button = go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == "Button") ?? throw new ArgumentException("no Button on " + path);
-        var onClick = button.GetType().GetProperty("onClick").GetValue(button);
-        onClick.GetType().GetMethod("Invoke", Type.EmptyTypes).Invoke(onClick, null);
+        var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+        var clickHandlers = go.GetComponents<IPointerClickHandler>();
+        if (clickHandlers.Length == 0)
+            throw new ArgumentException("nothing to click on " + path);
+        foreach (var h in go.GetComponents<IPointerDownHandler>())
+            h.OnPointerDown(data);
+        foreach (var h in go.GetComponents<IPointerUpHandler>())
+            h.OnPointerUp(data);
+        foreach (var h in clickHandlers)
+            h.OnPointerClick(data);
     }
 
     private static void CallMethod(string path, string methodName, string[] args)

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Application, Screen, SystemInfo and Input: a Linux player (not the editor)
-// whose data folder is set by the start; no screen input reaches it.
+// Stand-in for UnityEngine.Application, Screen and SystemInfo: a Linux player (not the editor)
+// whose data folder is set by the start.
 using System;
 
 namespace UnityEngine

@@ -298,7 +298,7 @@ namespace UnityEngine
             {
                 var copy = (Object)Activator.CreateInstance(original.GetType(), true);
                 map[original] = copy;
-                Serialization.CopyFields(original, copy, map);
+                Serializer.CopyFields(original, copy, map);
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -312,7 +312,7 @@ namespace UnityEngine
                     clone.transform.SetParent(parent, worldPositionStays);
                 foreach (var pair in map.ToArray())
                     if (pair.Key is Component && !(pair.Key is Transform))
-                        Serialization.CopyFields(pair.Key, pair.Value, map);
+                        Serializer.CopyFields(pair.Key, pair.Value, map);
             }
             finally
             {

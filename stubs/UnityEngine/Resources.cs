@@ -27,7 +27,7 @@ namespace UnityEngine
             var so = (ScriptableObject)Activator.CreateInstance(systemTypeInstance, true);
             so.name = Path.GetFileName(path);
             using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
-                Serialization.FromJson(so, doc.RootElement);
+                Serializer.FromJson(so, doc.RootElement);
             s_loaded[path] = so;
             Player.Send(so, "Awake");
             Player.Send(so, "OnEnable");

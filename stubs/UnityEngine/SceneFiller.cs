@@ -27,7 +27,7 @@ namespace UnityEngine
 
         private static void FillObject(object target, GameObject owner, Queue<Component> queue, int depth)
         {
-            foreach (var f in Serialization.SerializedFields(target.GetType()))
+            foreach (var f in Serializer.SerializedFields(target.GetType()))
             {
                 if (f.IsDefined(typeof(HideInInspector), false))
                     continue;
@@ -38,12 +38,12 @@ namespace UnityEngine
                     if (ReferenceEquals(value, null))
                         f.SetValue(target, Make(t, f.Name, owner, queue));
                 }
-                else if (t.IsArray || Serialization.IsList(t))
+                else if (t.IsArray || Serializer.IsList(t))
                 {
                     if (value == null)
                         f.SetValue(target, t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : (IList)Activator.CreateInstance(t));
                 }
-                else if (Serialization.IsSerializableClass(t) && !t.IsValueType && depth < 7)
+                else if (Serializer.IsSerializableClass(t) && !t.IsValueType && depth < 7)
                 {
                     if (value == null)
                         f.SetValue(target, value = Activator.CreateInstance(t, true));

@@ -11,7 +11,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    internal static class Serialization
+    internal static class Serializer
     {
         private static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
 

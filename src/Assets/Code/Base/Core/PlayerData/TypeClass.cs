@@ -1,0 +1,7 @@
+// How a value is stored in the player data document.
+public enum TypeClass
+{
+    Primitive,
+    PlayerDataSerializable,
+    JSONArray
+}

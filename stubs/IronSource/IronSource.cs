@@ -1,0 +1,65 @@
+// Stand-in for the ironSource SDK's rewarded video: always ready; showing it completes and rewards at once (Opened, Rewarded, Closed).
+using System;
+
+public class IronSource
+{
+    public static IronSource Agent { get; } = new IronSource();
+
+    private IronSource() { }
+
+    public bool isRewardedVideoAvailable() { return true; }
+
+    public void showRewardedVideo()
+    {
+        IronSourceEvents.RaiseRewardedVideoShown(new IronSourcePlacement("DefaultRewardedVideo", "Virtual Item", 1));
+    }
+}
+
+public static class IronSourceEvents
+{
+    public static event Action onRewardedVideoAdOpenedEvent;
+    public static event Action onRewardedVideoAdClosedEvent;
+    public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
+
+    // A video is always available and always shows, so these are never raised and keep no handler.
+    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent { add { } remove { } }
+    public static event Action<bool> onRewardedVideoAvailabilityChangedEvent { add { } remove { } }
+
+    internal static void RaiseRewardedVideoShown(IronSourcePlacement placement)
+    {
+        onRewardedVideoAdOpenedEvent?.Invoke();
+        onRewardedVideoAdRewardedEvent?.Invoke(placement);
+        onRewardedVideoAdClosedEvent?.Invoke();
+    }
+}
+
+public class IronSourcePlacement
+{
+    private readonly string m_placementName, m_rewardName;
+    private readonly int m_rewardAmount;
+
+    public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
+    {
+        m_placementName = placementName;
+        m_rewardName = rewardName;
+        m_rewardAmount = rewardAmount;
+    }
+
+    public override string ToString() { return m_placementName + " : " + m_rewardName + " : " + m_rewardAmount; }
+}
+
+public class IronSourceError
+{
+    private readonly int m_code;
+    private readonly string m_description;
+
+    public IronSourceError(int errorCode, string errorDescription)
+    {
+        m_code = errorCode;
+        m_description = errorDescription;
+    }
+
+    public int getCode() { return m_code; }
+    public int getErrorCode() { return m_code; }
+    public string getDescription() { return m_description; }
+}
