@@ -627,4 +627,74 @@ public static class CommonExtensions
 
 		return visibleCount;
 	}
+
+	public static Vector3 ChangeX(this Vector3 v, float x)
+	{
+		return new Vector3(x, v.y, v.z);
+	}
+
+	public static Vector3 ChangeY(this Vector3 v, float y)
+	{
+		return new Vector3(v.x, y, v.z);
+	}
+
+	public static Vector3 ChangeZ(this Vector3 v, float z)
+	{
+		return new Vector3(v.x, v.y, z);
+	}
+
+	public static Vector3 AddX(this Vector3 v, float x)
+	{
+		return new Vector3(v.x + x, v.y, v.z);
+	}
+
+	public static Vector3 AddY(this Vector3 v, float y)
+	{
+		return new Vector3(v.x, v.y + y, v.z);
+	}
+
+	public static Vector3 AddZ(this Vector3 v, float z)
+	{
+		return new Vector3(v.x, v.y, v.z + z);
+	}
+
+	public static Vector3 MultiplyX(this Vector3 v, float x)
+	{
+		return new Vector3(v.x * x, v.y, v.z);
+	}
+
+	public static Vector3 MultiplyY(this Vector3 v, float y)
+	{
+		return new Vector3(v.x, v.y * y, v.z);
+	}
+
+	public static Vector3 Multiply(this Vector3 v, Vector3 by)
+	{
+		return new Vector3(v.x * by.x, v.y * by.y, v.z * by.z);
+	}
+
+	public static Vector2 ChangeX(this Vector2 v, float x)
+	{
+		return new Vector2(x, v.y);
+	}
+
+	public static Vector2 ChangeY(this Vector2 v, float y)
+	{
+		return new Vector2(v.x, y);
+	}
+
+	public static Vector2 Multiply(this Vector2 v, Vector3 by)
+	{
+		return new Vector2(v.x * by.x, v.y * by.y);
+	}
+
+	public static DateTime ReadIndependentDate(this string date)
+	{
+		return CommonMethods.ReadIndependentDate(date);
+	}
+
+	public static string ToUpperCamelCase(this string input)
+	{
+		return CommonMethods.ToUpperCamelCase(input);
+	}
 }

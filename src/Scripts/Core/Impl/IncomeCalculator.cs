@@ -70,7 +70,7 @@ namespace IdleCore
                 }
             }
             int currentWorldID = CachedPlayerData.WorldID;
-            BuildingsEconomyDatabase buildingsEconomyDatabase = DBs.BuildingsEconomyDB(currentWorldID, 1, false);
+            BuildingsEconomyDB buildingsEconomyDatabase = DBs.BuildingsEconomyDB(currentWorldID, 1, false);
             foreach (BuildingInfo buildingInfo in buildingsEconomyDatabase.Buildings) {
                 int currentBuildingLevel = CachedPlayerData.GetBuildingLevel(buildingInfo.BuildingID);
                 if (currentBuildingLevel <= 0) {
@@ -121,7 +121,7 @@ namespace IdleCore
             Cash totalBuildingsIncome = (Cash)0;
 
             int currentWorldID = CachedPlayerData.WorldID;
-            BuildingsEconomyDatabase buildingsEconomyDatabase = DBs.BuildingsEconomyDB(currentWorldID, 1, false);
+            BuildingsEconomyDB buildingsEconomyDatabase = DBs.BuildingsEconomyDB(currentWorldID, 1, false);
             foreach (BuildingInfo buildingInfo in buildingsEconomyDatabase.Buildings) {
                 int level = CachedPlayerData.GetBuildingLevel(buildingInfo.BuildingID);
                 if (level <= 0) {

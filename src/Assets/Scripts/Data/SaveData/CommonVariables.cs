@@ -269,7 +269,7 @@ public class CommonVariables : PlayerDataSerializable
         set
         {
             speedUpBonusActive.p_value = Convert.ToInt32(value);
-            OnDataChanged(KEY_SPEED_UP_BONUS_ACTIVE, speedUpBonusActive);
+            OnDataChanged(KEY_SPEED_UP_BONUS_ACTIVE, SpeedUpBonusActive);
         }
     }
 
@@ -279,7 +279,7 @@ public class CommonVariables : PlayerDataSerializable
         set
         {
             fortuneWheelBonusActive.p_value = Convert.ToInt32(value);
-            OnDataChanged(KEY_FORTUNE_WHEEL_BONUS_ACTIVE, fortuneWheelBonusActive);
+            OnDataChanged(KEY_FORTUNE_WHEEL_BONUS_ACTIVE, FortuneWheelBonusActive);
         }
     }
 

@@ -17,7 +17,7 @@ public class TemporaryBoostData : PlayerDataSerializable
 
     public TemporaryBoostData(int i)
     {
-        id.p_value = i;
+        ID = i;
     }
 
     public TemporaryBoostData(JSONNode node, string key) : base(node, key)

@@ -67,7 +67,7 @@ public class UpgradeProgressData : PlayerDataSerializable
     {
         targetID.p_value = 0;
         upgradeLevel.p_value = 0;
-        upgradeType.p_value = (int)IdleCore.UpgradeType.Clicks;
+        upgradeType.p_value = (int)IdleCore.UpgradeType.None;
     }
 
     protected override void GetDataToCloud()

@@ -405,12 +405,12 @@ public class DeviceData
 
     public static IdleSpaceUI.BookmarkType CurrentBookmark
     {
-        get => (IdleSpaceUI.BookmarkType)PlayerPrefs.GetInt(LAST_OPENED_BOOKMARK_KEY, (int)IdleSpaceUI.BookmarkType.BUILDING);
+        get => (IdleSpaceUI.BookmarkType)PlayerPrefs.GetInt(LAST_OPENED_BOOKMARK_KEY, (int)IdleSpaceUI.BookmarkType.Buildings);
         set => PlayerPrefs.SetInt(LAST_OPENED_BOOKMARK_KEY, (int)value);
     }
     public static MultiBuyMultiplier CurrentMultiBuyMultiplier
     {
-        get => (MultiBuyMultiplier)PlayerPrefs.GetInt(CURRENT_MULTI_BUY_MULTIPLIER_KEY, (int)MultiBuyMultiplier._1x);
+        get => (MultiBuyMultiplier)PlayerPrefs.GetInt(CURRENT_MULTI_BUY_MULTIPLIER_KEY, (int)MultiBuyMultiplier.X1);
         set => PlayerPrefs.SetInt(CURRENT_MULTI_BUY_MULTIPLIER_KEY, (int)value);
     }
 

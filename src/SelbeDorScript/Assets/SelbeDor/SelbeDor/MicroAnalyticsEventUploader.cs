@@ -32,7 +32,7 @@ namespace CA.MicroAnalytics
             this.microAnalytics = microAnalytics;
             analyticsUrl = RV.RV.MicroAnalyticsURL;
 
-            if (!PlatformRecognition.IsEditor && !IsAndroid4x)
+            if (!PlatformRecognition.IsEditor && !IsAndroid4x && (PlatformRecognition.IsAndroidDevice || PlatformRecognition.IsAppleDevice))
             {
                 if (PlatformRecognition.IsAndroidDevice)
                     microAdapter = new MicroProxyAndroid();
@@ -72,7 +72,7 @@ namespace CA.MicroAnalytics
 
         public void Upload(EventsPack eventsPack, bool willSendInBG = false)
         {
-            if (PlatformRecognition.IsEditor || IsAndroid4x)
+            if (!initiliazed)
             {
                 StartCoroutine(UploadMicroAnalyticsPack(eventsPack));
             }

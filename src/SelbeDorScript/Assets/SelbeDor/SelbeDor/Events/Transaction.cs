@@ -1,5 +1,5 @@
 using CA;
-using DBs;
+using static DBs;
 using System.Collections.Generic;
 
 namespace SelbeDor
@@ -14,7 +14,7 @@ namespace SelbeDor
                 {
                     var parameters = new Dictionary<string, object>() {
                     {"product", product},
-                    {"price", InAppDB.GetInAppInfo(product).Price}
+                    {"price", DBs.InAppDB.GetInAppInfo(product).Price}
                     };
                     Analytics.LogEvent(CategoryName, ActionName, LabelName, parameters);
                 }
@@ -25,7 +25,7 @@ namespace SelbeDor
                 {
                     var parameters = new Dictionary<string, object>() {
                     {"product", product},
-                    {"price", InAppDB.GetInAppInfo(product).Price}
+                    {"price", DBs.InAppDB.GetInAppInfo(product).Price}
                     };
                     Analytics.LogEvent(CategoryName, ActionName, LabelName, parameters);
                 }
@@ -36,7 +36,7 @@ namespace SelbeDor
                 {
                     var parameters = new Dictionary<string, object>() {
                     {"product", product},
-                    {"price", InAppDB.GetInAppInfo(product).Price},
+                    {"price", DBs.InAppDB.GetInAppInfo(product).Price},
                     { "purchaseDate", purchaseDate },
                     { "token", token }
                     };
@@ -67,7 +67,7 @@ namespace SelbeDor
                 {
                     var parameters = new Dictionary<string, object>() {
                     {"product", product},
-                    {"price", InAppDB.GetInAppInfo(product).Price}
+                    {"price", DBs.InAppDB.GetInAppInfo(product).Price}
                     };
                     Analytics.LogEvent(CategoryName, ActionName, parameters);
                 }
@@ -103,9 +103,9 @@ namespace SelbeDor
                 {
                     var parameters = new Dictionary<string, object>() {
                         {"product", product},
-                        {"price", InAppDB.GetInAppInfo(product).Price}
+                        {"price", DBs.InAppDB.GetInAppInfo(product).Price}
                     };
-                    Analytics.LogTransaction(CategoryName, ActionName, LabelName, (float)InAppDB.GetInAppInfo(product).Price, parameters, CA.CA.LogTransactionType.InapBought);
+                    Analytics.LogTransaction(CategoryName, ActionName, LabelName, (float)DBs.InAppDB.GetInAppInfo(product).Price, parameters, CA.CA.LogTransactionType.InapBought);
                 }
             }
 

@@ -1,0 +1,7 @@
+// The shop's special offers.
+public enum SpecialShopProduct
+{
+    ClockAccelerator,
+    DailyGift,
+    GemsStack
+}

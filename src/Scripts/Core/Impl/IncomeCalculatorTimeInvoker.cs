@@ -1,0 +1,9 @@
+using System;
+
+namespace IdleCore
+{
+    interface IncomeCalculatorTimeInvoker
+    {
+        void CalculationChooser(DateTime currentTime);
+    }
+}

@@ -1,0 +1,9 @@
+namespace IdleCore
+{
+    /// <summary>
+    /// The saved research levels, as UpgradesManager keeps them
+    /// </summary>
+    interface UpgradesManagement
+    {
+    }
+}

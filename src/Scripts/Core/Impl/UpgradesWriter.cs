@@ -1,0 +1,6 @@
+namespace IdleCore
+{
+    interface UpgradesWriter
+    {
+    }
+}
