@@ -29,6 +29,7 @@ namespace UnityEngine
             using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
                 Serializer.FromJson(so, doc.RootElement);
             s_loaded[path] = so;
+            SceneFiller.FillAsset(so);
             Player.Send(so, "Awake");
             Player.Send(so, "OnEnable");
             return so;

@@ -25,6 +25,12 @@ namespace UnityEngine
             }
         }
 
+        // An asset's file names only the values it sets: its classes and lists are created, its art is a blank placeholder.
+        public static void FillAsset(ScriptableObject asset)
+        {
+            FillObject(asset, null, null, 0);
+        }
+
         private static void FillObject(object target, GameObject owner, Queue<Component> queue, int depth)
         {
             foreach (var f in Serializer.SerializedFields(target.GetType()))
@@ -46,7 +52,7 @@ namespace UnityEngine
                 else if (Serializer.IsSerializableClass(t) && !t.IsValueType && depth < 7)
                 {
                     if (value == null)
-                        f.SetValue(target, value = Activator.CreateInstance(t, true));
+                        f.SetValue(target, value = Serializer.Create(t));
                     FillObject(value, owner, queue, depth + 1);
                 }
             }
@@ -55,6 +61,8 @@ namespace UnityEngine
         private static Object Make(Type t, string name, GameObject owner, Queue<Component> queue)
         {
             if (t.IsAbstract || t.IsInterface || t == typeof(Object) || t == typeof(Component) || t == typeof(MonoBehaviour))
+                return null;
+            if (owner == null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
                 return null;
             if (t == typeof(GameObject))
                 return Child(name, owner);

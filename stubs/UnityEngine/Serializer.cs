@@ -28,6 +28,14 @@ namespace UnityEngine
                 .ToArray();
         }
 
+        // As Unity does, a class without a parameterless constructor is created without running one.
+        public static object Create(Type t)
+        {
+            return t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         public static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
         public static Type ElementType(Type t) { return t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0]; }
 
@@ -74,7 +82,7 @@ namespace UnityEngine
             Type type = value.GetType();
             if (type.IsValueType || !IsSerializableClass(type))
                 return value;
-            object clone = Activator.CreateInstance(type, true);
+            object clone = Create(type);
             CopyFields(value, clone, map);
             return clone;
         }
@@ -126,7 +134,7 @@ namespace UnityEngine
                     list.Add(item);
                 return list;
             }
-            object obj = current ?? Activator.CreateInstance(t, true);
+            object obj = current ?? Create(t);
             FromJson(obj, e);
             return obj;
         }

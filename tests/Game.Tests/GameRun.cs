@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.Json;
 using Xunit;
 
 namespace Game.Tests
@@ -29,6 +30,20 @@ namespace Game.Tests
                 process.Kill(true);
             Assert.Equal(0, process.ExitCode);
             return output + error.Result;
+        }
+
+        // A saved value of the last run, from the player prefs file in the data folder.
+        public string Pref(string key)
+        {
+            using var prefs = JsonDocument.Parse(File.ReadAllText(Path.Combine(DataFolder, "PlayerPrefs.json")));
+            return prefs.RootElement.TryGetProperty(key, out var value) ? value[1].GetString() : null;
+        }
+
+        // A snapshot in the platform's cloud save, as another device would leave it.
+        public void PutCloudSnapshot(string data, DateTime savedAt)
+        {
+            Directory.CreateDirectory(DataFolder);
+            File.WriteAllText(Path.Combine(DataFolder, "CloudSave.json"), JsonSerializer.Serialize(new { savedAt, data }));
         }
 
         public void Dispose()
