@@ -1,4 +1,4 @@
-using DBs;
+using static DBs;
 using I2.Loc;
 using Sirenix.OdinInspector;
 using TMPro;
@@ -50,16 +50,16 @@ public class StoryNoteController : UIRefreshableItem
             button.interactable = true;
             storyNoteButtonNormalStateBG.material = MaterialsFactory.Instance.GetGlobalMaterial(GlobalMaterialType.SecondaryButtons);
             storyNoteButtonPressedStateBG.material = MaterialsFactory.Instance.GetGlobalMaterial(GlobalMaterialType.SecondaryButtons);
-            storyNoteInfoText.color = UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsIconsPreset.r;
-            storyNoteInfoTextShadow.color = UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsIconsPreset.b;
+            storyNoteInfoText.color = DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsIconsPreset.r;
+            storyNoteInfoTextShadow.color = DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsIconsPreset.b;
         }
         else
         {
             button.interactable = false;
             storyNoteButtonNormalStateBG.material = MaterialsFactory.Instance.GetGlobalMaterial(GlobalMaterialType.SecondaryButtonsDisabled);
             storyNoteButtonPressedStateBG.material = MaterialsFactory.Instance.GetGlobalMaterial(GlobalMaterialType.SecondaryButtonsDisabled);
-            storyNoteInfoText.color = UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsDisabledPreset.g;
-            storyNoteInfoTextShadow.color = UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsDisabledPreset.r;
+            storyNoteInfoText.color = DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsDisabledPreset.g;
+            storyNoteInfoTextShadow.color = DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID).StandardSecondaryButtonsDisabledPreset.r;
         }
     }
 

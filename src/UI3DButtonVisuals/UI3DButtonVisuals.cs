@@ -44,7 +44,7 @@ public abstract class UI3DButtonVisuals : UIRefreshableItem
     protected abstract GlobalMaterialType GetDisabledButtonMaterialType();
     protected abstract TextWithShadowColorMethods GetTextWithShadowColorMethods();
 
-    public void Init(ShouldBeButtonActive shouldBeButtonActive, Action<bool, UITheme> refreshStuffWhenButtonStateChanged, bool hasShadowForIcons = false)
+    public void Init(ShouldBeButtonActive shouldBeButtonActive = null, Action<bool, UITheme> refreshStuffWhenButtonStateChanged = null, bool hasShadowForIcons = false)
     {
         this.shouldBeButtonActive = shouldBeButtonActive;
         this.refreshStuffWhenButtonStateChanged = refreshStuffWhenButtonStateChanged;

@@ -4,6 +4,9 @@
 // already in the scene is reused (one manager per type); a ScriptableObject is the Resources asset of
 // its type name, or an empty one; art (sprites, materials, clips, ...) is a blank placeholder.
 // [Serializable] class fields are created and filled the same way; lists and arrays stay empty.
+// A field named as a prefab (its name holds "prefab") gets its object under the scene's inactive "Prefabs"
+// root: like a prefab asset, it is not part of the running scene, and Instantiate makes live copies of it.
+// An asset loaded from Resources is completed the same way, without scene objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,7 +68,7 @@ namespace UnityEngine
             if (owner == null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
                 return null;
             if (t == typeof(GameObject))
-                return Child(name, owner);
+                return Child(name, name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? SceneManager.PrefabsRoot(owner.transform.root.gameObject.m_scene) : owner);
             if (typeof(Component).IsAssignableFrom(t))
             {
                 if (t.Assembly != typeof(Object).Assembly)
@@ -75,7 +78,7 @@ namespace UnityEngine
                     if (existing != null)
                         return existing;
                 }
-                var child = Child(name, owner);
+                var child = Child(name, name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? SceneManager.PrefabsRoot(owner.transform.root.gameObject.m_scene) : owner);
                 if (t == typeof(Transform))
                     return child.transform;
                 var component = child.AddComponent(t);

@@ -67,7 +67,8 @@ namespace UnityEngine.SceneManagement
         public static int sceneCount => s_loaded.Count;
 
         // Not in Unity: the start registers each scene by name. `roots` creates the root objects
-        // (new GameObject(name, typeof(A), ...)); `fill` may then set the lists that a job needs.
+        // (new GameObject(name, typeof(A), ...)); `fill` may then set the lists that a job needs and shape
+        // the prefabs; the objects it adds get their fields filled too.
         public static void Register(string sceneName, Action roots, Action<Scene> fill = null)
         {
             s_registry[sceneName] = new Definition { index = s_registry.Count, roots = roots, fill = fill };
@@ -142,6 +143,7 @@ namespace UnityEngine.SceneManagement
                 definition.roots();
                 SceneFiller.Fill(data);
                 definition.fill?.Invoke(new Scene(data));
+                SceneFiller.Fill(data);
             }
             finally
             {
@@ -163,6 +165,29 @@ namespace UnityEngine.SceneManagement
             if (s_active == scene)
                 s_active = s_loaded.FirstOrDefault();
             sceneUnloaded?.Invoke(new Scene(scene));
+        }
+
+        // Not in Unity: the inactive root that holds a scene's prefabs, which therefore do not wake.
+        internal static GameObject PrefabsRoot(SceneData scene)
+        {
+            var root = scene.roots.Find(r => r.name == "Prefabs");
+            if (root == null)
+            {
+                var previous = s_building;
+                s_building = scene;
+                root = new GameObject("Prefabs");
+                root.SetActive(false);
+                s_building = previous;
+            }
+            return root;
+        }
+
+        // Not in Unity: a prefab of the scene being loaded, for the start to build what a prefab asset holds.
+        public static GameObject CreatePrefab(string name, params Type[] components)
+        {
+            var prefab = new GameObject(name, components);
+            prefab.transform.SetParent(PrefabsRoot(s_building).transform, false);
+            return prefab;
         }
 
         // roots

@@ -50,7 +50,9 @@ public class BannerAnimation : MonoBehaviour
             } while (lastAnimPlayed < 2);
 
             int popUpGraphicIndex = Random.Range(0, WowAnim.GetChild(lastAnimPlayed).childCount);
-            WowAnim.GetChild(lastAnimPlayed).GetChild(popUpGraphicIndex).gameObject.SetActive(true);
+            AnimObject = WowAnim.GetChild(lastAnimPlayed).GetChild(popUpGraphicIndex).gameObject;
+            AnimObject.SetActive(true);
+            currentAnimatedObject = WowAnim.GetChild(lastAnimPlayed).GetComponent<Animator>();
             wasFlybyLast = true;
         }
         else

@@ -393,14 +393,23 @@ public class UIScrollRectInput : MonoBehaviour
             finalNormalizedScrollOffset = startSNPAndScrollOffsetDiff;
         }
 
-        data.info.ScrollRect.verticalNormalizedPosition = finalNormalizedScrollOffset;
+        if (data.scrollType == ScrollType.Horizontal)
+        {
+            data.info.ScrollRect.horizontalNormalizedPosition = finalNormalizedScrollOffset;
+        }
+        else
+        {
+            data.info.ScrollRect.verticalNormalizedPosition = finalNormalizedScrollOffset;
+        }
         
         data.info.ScrollRect.enabled = false;
     }
     
     private void OnEndDragDefaultInput(ScrollData data)
     {
-        data.info.ScrollRect.velocity = new Vector2(0f, GetVelocity(data.scrollType));
+        data.info.ScrollRect.velocity = data.scrollType == ScrollType.Horizontal
+            ? new Vector2(GetVelocity(data.scrollType), 0f)
+            : new Vector2(0f, GetVelocity(data.scrollType));
 
         data.info.ScrollRect.enabled = true;
     }

@@ -101,12 +101,12 @@ namespace RV {
             double res = 0;
 
             try {
-                res = Convert.ToDouble(stringValue);
+                res = Convert.ToDouble(stringValue, System.Globalization.CultureInfo.InvariantCulture);
             } catch {
                 Debug.LogError("RVData. Parsing value: " + stringValue + " to double failed!");
 
                 try {
-                    res = Convert.ToDouble(defaultValue);
+                    res = Convert.ToDouble(defaultValue, System.Globalization.CultureInfo.InvariantCulture);
                 } catch {
                     Debug.LogError("RVData. Parsing default value: " + defaultValue + " to double failed!");
                 }

@@ -22,7 +22,7 @@ public class UIResetPopupManager : MonoBehaviour
 
     public void OnResetButton()
     {
-        Singleton<ScreenFader>.Instance.FadeInOut(fadeInDuration: 0.3f, fadeOutDuration: 0.3f, fadeColor: Color.white, blackDuration: 0.1f, onHalfFade: () => { Singleton<IdleCoreManager>.Instance.UIWriter.TryResetWorld(); });
+        Singleton<ScreenFader>.Instance.FadeInOut(inDuration: 0.3f, outDuration: 0.3f, fadeColor: Color.white, delayInFullyFaded: 0.1f, onFullyFaded: () => { Singleton<IdleCoreManager>.Instance.UIWriter.TryResetWorld(); });
 
         Singleton<SoundManager>.Instance.PlaySound(SoundType.Reset);
 

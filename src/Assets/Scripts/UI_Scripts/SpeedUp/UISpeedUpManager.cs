@@ -221,7 +221,7 @@ public class UISpeedUpManager : MonoBehaviour
 
     private float GetSpeedUpBonusTimeInMinutes()
     {
-        return DBs.CommonSettings.SpeedUpBonusTime;
+        return (float)DBs.CommonSettings.SpeedUpBonusTime;
     }
 
     private int GetSpeedUpBonusTimeInSeconds()

@@ -1,5 +1,5 @@
 using System;
-using SelbeDor.Offers;
+using static SelbeDor.Offers;
 using JalvoVio;
 using IdleCore;
 using RV;
@@ -52,7 +52,7 @@ public class UISpeedUpPopupManager : MonoBehaviour
 
     public void OnFreeButton()
     {
-        if (!isFree)
+        if (isFree)
         {
             SelbeDor.Milestones.SpeedUpCollectedByUserFree.LogEvent();
         }

@@ -39,7 +39,7 @@ public class SpecialShopElementVisualItemNew : UIShopVisualItem, IShopItem
 
     void IShopItem.Init()
     {
-        if(shopItemType == ShopItemType.GemStack)
+        if(shopItemType == ShopItemType.DailyGift)
         {
             localizeName.GetComponent<LocalizationParamsManager>().SetParameterValue("GEMS_AMOUNT", RV.RV.GemsStackPremiumCashAmountToAdd.ToString(), true);
 		}

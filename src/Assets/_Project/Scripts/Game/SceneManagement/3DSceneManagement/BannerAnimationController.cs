@@ -52,6 +52,7 @@ public class BannerAnimationController : DoubleSingletonFixMe<BannerAnimationCon
 	{
 		if (currentItem == null) {
 			currentItem = nextItem;
+			lastItem = currentItem;
 			var animationLength = currentItem.PlayAnimation(waterfall);
 			StartCoroutine(OngoingAnimationCor(animationLength));
 			SetNextItem(animationLength + GetDelayBetween());

@@ -56,8 +56,7 @@ public abstract class RatioDependent<TData> : MonoBehaviour where TData : RatioI
 
     void Awake()
     {
-        Initialize();
-        RefreshVisuals();
+        ForceRefresh();
     }
 
     /// <summary>
@@ -186,6 +185,11 @@ public abstract class RatioDependent<TData> : MonoBehaviour where TData : RatioI
     /// </summary>
     public void ForceRefresh()
     {
+        if (defaultData != null)
+        {
+            interpolatedData = defaultData;
+            RefreshVisuals();
+        }
         Initialize();
         RefreshVisuals();
     }

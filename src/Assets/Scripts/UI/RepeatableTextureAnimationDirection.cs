@@ -1,0 +1,8 @@
+// The way a RepeatableTextureAnimation moves its texture.
+public enum RepeatableTextureAnimationDirection
+{
+    Right,
+    Left,
+    Up,
+    Down
+}

@@ -1,0 +1,5 @@
+// A card of the shop screen, set up by UIShopScreenVisualManager.Init.
+public interface IShopItem
+{
+    void Init();
+}

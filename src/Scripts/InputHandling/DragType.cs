@@ -1,0 +1,7 @@
+// The axis a UIScrollRectInput drag was recognised on.
+public enum DragType
+{
+    Horizontal,
+    Vertical,
+    Invalid
+}

@@ -1,0 +1,6 @@
+// Told when an animation starts and ends.
+public interface AnimationListener
+{
+    void OnAnimationStart();
+    void OnAnimationEnd();
+}
