@@ -5,6 +5,7 @@ using UnityEngine;
 
 namespace I2.Loc
 {
+    [RequireComponent(typeof(Localize))]
     public class LocalizationParamsManager : MonoBehaviour
     {
         [Serializable]

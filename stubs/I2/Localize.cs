@@ -1,4 +1,4 @@
-// Stand-in for I2 Localization's Localize: writes its term's translation, parameters filled in, to the TextMeshPro or Text component on its object.
+// Stand-in for I2 Localization's Localize: writes its term's translation, parameters filled in, to the TextMeshPro or Text component on its object (a TextMeshPro one comes with it).
 using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 namespace I2.Loc
 {
+    [RequireComponent(typeof(TMPro.TextMeshProUGUI))]
     public class Localize : MonoBehaviour
     {
         private static readonly Regex s_Parameter = new Regex(@"\{\[(.*?)\]\}");

@@ -1,4 +1,4 @@
-// Stand-in for Stan's Assets Android Native package check: no package is ever installed, so every check answers not installed.
+// Stand-in for Stan's Assets Android Native package check (and its Singleton): no package is ever installed, so every check answers not installed.
 using System;
 using UnityEngine;
 
@@ -14,7 +14,7 @@ public class AN_PackageCheckResult
     public bool IsSucceeded { get; }
 }
 
-public class AndroidNativeUtility : MonoBehaviour
+public class AndroidNativeUtility : SA.Common.Pattern.Singleton<AndroidNativeUtility>
 {
     public static event Action<AN_PackageCheckResult> OnPackageCheckResult = delegate { };
 
@@ -26,8 +26,23 @@ public class AndroidNativeUtility : MonoBehaviour
 
 namespace SA.Common.Pattern
 {
-    // The namespace is only imported by the game; a namespace needs a type to exist.
-    internal static class Placeholder
+    // Stan's Assets' singleton: the scene's instance, else a new object carrying one, made when first asked for.
+    public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
+        private static T s_Instance;
+
+        public static T Instance
+        {
+            get
+            {
+                if (s_Instance == null)
+                {
+                    s_Instance = FindObjectOfType<T>();
+                    if (s_Instance == null)
+                        s_Instance = new GameObject(typeof(T).FullName).AddComponent<T>();
+                }
+                return s_Instance;
+            }
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool m_awoken, m_onEnabled, m_started, m_startQueued;
+        internal bool m_awoken, m_onEnabled, m_started;
         internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine, null); }

@@ -1,12 +1,14 @@
 // Stand-in for what a Unity scene file holds beyond its root objects: every null serialized field of a
 // Unity object type on a component of the scene is filled. A GameObject or Transform becomes a new child
-// named after the field; a component type gets a new child carrying it, except that a game MonoBehaviour
-// already in the scene is reused (one manager per type); a ScriptableObject is the Resources asset of
-// its type name, or an empty one; art (sprites, materials, clips, ...) is a blank placeholder.
+// named after the field; a component type gets a new child carrying it, except that a game manager (a
+// singleton, or a class named as a manager) already in the scene is reused (one manager per type); a
+// ScriptableObject is the Resources asset of its type name, or an empty one; art (sprites, materials,
+// clips, ...) is a blank placeholder.
 // [Serializable] class fields are created and filled the same way; lists and arrays stay empty.
 // A field named as a prefab (its name holds "prefab") gets its object under the scene's inactive "Prefabs"
 // root: like a prefab asset, it is not part of the running scene, and Instantiate makes live copies of it.
-// An asset loaded from Resources is completed the same way, without scene objects.
+// An asset loaded from Resources is completed the same way, without scene objects; a prefab it names is a
+// blank one, kept with the prefabs of no scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +53,10 @@ namespace UnityEngine
                 {
                     if (value == null)
                         f.SetValue(target, t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : (IList)Activator.CreateInstance(t));
+                    else if (Serializer.IsSerializableClass(Serializer.ElementType(t)) && !Serializer.ElementType(t).IsValueType && depth < 7)
+                        foreach (var item in (IList)value)
+                            if (item != null)
+                                FillObject(item, owner, queue, depth + 1);
                 }
                 else if (Serializer.IsSerializableClass(t) && !t.IsValueType && depth < 7)
                 {
@@ -65,13 +71,15 @@ namespace UnityEngine
         {
             if (t.IsAbstract || t.IsInterface || t == typeof(Object) || t == typeof(Component) || t == typeof(MonoBehaviour))
                 return null;
-            if (owner == null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
+            if (owner == null && t == typeof(GameObject))
+                return Child(name, SceneManager.PrefabsRoot(null));
+            if (owner == null && typeof(Component).IsAssignableFrom(t))
                 return null;
             if (t == typeof(GameObject))
                 return Child(name, name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? SceneManager.PrefabsRoot(owner.transform.root.gameObject.m_scene) : owner);
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (t.Assembly != typeof(Object).Assembly)
+                if (IsManager(t))
                 {
                     var existing = Player.AllGameObjects().SelectMany(g => g.m_components).Where(t.IsInstanceOfType)
                         .OrderBy(c => c.GetType() == t ? 0 : 1).FirstOrDefault();
@@ -93,9 +101,21 @@ namespace UnityEngine
             return placeholder;
         }
 
+        // A game manager: a singleton or a class named as a manager, of which a scene holds one.
+        private static bool IsManager(Type t)
+        {
+            if (t.Assembly == typeof(Object).Assembly)
+                return false;
+            for (Type b = t; b != null; b = b.BaseType)
+                if (b.Name.EndsWith("Manager") || b.IsGenericType && b.Name.StartsWith("Singleton`"))
+                    return true;
+            return false;
+        }
+
+        // A child of a UI object is a UI object too, with a RectTransform.
         private static GameObject Child(string name, GameObject owner)
         {
-            var child = new GameObject(name);
+            var child = owner.transform is RectTransform ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
             child.transform.SetParent(owner.transform, false);
             return child;
         }

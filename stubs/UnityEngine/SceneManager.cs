@@ -167,9 +167,11 @@ namespace UnityEngine.SceneManagement
             sceneUnloaded?.Invoke(new Scene(scene));
         }
 
-        // Not in Unity: the inactive root that holds a scene's prefabs, which therefore do not wake.
+        // Not in Unity: the inactive root that holds a scene's prefabs, which therefore do not wake;
+        // the assets' prefabs belong to no scene and are kept with the objects that outlive scenes.
         internal static GameObject PrefabsRoot(SceneData scene)
         {
+            scene = scene ?? s_dontDestroyOnLoad;
             var root = scene.roots.Find(r => r.name == "Prefabs");
             if (root == null)
             {

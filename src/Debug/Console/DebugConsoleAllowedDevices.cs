@@ -19,7 +19,7 @@ public class DebugConsoleAllowedDevices : MonoBehaviour
         };
 
         //запускаем проверку пакета
-        Singleton<AndroidNativeUtility>.Instance.CheckIsPackageInstalled(androidAppBundleId);
+        SA.Common.Pattern.Singleton<AndroidNativeUtility>.Instance.CheckIsPackageInstalled(androidAppBundleId);
     }
 
     public bool IsCurrentDeviceAllowed()

@@ -1,8 +1,8 @@
 using IdleCore;
 
 /// <summary>
-/// The game's economy core: builds its parts over the saved data, loads the world at start and pays
-/// the buildings' income every frame
+/// The game's economy core: builds its parts over the saved data, loads the world when it wakes (before
+/// the UI is built on it) and pays the buildings' income every frame
 /// </summary>
 public class IdleCoreManager : Singleton<IdleCoreManager>
 {
@@ -22,10 +22,6 @@ public class IdleCoreManager : Singleton<IdleCoreManager>
         UIReader = new UIReaderImpl(progress, buildingsEconomy, upgradesManager);
         UIWriter = new UIWriterImpl(progress, progress, buildingsEconomy, coreEvents);
         incomeCalculator = new IncomeCalculator(progress, buildingsEconomy);
-    }
-
-    private void Start()
-    {
         coreEvents.OnWorldReloaded(true, CachedPlayerData.WorldID);
     }
 

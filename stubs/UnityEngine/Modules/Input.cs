@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, KeyCode, Touch and TouchPhase: nobody touches the stand-in's screen, so no key is pressed, the mouse buttons are up and there are no touches.
+// Stand-in for UnityEngine.Input, KeyCode, Touch and TouchPhase: nobody touches the stand-in's screen, so no key is pressed unless the start presses one (PressKey), the mouse buttons are up and there are no touches.
 using System;
 
 namespace UnityEngine
@@ -24,13 +24,23 @@ namespace UnityEngine
 
     public static class Input
     {
+        private static KeyCode s_pressedKey;
+        private static int s_pressedFrame = -1;
+
+        // Not a Unity API: the start presses a key, which GetKeyDown reports during the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            s_pressedKey = key;
+            s_pressedFrame = Time.frameCount + 1;
+        }
+
         public static Vector3 mousePosition => Vector3.zero;
         public static int touchCount => 0;
         public static bool anyKey => false;
         public static bool anyKeyDown => false;
 
         public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return key == s_pressedKey && Time.frameCount == s_pressedFrame; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }

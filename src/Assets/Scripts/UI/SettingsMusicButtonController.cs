@@ -57,29 +57,27 @@ public class SettingsMusicButtonController : MonoBehaviour
             MuteMusic(info);
         }
 
-        SoundPlayer.OnSFXChanged.Invoke();
+        MusicManager.OnMusicVolumeChanged.Invoke(DeviceData.Music);
     }
 
     public void OnClick()
     {
         Refresh();
         DeviceData.Music = !DeviceData.Music;
-        SoundPlayer.OnSFXChanged.Invoke();
+        MusicManager.OnMusicVolumeChanged.Invoke(DeviceData.Music);
     }
 
     public void Init(UIVisualInfo info)
     {
         RefreshVisual(info);
 
-        if (!DeviceData.Music && !isMuted)
+        if (!DeviceData.Music)
         {
             MuteMusic(info);
         }
         else
         {
-            stateText.text = "ON";
-            normalIcon.color = info.SettingsButtonIconColor;
-            mutedIcon.color = info.SettingsButtonIconColorDisabled;
+            UnmuteMusic(info);
         }
     }
 

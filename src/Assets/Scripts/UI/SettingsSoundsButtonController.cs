@@ -71,15 +71,13 @@ public class SettingsSoundsButtonController : MonoBehaviour
     {
         RefreshVisual(info);
 
-        if (!DeviceData.SFX && !isMuted)
+        if (!DeviceData.SFX)
         {
             MuteSFX(info);
         }
         else
         {
-            stateText.text = "ON";
-            normalIcon.color = info.SettingsButtonIconColor;
-            mutedIcon.color = info.SettingsButtonIconColorDisabled;
+            UnmuteSFX(info);
         }
     }
 

@@ -79,7 +79,7 @@ public class UISettingsScreenManager : MonoBehaviour
     public void OnWithdrawConsentButton()
     {
         CA.CA.Instance.SetOptOut(true);
-        Singleton<JalvoVio.AdAdapter>.Instance.SetConsent(accept: false);
+        Singleton<JalvoVio.AdAdapter>.Instance.SetConsent(isConsentGiven: false);
         DeviceData.IsGDPRAccepted = false;
         PopupManager.Instance.TryDisplayWithdrawConsentPopup();
     }

@@ -69,6 +69,16 @@ namespace IdleCore
         }
 
         /// <summary>
+        /// Opens a world at no cost (the debug menu)
+        /// </summary>
+        public void GoToWorld(int worldID)
+        {
+            progressWriter.StartNewCycle(worldID, false);
+            coreEvents.OnWorldReloaded(false, worldID);
+            coreEvents.OnTotalIncomesChanged();
+        }
+
+        /// <summary>
         /// Starts over from the first world with the engineers the cycle earned
         /// </summary>
         public void TryResetWorld()

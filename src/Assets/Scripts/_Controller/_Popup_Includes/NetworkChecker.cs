@@ -14,6 +14,10 @@ public class NetworkChecker : Singleton<NetworkChecker>
 
     private volatile float m_cooldownTime;
 
+    // the page fetched to tell whether the network is up: a file of the game's server stand-in on this machine
+    [SerializeField]
+    private string m_urlToCheck = "http://127.0.0.1:38080/country.json";
+
     private void Update()
     {
         m_cooldownTime -= Time.unscaledDeltaTime;
@@ -30,7 +34,7 @@ public class NetworkChecker : Singleton<NetworkChecker>
         Stream stream = null;
         try {
             client = new WebClient();
-            stream = client.OpenRead( "http://www.google.com");
+            stream = client.OpenRead( m_urlToCheck);
             m_isConnectedToInternet = true;
         }
         catch ( WebException ) {

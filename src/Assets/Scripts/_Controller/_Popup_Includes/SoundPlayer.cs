@@ -25,7 +25,7 @@ public class SoundPlayer : MonoBehaviour
 
         public float GetVolume()
         {
-            return volume;
+            return isAppMinimised ? 0f : volume;
         }
 
         public void RefreshVolume()

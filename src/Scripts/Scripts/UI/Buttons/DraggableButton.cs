@@ -62,6 +62,7 @@ public class DraggableButton : Button
 		if (wasClicked)
 		{
 			base.OnPointerClick(eventData);
+			OnMouseClick();
 		}
 	}
 

@@ -10,6 +10,7 @@ public class GoToWorldButtonController : MonoBehaviour
     {
         int.TryParse(worldIDtext.text, out int worldIDparsed);
         if (worldIDparsed - 1 > DBs.CommonSettings.LastWorldID) { worldIDparsed = DBs.CommonSettings.LastWorldID + 1; }
+        if (worldIDparsed < 1) { worldIDparsed = 1; }
         DebugMethods.GoToWorld(worldIDparsed - 1);
     }
 }

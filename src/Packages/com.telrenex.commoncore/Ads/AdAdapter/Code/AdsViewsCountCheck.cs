@@ -1,6 +1,6 @@
 namespace JalvoVio
 {
-    // Counts the ads shown since the ads were set up; AdAdapter restarts the count when it sets up its provider.
+    // The count of ads viewed since AdAdapter set up its provider; AdAdapter restarts it, nothing in the game adds to it or reads it.
     public static class AdsViewsCountCheck
     {
         private static int s_viewsCount;

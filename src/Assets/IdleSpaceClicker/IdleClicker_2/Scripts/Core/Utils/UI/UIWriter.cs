@@ -8,6 +8,8 @@ namespace IdleCore
 
         void TryGoToNextWorld(double costReduction);
 
+        void GoToWorld(int worldID);
+
         void TryResetWorld();
 
         void ClaimDoubleUpVideoBonus(double income);
