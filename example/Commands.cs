@@ -1,5 +1,5 @@
-// The player's typed commands. A PATH is an object path in the scene (Root/Child/...); a type name
-// alone, optionally with #N, picks the N-th active object carrying that component.
+// The player's typed commands. A PATH is an object path in the scene (Root/Child/...) or its end; a
+// component type name picks an active object carrying it; #N picks the N-th match.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -25,6 +25,7 @@ static class Commands
                 case "wait": return double.Parse(words[1], CultureInfo.InvariantCulture);
                 case "click": Click(words[1]); return 0;
                 case "call": CallMethod(words[1], words[2], words.Skip(3).ToArray()); return 0;
+                case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); return 0;
                 default: Console.WriteLine("unknown command: " + words[0]); return 0;
             }
         }
@@ -35,6 +36,7 @@ static class Commands
         }
     }
 
+    // The loaded scenes, the screens and popups shown, and every active text that shows something.
     private static void Show()
     {
         for (int i = 0; i < SceneManager.sceneCount; i++)
@@ -42,27 +44,35 @@ static class Commands
             Scene scene = SceneManager.GetSceneAt(i);
             Console.WriteLine("scene " + scene.name + ": " + string.Join(", ", scene.GetRootGameObjects().Select(g => g.name)));
         }
-        foreach (var go in Player.AllGameObjects().Where(g => g.activeInHierarchy))
+        var active = Player.AllGameObjects().Where(g => g.activeInHierarchy).ToList();
+        Console.WriteLine("screens: " + string.Join(", ", active.Where(g => g.GetComponents<Component>().Any(c => c.GetType().Name == "BookmarkScreen")).Select(g => g.name)));
+        Console.WriteLine("popups: " + string.Join(", ", active.Where(g => IsPopup(g) && (g.transform.parent == null || !IsPopup(g.transform.parent.gameObject))).Select(g => g.name)));
+        foreach (var go in active)
         {
             foreach (var c in go.GetComponents<Component>())
             {
                 var text = c.GetType().GetProperty("text", typeof(string));
-                if (text != null && c is Behaviour b && b.enabled)
+                if (text != null && c is Behaviour b && b.enabled && !string.IsNullOrWhiteSpace((string)text.GetValue(c)))
                     Console.WriteLine(Player.PathOf(go) + ": " + text.GetValue(c));
             }
         }
     }
 
+    // A popup's view: an object named as a popup (its manager aside).
+    private static bool IsPopup(GameObject go)
+    {
+        return go.name.IndexOf("popup", StringComparison.OrdinalIgnoreCase) >= 0 && !go.name.EndsWith("Manager") && go.GetComponents<Component>().Length > 1;
+    }
+
+    // The object at a path (or the end of one) or carrying a component type; #N picks the N-th match.
     private static GameObject Find(string path)
     {
-        var all = Player.AllGameObjects().ToList();
-        var byPath = all.FirstOrDefault(g => Player.PathOf(g) == path);
-        if (byPath != null)
-            return byPath;
         string[] parts = path.Split('#');
         int n = parts.Length > 1 ? int.Parse(parts[1]) : 0;
-        var match = all.Where(g => g.activeInHierarchy && g.GetComponents<Component>().Any(c => c.GetType().Name == parts[0])).Skip(n).FirstOrDefault();
-        return match ?? throw new ArgumentException("no object " + path);
+        var all = Player.AllGameObjects().ToList();
+        var byPath = all.Where(g => Player.PathOf(g) == parts[0]).Concat(all.Where(g => g.activeInHierarchy && Player.PathOf(g).EndsWith("/" + parts[0])));
+        var byType = all.Where(g => g.activeInHierarchy && g.GetComponents<Component>().Any(c => c.GetType().Name == parts[0]));
+        return byPath.Distinct().Skip(n).FirstOrDefault() ?? byType.Skip(n).FirstOrDefault() ?? throw new ArgumentException("no object " + path);
     }
 
     // A press as the event system delivers it: pointer down, up and click to the handlers on the object.

@@ -1,0 +1,108 @@
+// Area 11's part of the gameplay scene: sound, music, back key, network check, the debug console and
+// the settings screen, as the scene file holds them.
+using System;
+using System.Linq;
+using I2.Loc;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+static partial class Scenes
+{
+    // The back key's controller wakes before any BackButtonSupport registers with it.
+    static partial void SoundRoots()
+    {
+        Root("BackButtonController", typeof(BackButtonController));
+        Root("SoundManager", typeof(SoundManager));
+        Root("MusicManager", typeof(MusicManager));
+        Root("NetworkChecker", typeof(NetworkChecker));
+    }
+
+    static partial void DebugRoots()
+    {
+        Root("DebugConsole", typeof(DebugConsoleManager));
+    }
+
+    static partial void FillSettingsAndSound(Scene scene)
+    {
+        // the sound manager's player (its child "player"): one sound group per sound, and the group prefab an audio source
+        var player = Get<SoundPlayer>(Get<SoundManager>(scene), "player");
+        Set(player, "soundGroups", Enum.GetValues(typeof(SoundType)).Cast<SoundType>().Select(t => new SoundPlayer.SoundGroup { type = t }).ToList());
+        Get<Transform>(player, "soundGroupPrefab").gameObject.AddComponent<AudioSource>();
+
+        // the debug console: package and URL checked, its canvas with one tab, "Gameplay", holding the debug menu
+        var allowedDevices = Get<DebugConsoleAllowedDevices>(Get<DebugConsoleManager>(scene), "allowedDevices");
+        Set(allowedDevices, "iosURLToCheck", "idleskiesdebug://");
+        Set(allowedDevices, "androidAppBundleId", "com.examplestudio.idleskies.debug");
+        var canvasPrefab = Get<GameObject>(Get<DebugConsoleManager>(scene), "consoleCanvasPrefab");
+        var canvas = canvasPrefab.AddComponent<DebugConsoleCanvas>();
+        var tabs = Child(canvasPrefab, "tabsManager", typeof(DebugConsoleTabsManager));
+        Set(canvas, "tabsManager", tabs.GetComponent<DebugConsoleTabsManager>());
+        var tabContents = Child(canvasPrefab, "tabContentsHolder");
+        Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabContentsHolder", tabContents.transform);
+        Child(tabContents, "Gameplay", typeof(DebugConsoleGameplayTab), typeof(SkipTimeButtonsController), typeof(GoToWorldButtonController),
+            typeof(AddCashButtonController), typeof(DebugBonusButtonsController), typeof(PrefsResetButtonController));
+        Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabPrefab", Prefab("DebugConsoleTab", typeof(DebugConsoleTab)));
+
+        // the settings screen: what it shows lies under its holder, which Show and Hide switch
+        var settings = Get<UISettingsScreenManager>(scene);
+        var holder = Get<GameObject>(settings, "holder");
+        var visual = Get<UISettingsScreenVisualManager>(settings, "visualManager");
+        visual.transform.SetParent(holder.transform, false);
+        Get<Button>(settings, "hiddenDebugConsoleButton").transform.SetParent(holder.transform, false);
+
+        var userID = Get<TextMeshProUGUI>(visual, "userIDText");
+        var userIDLocalize = userID.gameObject.GetComponent<Localize>() ?? userID.gameObject.AddComponent<Localize>();
+        userIDLocalize.mTerm = "Settings/UserID";
+        var userIDParams = userID.gameObject.GetComponent<LocalizationParamsManager>() ?? userID.gameObject.AddComponent<LocalizationParamsManager>();
+        UnityEngine.Object.Destroy(Get<LocalizationParamsManager>(visual, "userIDTextParams").gameObject);
+        Set(visual, "userIDTextParams", userIDParams);
+
+        // its close button, pressed by the back key too while the screen is shown
+        var close = Child(holder, "closeButton", typeof(Button), typeof(ButtonClickSound), typeof(BackButtonSupport));
+        close.GetComponent<Button>().onClick.AddListener(settings.Hide);
+        Set(close.GetComponent<BackButtonSupport>(), "button", close.GetComponent<Button>());
+
+        // its buttons, each wired to its handler, and their labels
+        var content = Child(holder, "content");
+        Label(content, "Title", TermManager.GetScreenTitleTerm("Settings"));
+        Wire(Child(content, "musicButton"), "Settings/Music", settings.OnMusicToggleButton);
+        Wire(Child(content, "sfxButton"), "Settings/Sounds", settings.OnSFXToggleButton);
+        Wire(Child(content, "privacyPolicyButton"), "Settings/PrivacyPolicy", settings.OnPrivacyPolicyButton);
+        Wire(Child(content, "termsOfServiceButton"), "Settings/TermsOfService", settings.OnTermsOfServiceButton);
+        var restore = Child(content, "restorePurchasesButton");
+        Wire(restore, "Settings/RestorePurchases", settings.OnRestorePurchasesButton);
+        Wire(Get<GameObject>(visual, "skipTutorialButton"), "Settings/SkipTutorial", settings.OnSkipTutorialButton);
+        Wire(Get<GameObject>(visual, "withdrawConsentButton"), "Settings/WithdrawConsent", settings.OnWithdrawConsentButton);
+        Wire(Get<UIYellowSettings3DButtonVisuals>(visual, "achievementsButton").gameObject, "Settings/Achievements", settings.OnAchievmentsButton);
+        userID.gameObject.AddComponent<Button>().onClick.AddListener(settings.OnUserIDButton);
+        Set(visual, "iosObjects", new System.Collections.Generic.List<GameObject> { restore });
+
+        // the language switch (Android layout): the current language's name and, where a language has one, its optional line
+        var languages = Child(content, "Language", typeof(VerticalLayoutGroup));
+        Label(languages, "Name", "Settings/Language");
+        var optional = Label(languages, "Optional", "Settings/LanguageOptional");
+        var languagesController = languages.AddComponent<UISettingsAndroidLanguagesNamesController>();
+        Set(languagesController, "optionalText", optional);
+        Set(languagesController, "layoutGroup", languages.GetComponent<VerticalLayoutGroup>());
+        Set(visual, "androidObjects", new System.Collections.Generic.List<GameObject> { languages });
+    }
+
+    // a button with its click sound and its label
+    private static void Wire(GameObject button, string term, UnityEngine.Events.UnityAction onClick)
+    {
+        var b = button.GetComponent<Button>() ?? button.AddComponent<Button>();
+        if (button.GetComponent<ButtonClickSound>() == null)
+            button.AddComponent<ButtonClickSound>();
+        b.onClick.AddListener(onClick);
+        Label(button, "Text", term);
+    }
+
+    private static Localize Label(GameObject parent, string name, string term)
+    {
+        var localize = Child(parent, name, typeof(TextMeshProUGUI), typeof(Localize)).GetComponent<Localize>();
+        localize.mTerm = term;
+        return localize;
+    }
+}
