@@ -45,9 +45,10 @@ static partial class Scenes
             typeof(AddCashButtonController), typeof(DebugBonusButtonsController), typeof(PrefsResetButtonController));
         Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabPrefab", Prefab("DebugConsoleTab", typeof(DebugConsoleTab)));
 
-        // the settings screen: what it shows lies under its holder, which Show and Hide switch
+        // the settings screen: what it shows lies under its holder, which Show and Hide switch; the scene saves it hidden
         var settings = Get<UISettingsScreenManager>(scene);
         var holder = Get<GameObject>(settings, "holder");
+        holder.SetActive(false);
         var visual = Get<UISettingsScreenVisualManager>(settings, "visualManager");
         visual.transform.SetParent(holder.transform, false);
         Get<Button>(settings, "hiddenDebugConsoleButton").transform.SetParent(holder.transform, false);
@@ -67,8 +68,15 @@ static partial class Scenes
         // its buttons, each wired to its handler, and their labels
         var content = Child(holder, "content");
         Label(content, "Title", TermManager.GetScreenTitleTerm("Settings"));
-        Wire(Child(content, "musicButton"), "Settings/Music", settings.OnMusicToggleButton);
-        Wire(Child(content, "sfxButton"), "Settings/Sounds", settings.OnSFXToggleButton);
+        var music = Child(content, "musicButton");
+        Wire(music, "Settings/Music", settings.OnMusicToggleButton);
+        var sfx = Child(content, "sfxButton");
+        Wire(sfx, "Settings/Sounds", settings.OnSFXToggleButton);
+        // each switch's on and off icons lie on it, with the state they show
+        Icon(music, Get<GameObject>(visual, "musicIconOn"), "Settings/On");
+        Icon(music, Get<GameObject>(visual, "musicIconOff"), "Settings/Off");
+        Icon(sfx, Get<GameObject>(visual, "sfxIconOn"), "Settings/On");
+        Icon(sfx, Get<GameObject>(visual, "sfxIconOff"), "Settings/Off");
         Wire(Child(content, "privacyPolicyButton"), "Settings/PrivacyPolicy", settings.OnPrivacyPolicyButton);
         Wire(Child(content, "termsOfServiceButton"), "Settings/TermsOfService", settings.OnTermsOfServiceButton);
         var restore = Child(content, "restorePurchasesButton");
@@ -79,13 +87,16 @@ static partial class Scenes
         userID.gameObject.AddComponent<Button>().onClick.AddListener(settings.OnUserIDButton);
         Set(visual, "iosObjects", new System.Collections.Generic.List<GameObject> { restore });
 
-        // the language switch (Android layout): the current language's name and, where a language has one, its optional line
+        // the language switch (Android layout): the current language's name and, where a language has one, its optional
+        // line, between the previous and next buttons
         var languages = Child(content, "Language", typeof(VerticalLayoutGroup));
         Label(languages, "Name", "Settings/Language");
         var optional = Label(languages, "Optional", "Settings/LanguageOptional");
         var languagesController = languages.AddComponent<UISettingsAndroidLanguagesNamesController>();
         Set(languagesController, "optionalText", optional);
         Set(languagesController, "layoutGroup", languages.GetComponent<VerticalLayoutGroup>());
+        Wire(Child(languages, "previousButton"), "Settings/PreviousLanguage", languagesController.OnPreviousButton);
+        Wire(Child(languages, "nextButton"), "Settings/NextLanguage", languagesController.OnNextButton);
         Set(visual, "androidObjects", new System.Collections.Generic.List<GameObject> { languages });
     }
 
@@ -97,6 +108,13 @@ static partial class Scenes
             button.AddComponent<ButtonClickSound>();
         b.onClick.AddListener(onClick);
         Label(button, "Text", term);
+    }
+
+    // an icon moved onto its button, showing its state
+    private static void Icon(GameObject button, GameObject icon, string term)
+    {
+        icon.transform.SetParent(button.transform, false);
+        Label(icon, "State", term);
     }
 
     private static Localize Label(GameObject parent, string name, string term)

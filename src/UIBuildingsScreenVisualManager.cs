@@ -138,6 +138,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
 
     private void Update()
     {
+        actionAvailable = buildings.Exists(x => Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash().HasAmmount(Singleton<IdleCoreManager>.Instance.UIReader.GetBuildingUpgradeCost(x.BuildingID, StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier())));
         TryDisplayActionReminder();
     }
 
@@ -296,7 +297,9 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     {
         if (DeviceData.ShouldDisplayRateUsPopUp)
         {
+            PopupManager.Instance.TryDisplayRateUsPopup();
         }
+        DeviceData.FirstBuildingUpgradeAfterWorldAdvance = false;
     }
 
     private void OnBuildingUpgraded(int buildingID)

@@ -66,7 +66,7 @@ public class PlayerDataFacade
     }
 
     /// <summary>
-    /// Replaces the saved objects with those of another state (a cloud snapshot or a new game)
+    /// Replaces the saved objects with those of another state (a cloud snapshot or a new game), completed as a new game's
     /// </summary>
     public void SetNewData(PlayerDataFacade newData)
     {
@@ -75,5 +75,6 @@ public class PlayerDataFacade
         playerData.SetValue(KEY_UPGRADES_PROGRESS_DATA, upgradesProgressData = newData.UpgradesProgressData);
         playerData.SetValue(KEY_IN_APP_PURCHASES_DATA, inAppPurchasesData = newData.InAppPurchasesData);
         playerData.SetValue(KEY_PREMIUM_CURRENCY_TRANSACTIONS, premiumCurrencyTransactions = newData.PremiumCurrencyTransactions);
+        Init();
     }
 }

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Core
 {
     /// <summary>
-    /// The game state in the platform's saved game: a snapshot another device saved since this one last
-    /// synced is loaded at start; saving over such a snapshot first merges the two (ResolveCloudConflict).
+    /// The game state in the platform's saved game: the snapshot is loaded at start; saving over a snapshot
+    /// another device saved since this one last synced first merges the two (ResolveCloudConflict).
     /// </summary>
     public abstract class SaveLoadManager<T> : MonoBehaviour where T : SaveLoadManager<T>
     {
@@ -24,13 +24,15 @@ namespace Core
         {
         }
 
+        // The signed-in player's saved game is opened at start (a new one is empty) and handed to the game.
         private void Start()
         {
-            if (PlatformGameServices.IsSignedIn && PlatformGameServices.TryLoadSnapshot(out string snapshot, out DateTime savedAt) && IsNewerThanLastSync(savedAt))
-            {
-                SetLastSyncTime(savedAt);
-                GameStateLoadedFromCloud(snapshot);
-            }
+            if (!PlatformGameServices.IsSignedIn)
+                return;
+
+            PlatformGameServices.TryLoadSnapshot(out string snapshot, out DateTime savedAt);
+            SetLastSyncTime(savedAt);
+            GameStateLoadedFromCloud(snapshot ?? string.Empty);
         }
 
         protected void SaveGameState(string data)

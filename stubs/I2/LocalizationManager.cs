@@ -1,4 +1,4 @@
-// Stand-in for I2 Localization's LocalizationManager: languages and terms from Resources/I2Languages/<Language>.txt (`Term=Translation` lines); a missing term translates to itself; a language change re-localizes.
+// Stand-in for I2 Localization's LocalizationManager: languages and terms from Resources/I2Languages/<Language>.txt (`Term=Translation` lines); a term missing in a language falls back to English, one missing there too translates to itself; a language change re-localizes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,11 +97,19 @@ namespace I2.Loc
             return Term;
         }
 
-        // One `Term=Translation` a line; `#` starts a comment line; `\n` in a translation is a line break.
+        // A term the language lacks falls back to the first language's translation, as I2's default (OnMissingTranslation = Fallback) does.
         private static void Load(string language)
         {
             s_Current = language;
             s_Terms = new Dictionary<string, string>();
+            if (language != FirstLanguage)
+                Read(FirstLanguage);
+            Read(language);
+        }
+
+        // One `Term=Translation` a line; `#` starts a comment line; `\n` in a translation is a line break.
+        private static void Read(string language)
+        {
             string file = Path.Combine(Folder, language + ".txt");
             if (!File.Exists(file))
                 return;

@@ -46,7 +46,7 @@ public class UITextWithShadow : UIRefreshableItem
         if (mainTextEntry.NormalText.text != lastShadowText)
             SetShadowTextForMainEntry(mainTextEntry.NormalText.text);
 
-        if (mainTextEntry.NormalText.font != mainTextEntry.ShadowText.font)
+        if (mainTextEntry.ShadowText != null && mainTextEntry.NormalText.font != mainTextEntry.ShadowText.font)
             SetShadowTextFontForMainEntry(mainTextEntry.NormalText.font);
     }
 

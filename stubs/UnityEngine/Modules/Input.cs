@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, KeyCode, Touch and TouchPhase: nobody touches the stand-in's screen, so no key is pressed unless the start presses one (PressKey), the mouse buttons are up and there are no touches.
+// Stand-in for UnityEngine.Input, KeyCode, Touch and TouchPhase: nobody touches the stand-in's screen, so no key is pressed unless the start presses one (PressKey), the mouse buttons are up unless a test holds the left one (SetPointer) and there are no touches.
 using System;
 
 namespace UnityEngine
@@ -34,7 +34,17 @@ namespace UnityEngine
             s_pressedFrame = Time.frameCount + 1;
         }
 
-        public static Vector3 mousePosition => Vector3.zero;
+        private static bool s_pointerDown;
+        private static Vector2 s_pointerPosition;
+
+        // Not a Unity API: a test holds the left mouse button down at a position (down = true) or lets it go.
+        public static void SetPointer(bool down, Vector2 position)
+        {
+            s_pointerDown = down;
+            s_pointerPosition = position;
+        }
+
+        public static Vector3 mousePosition => s_pointerPosition;
         public static int touchCount => 0;
         public static bool anyKey => false;
         public static bool anyKeyDown => false;
@@ -42,7 +52,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return key == s_pressedKey && Time.frameCount == s_pressedFrame; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_pointerDown; }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
 

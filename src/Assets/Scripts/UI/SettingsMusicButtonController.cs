@@ -57,14 +57,14 @@ public class SettingsMusicButtonController : MonoBehaviour
             MuteMusic(info);
         }
 
-        MusicManager.OnMusicVolumeChanged.Invoke(DeviceData.Music);
+        SoundPlayer.OnSFXChanged.Invoke();
     }
 
     public void OnClick()
     {
         Refresh();
         DeviceData.Music = !DeviceData.Music;
-        MusicManager.OnMusicVolumeChanged.Invoke(DeviceData.Music);
+        SoundPlayer.OnSFXChanged.Invoke();
     }
 
     public void Init(UIVisualInfo info)

@@ -33,8 +33,8 @@ public class UIResetOfferPopupVisualManager : UIRefreshableItem
         holder.SetActive(true);
         localizationParamsManager.SetParameterValue("BONUS_ENGINEERS", string.Format("{0} {1}", bonus.ValueAsString().value, bonus.ValueAsString().suffix));
         Cash bonusToProductivity = new Cash(bonus.Value * DBs.CommonSettings.BonusPerEngineer);
-        string space = bonus.ValueAsString().suffix == string.Empty ? string.Empty : " ";
-        localizationParamsManager.SetParameterValue("BONUS", string.Format("{0} {1}{2}", bonusToProductivity.ValueAsString().value, bonus.ValueAsString().suffix, space));
+        string space = bonusToProductivity.ValueAsString().suffix == string.Empty ? string.Empty : " ";
+        localizationParamsManager.SetParameterValue("BONUS", string.Format("{0} {1}{2}", bonusToProductivity.ValueAsString().value, bonusToProductivity.ValueAsString().suffix, space));
     }
 
     public void Hide()

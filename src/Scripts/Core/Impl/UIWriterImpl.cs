@@ -62,6 +62,7 @@ namespace IdleCore
                 return;
 
             progressWriter.StartNewCycle(worldID + 1, false);
+            DeviceData.FirstBuildingUpgradeAfterWorldAdvance = true;
             if (worldID + 1 == 1)
                 progressWriter.SetSecondWorldSeen();
             coreEvents.OnWorldReloaded(false, worldID + 1);
@@ -89,8 +90,8 @@ namespace IdleCore
 
             progressWriter.AddEngineers(engineers);
             progressWriter.StartNewCycle(0, true);
-            coreEvents.OnWorldReloaded(false, 0);
             coreEvents.OnWorldReset((Cash)engineers);
+            coreEvents.OnWorldReloaded(false, 0);
             coreEvents.OnTotalIncomesChanged();
         }
 

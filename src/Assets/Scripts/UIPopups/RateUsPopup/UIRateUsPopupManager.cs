@@ -15,12 +15,14 @@ public class UIRateUsPopupManager : MonoBehaviour
 
     public void Show()
     {
+        DeviceData.LastRateUsPopup = System.DateTime.UtcNow;
         visualManager.Show();
     }
 
     public void OnRateNowButton()
     {
         StoredData.CloudData.CommonVariables.WasRateNowClicked = true;
+        DeviceData.WasGameRatedByUser = true;
         
         if (PlatformRecognition.IsEditor)
             Application.OpenURL(EDITOR_SHOP_URL);

@@ -94,7 +94,7 @@ public class BuildingVisualItemSideBarsController : MonoBehaviour
 			// Если последняя скорость
 			if (DBs.CommonSettings.BuildingsIncomeSpeedBoostsLevels.Count - 1 == currentIncomeSpeedLevelIndex)
 			{
-				levelsIndex = DBs.UIVisuals.UIVisualInfos[CachedPlayerData.WorldID].LevelsBarBG.Count - 1;
+				levelsIndex = DBs.UIThemeDB.Themes[CachedPlayerData.WorldID].ScreenPanelLevelsBarBG.Count - 1;
 				levelsBarImageFill.fillAmount = 1;
 			}
 			else

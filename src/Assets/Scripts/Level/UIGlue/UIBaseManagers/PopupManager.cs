@@ -39,6 +39,10 @@ public class PopupManager : MonoBehaviour
     public void Init()
     {
         Instance = this;
+        resetPopupManager.Init();
+        resetOfferPopupManager.Init();
+        rateUsPopupManager.Init();
+        withdrawConsentPopupManager.Init();
         CoreEventsUnityImpl.OnComebackPopUpDisplayedAction += TryDisplayComebackPopUp;
         CoreEventsUnityImpl.OnWorldResetAction += TryDisplayResetOfferPopup;
     }

@@ -4,17 +4,17 @@ public class UIPurpleSettings3DButtonVisuals : UI3DButtonVisuals
 {
     protected override GlobalMaterialType GetActiveButtonMaterialType()
     {
-        return GlobalMaterialType.BlueSettingsButton;
+        return GlobalMaterialType.PurpleSettingsButton;
     }
 
     protected override GlobalMaterialType GetClickedButtonMaterialType()
     {
-        return GlobalMaterialType.BlueSettingsButton;
+        return GlobalMaterialType.PurpleSettingsButton;
     }
 
     protected override GlobalMaterialType GetDisabledButtonMaterialType()
     {
-        return GlobalMaterialType.BlueSettingsButton;
+        return GlobalMaterialType.PurpleSettingsButton;
     }
 
     protected override TextWithShadowColorMethods GetTextWithShadowColorMethods()

@@ -226,7 +226,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
 
                 if (upgrades[i].Type == UpgradeType.BuildingIncomeUpgrade)
                 {
-                    info = infosData.Find(x => x.Name != "ALL" && x.TargetID == upgrades[i].TargetID % count);
+                    info = infosData.Find(x => x.Name != "ALL" && x.TargetID == upgrades[i].TargetID);
                 }
                 else
                 {
@@ -237,7 +237,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
                 {
                     GameObject go = Instantiate(upgradePrefab, waterfall);
                     go.GetComponent<RatioRectSize>().ForceRefresh();
-                    UpgradeVisualItem item = go.GetComponentInChildren<UpgradeVisualItem>();
+                    UpgradeVisualItem item = go.GetComponentInChildren<UpgradeVisualItem>(true);
 
                     go.transform.localScale = Vector3.one;
                     currentUpgrades.Add(item);
