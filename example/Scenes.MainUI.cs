@@ -38,11 +38,11 @@ static partial class Scenes
         multiBuy.gameObject.AddComponent<Button>().onClick.AddListener(multiBuy.OnButton);
 
         // the top panel under the UI root: cash, gems and the settings button, which opens the settings screen
-        var topPanel = Child(Find(scene, "GameSceneInitializer"), "topPanel", typeof(RectTransform), typeof(UITopPanelVisualManager));
+        var topPanel = Child(Find(scene, "UI"), "topPanel", typeof(RectTransform), typeof(UITopPanelVisualManager));
         Child(topPanel, "coinsPanel", typeof(RectTransform), typeof(UITopPanelCoinsPanelVisualManager));
         Child(topPanel, "premiumCurrencyPanel", typeof(RectTransform), typeof(UITopPanelPremiumCurrencyPanelVisualManager));
         var settingsButton = Child(topPanel, "settingsButton", typeof(RectTransform), typeof(Button), typeof(UITopPanelSettingsButtonVisualManager));
-        settingsButton.GetComponent<Button>().onClick.AddListener(Get<UISettingsScreenManager>(scene).Show);
+        settingsButton.GetComponent<Button>().onClick.AddListener(Get<PopupManager>(scene).TryDisplaySettingsPopUp);
     }
 
     // A bookmark: its button in the bottom panel, with its label, and its screen, which holds the screen's manager.

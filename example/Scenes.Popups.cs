@@ -13,7 +13,6 @@ static partial class Scenes
     static partial void FillPopups(Scene scene)
     {
         var popups = Get<PopupManager>(scene);
-        if (Object.FindObjectOfType<TutorialOverlay>() == null) Root("TEMPOverlay", typeof(RectTransform), typeof(TutorialOverlay)); // TEMP
 
         // EULA: agreeing accepts it; the tutorial it restarts is the scene's one
         var eula = Get<UIEulaPopupManager>(popups, "eulaPopupManager");

@@ -43,6 +43,10 @@ static partial class Scenes
         var target = Child(item.gameObject, "targetNameText", typeof(TextMeshProUGUI), typeof(Localize));
         Set(item, "targetNameText", target.GetComponent<TextMeshProUGUI>());
         Set(item, "localizeTarget", target.GetComponent<Localize>());
+        var buy = Child(item.gameObject, "buyButton", typeof(RectTransform), typeof(UIUpgradeButtonController));
+        var buyController = buy.GetComponent<UIUpgradeButtonController>();
+        Set(buyController, "uI3DButtonVisuals", Button3D(buy, buyController.OnBuyButtonClicked));
+        Set(item, "upgradeButtonController", buyController);
     }
 
     // The engineers screen: each text shows its term with the parameter the screen sets (the parameters
@@ -80,9 +84,11 @@ static partial class Scenes
         ResearchLocalized(ResearchText(card, "orText"), "NextEra/Or");
         var nextEra = Child(card.gameObject, "nextEraButtonController", typeof(RectTransform), typeof(NextEraButtonController));
         Set(card, "nextEraButtonController", nextEra.GetComponent<NextEraButtonController>());
+        Set(nextEra.GetComponent<NextEraButtonController>(), "uI3DButtonVisuals", Button3D(nextEra, card.OnAdvanceToNextEraButton));
         ResearchLocalized(Child(nextEra, "Text", typeof(TextMeshProUGUI)), "NextEra/AdvanceButton");
         var jumpNow = Child(card.gameObject, "jumpNowButtonController", typeof(RectTransform), typeof(JumpNowButtonController));
         Set(card, "jumpNowButtonController", jumpNow.GetComponent<JumpNowButtonController>());
+        Set(jumpNow.GetComponent<JumpNowButtonController>(), "uI3DButtonVisuals", Button3D(jumpNow, card.OnJumpNowToNextEraButton));
         ResearchLocalized(Child(jumpNow, "Text", typeof(TextMeshProUGUI)), "NextEra/JumpNow");
         ResearchText(jumpNow.GetComponent<JumpNowButtonController>(), "icon").GetComponent<TextMeshProUGUI>().text = "<sprite index=0>";
     }

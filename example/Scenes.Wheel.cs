@@ -1,7 +1,6 @@
 // Area 9's part of the gameplay scene: the fortune wheel screen (its wheel with the pieces, the spin,
 // respin and add-hours buttons and their texts), the bottom panel with the wheel bonus timer, and the
 // speed-up clock with its popup, as the scene file holds them. The ads (AdAdapter) are a root in Scenes.cs.
-using System;
 using System.Collections.Generic;
 using IdleSpaceUI;
 using I2.Loc;
@@ -15,14 +14,14 @@ static partial class Scenes
 {
     static partial void FillWheelAndSpeedUp(Scene scene)
     {
-        FillFortuneWheel(Get<UIFortuneWheelScreenManager>(scene));
-        FillBottomPanel(Get<BookmarksPanel>(scene));
-        FillSpeedUp(scene);
+        FillWheelScreen(Get<UIFortuneWheelScreenManager>(scene));
+        FillWheelBottomPanel(Get<BookmarksPanel>(scene));
+        FillSpeedUpClockAndPopup(scene);
     }
 
     // The wheel screen: what it shows lies under its holder; the spin button under the spin holder, the
     // respin and add-hours buttons and the bonus timer under the respin holder, which the bonus switches.
-    private static void FillFortuneWheel(UIFortuneWheelScreenManager wheel)
+    private static void FillWheelScreen(UIFortuneWheelScreenManager wheel)
     {
         var holder = Get<GameObject>(wheel, "holder").transform;
         var visuals = Get<UIFortuneWheelScreenVisuals>(wheel, "visuals");
@@ -32,7 +31,8 @@ static partial class Scenes
         foreach (var part in new Component[] { visuals, controller, spinHolder, respinHolder, Get<GameObject>(wheel, "shiningEffect").transform })
             part.transform.SetParent(holder, false);
 
-        // the wheel's pieces around its board, each with its multiplier, and the spin's easing
+        // the wheel's pieces around its board, each with its multiplier, the spin's easing, and the input
+        // blocker, shown while the wheel turns
         var board = Get<GameObject>(controller, "board");
         var pieces = new List<FortuneWheelPiece>();
         foreach (int multiplier in new[] { 2, 3, 2, 4, 2, 3, 2, 3 })
@@ -43,32 +43,33 @@ static partial class Scenes
         }
         Set(controller, "fortuneWheelPieces", pieces);
         Set(controller, "animationCurve", new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(1, 1, 1, 1)));
+        Get<GameObject>(controller, "inputBlocker").SetActive(false);
 
         // the spin button with its label, shadow and icon
         var spin = Get<UIFortuneWheelSpinButtonVisualController>(visuals, "spinButtonController").transform;
         spin.SetParent(spinHolder, false);
-        Press(Get<UIOrange3DButtonVisuals>(spin.GetComponent<UIFortuneWheelSpinButtonVisualController>(), "uI3DButtonVisuals"), wheel.OnSpinButton);
-        OneText(visuals, "spinButtonText", null, spin, "spinButtonTextLocalize");
-        OneText(visuals, "spinButtonShadowText", null, spin, "spinButtonShadowTextLocalize");
-        OneText(visuals, "spinButtonIcon", null, spin, "spinButtonIcon");
+        WheelButton(Get<UIOrange3DButtonVisuals>(spin.GetComponent<UIFortuneWheelSpinButtonVisualController>(), "uI3DButtonVisuals"), wheel.OnSpinButton);
+        WheelText(visuals, "spinButtonText", null, spin, "spinButtonTextLocalize");
+        WheelText(visuals, "spinButtonShadowText", null, spin, "spinButtonShadowTextLocalize");
+        WheelText(visuals, "spinButtonIcon", null, spin, "spinButtonIcon");
 
         // respin and add hours, by video
         var respin = Get<UIOrange3DButtonVisuals>(wheel, "respin3DButtonVisuals");
         respin.transform.SetParent(respinHolder, false);
-        Press(respin, wheel.OnRespinButton);
+        WheelButton(respin, wheel.OnRespinButton);
         WheelLabel(respin.gameObject, "FortuneWheel/Respin");
         var addHours = Get<UIOrange3DButtonVisuals>(wheel, "addHours3DButtonVisuals");
         addHours.transform.SetParent(respinHolder, false);
-        Press(addHours, wheel.OnAddHoursButton);
-        OneText(visuals, "addHoursButtonText", "FortuneWheel/AddHours", addHours.transform, "addHoursButtonTextLocalize", "addHoursButtonTextParams");
-        OneText(visuals, "addHoursButtonShadowText", "FortuneWheel/AddHours", addHours.transform, "addHoursButtonShadowTextParams");
+        WheelButton(addHours, wheel.OnAddHoursButton);
+        WheelText(visuals, "addHoursButtonText", "FortuneWheel/AddHours", addHours.transform, "addHoursButtonTextLocalize", "addHoursButtonTextParams");
+        WheelText(visuals, "addHoursButtonShadowText", "FortuneWheel/AddHours", addHours.transform, "addHoursButtonShadowTextParams");
 
         // the bonus time left; its term is set by the visuals
-        OneText(visuals, "timerText", null, respinHolder, "timerText", "timerTextLocalize", "timerTextParams");
+        WheelText(visuals, "timerText", null, respinHolder, "timerText", "timerTextLocalize", "timerTextParams");
     }
 
     // The bottom panel (the bookmarks' bar) with the wheel bonus timer, which it shows while the bonus runs.
-    private static void FillBottomPanel(BookmarksPanel bookmarks)
+    private static void FillWheelBottomPanel(BookmarksPanel bookmarks)
     {
         var panel = Child(bookmarks.gameObject, "bottomPanel", typeof(RectTransform), typeof(UIBottomPanelVisualManager));
         var timer = Child(panel, "timerController", typeof(RectTransform), typeof(UIFortuneWheelTimerVisualController)).GetComponent<UIFortuneWheelTimerVisualController>();
@@ -81,7 +82,7 @@ static partial class Scenes
 
     // The speed-up clock, shown over the buildings and research screens, opens the speed-up popup: its
     // description, and its free, video and gems buttons (the gems one shows the price) and its close button.
-    private static void FillSpeedUp(Scene scene)
+    private static void FillSpeedUpClockAndPopup(Scene scene)
     {
         var speedUp = Get<UISpeedUpManager>(scene);
         var clock = Get<UISpeedUpVisualManager>(speedUp, "visualManager");
@@ -100,40 +101,46 @@ static partial class Scenes
         foreach (var field in new[] { "titleBg", "contentBg" })
             Get<Component>(visual, field).transform.SetParent(view.transform, false);
         WheelLabel(view, "SpeedUp/Title");
-        OneText(visual, "descriptionText", "SpeedUp/Description", view.transform, "descriptionTextParams");
+        WheelText(visual, "descriptionText", "SpeedUp/Description", view.transform, "descriptionTextParams");
 
         var free = Get<UIOrange3DButtonVisuals>(visual, "freeButton");
         var video = Get<UIOrange3DButtonVisuals>(visual, "videoButton");
         var currency = Get<UIPurple3DButtonVisuals>(visual, "currencyButton");
         foreach (var button in new Component[] { free, video, currency })
             button.transform.SetParent(view.transform, false);
-        Press(free, popup.OnFreeButton);
+        WheelButton(free, popup.OnFreeButton);
         WheelLabel(free.gameObject, "SpeedUp/Free");
-        Press(video, popup.OnVideoButton);
+        WheelButton(video, popup.OnVideoButton);
         WheelLabel(video.gameObject, "SpeedUp/Video");
-        Press(currency, popup.OnCurrencyButton);
+        WheelButton(currency, popup.OnCurrencyButton);
         Get<TextMeshProUGUI>(visual, "currencyButtonText").transform.SetParent(currency.transform, false);
         var close = Child(view, "closeButton", typeof(RectTransform), typeof(Button));
         close.GetComponent<Button>().onClick.AddListener(popup.OnCloseButton);
     }
 
-    // A 3D button's press: its click animation controller is the one on its own object (RequireComponent),
-    // whose button runs the handler; the separate one the filler made for the field goes.
-    private static void Press(UI3DButtonVisuals visuals, UnityAction onClick)
+    // A 3D button: its click animation controller (RequireComponent) and the button it watches are on its
+    // own object, which a press clicks; the separate objects the filler made for them go.
+    private static void WheelButton(UI3DButtonVisuals visuals, UnityAction onClick)
     {
-        var own = visuals.GetComponent<Button3DClickAnimationController>();
-        var made = Get<Button3DClickAnimationController>(visuals, "buttonAnimationController");
-        if (made != own)
+        var controller = visuals.GetComponent<Button3DClickAnimationController>();
+        var madeController = Get<Button3DClickAnimationController>(visuals, "buttonAnimationController");
+        if (madeController != controller)
         {
-            UnityEngine.Object.DestroyImmediate(made.gameObject);
-            Set(visuals, "buttonAnimationController", own);
+            UnityEngine.Object.DestroyImmediate(madeController.gameObject);
+            Set(visuals, "buttonAnimationController", controller);
         }
-        own.Button.onClick.AddListener(onClick);
+        var button = visuals.GetComponent<ButtonWithPressedState>() ?? visuals.gameObject.AddComponent<ButtonWithPressedState>();
+        if (controller.Button != button)
+        {
+            UnityEngine.Object.DestroyImmediate(controller.Button.gameObject);
+            Set(controller, "button", button);
+        }
+        button.onClick.AddListener(onClick);
     }
 
     // One text object for the fields that drive the same text (its TextMeshPro, Localize and params): the
     // object the filler made with the most of them stays, named after the text, the others go.
-    private static void OneText(Component owner, string name, string term, Transform parent, params string[] fields)
+    private static void WheelText(Component owner, string name, string term, Transform parent, params string[] fields)
     {
         GameObject text = null;
         foreach (var field in fields)

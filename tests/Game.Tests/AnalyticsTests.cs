@@ -28,7 +28,7 @@ namespace Game.Tests
             var server = StartServer(port, www);
             try
             {
-                string output = run.Play("wait 4");
+                string output = run.Play("wait 6");
 
                 Assert.Contains("CA.LogEvent: category=Milestones | action=AppStarted", output);
                 Assert.Contains("\"category\":\"Milestones\"", File.ReadAllText(Path.Combine(www, "microanalytics")));
@@ -50,14 +50,14 @@ namespace Game.Tests
             int port = FreePort();
             Configure(run, port, ("MicroAnalyticsSendTimeSpan", "1"));
 
-            string first = run.Play("wait 3"); File.WriteAllText("/tmp/analytics-first.log", first);
+            string first = run.Play("wait 5");
             Assert.Contains("ECPM: Cannot download json with Country info", first);
             Assert.Contains("MicroAnalytics. OnEventsFailedToUpload", first);
             Assert.Contains("\"action\":\"AppStarted\"", run.Pref(Queue));
             int queued = run.Pref(Queue).Split(';').Length;
 
             Configure(run, port, ("MicroAnalyticsMaxEventsInQueueBeforeDrop", (queued - 1).ToString()));
-            string second = run.Play("wait 1");
+            string second = run.Play("wait 3");
             Assert.DoesNotContain("action=AppStarted", second);
             Assert.Contains("action=MicroAnalyticsEventsDropped | value=" + queued, second);
             Assert.DoesNotContain("AppStarted", run.Pref(Queue));

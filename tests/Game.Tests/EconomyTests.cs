@@ -12,7 +12,7 @@ namespace Game.Tests
         public void CashIsWrittenInTheShortScale()
         {
             Assert.Equal(("1.23", "M"), Text(new Cash(1234567)));
-            Assert.Equal(("999", ""), Text(new Cash(999.9)));
+            Assert.Equal(("999.99", ""), Text(new Cash(999.999)));
             Assert.Equal(("1", "K"), Text((Cash)1000));
             Assert.Equal(("20", "B"), Text((Cash)5e9 * 4));
 

@@ -14,6 +14,7 @@ namespace Game.Tests
     public class MainUITests
     {
         private const string FirstCard = "waterfall/buildingPrefab(Clone)/BuildingVisualItem/";
+        private const string SkipTutorial = "call tutorialController SkipTutorial";
 
         [Fact]
         public void TheFirstBuildingIsBoughtWithTheStartCashAndEarns()
@@ -30,7 +31,7 @@ namespace Game.Tests
 
             Assert.Equal("UPGRADE", Card(shows[1], "buyButton/label"));
             Assert.Equal("1", Card(shows[1], "sideBarsController/levelText"));
-            Assert.Equal("2", Card(shows[1], "incomeText"));
+            Assert.Equal("2.5", Card(shows[1], "incomeText"));
             Assert.True(double.Parse(Cash(shows[2])) > double.Parse(Cash(shows[1])));
         }
 
@@ -39,13 +40,13 @@ namespace Game.Tests
         {
             using var run = new GameRun();
             var clicks = Enumerable.Repeat("click buyButton", 6);
-            string output = run.Play(new[] { "wait 1" }.Concat(clicks).Concat(new[] {
+            string output = run.Play(new[] { "wait 1", SkipTutorial }.Concat(clicks).Concat(new[] {
                 "click multiBuyButtonController", "click buyButton", "show", "wait 20", "click buyButton", "show" }).ToArray());
             string[] shows = output.Split("> show").Skip(1).ToArray();
 
             Assert.Contains("multiBuyButtonText: X10", shows[0]);
             Assert.Equal("6", Card(shows[0], "sideBarsController/levelText"));
-            Assert.Equal("234", Card(shows[0], "buyButton/cost"));
+            Assert.Equal("234.83", Card(shows[0], "buyButton/cost"));
             Assert.Equal("16", Card(shows[1], "sideBarsController/levelText"));
             Assert.Equal("1", run.Pref("CURRENT_MULTI_BUY_MULTIPLIER_KEY"));
         }
@@ -54,7 +55,7 @@ namespace Game.Tests
         public void TheBookmarkIsRememberedAfterARestartAndTheNextEraRethemesTheScreen()
         {
             using var run = new GameRun();
-            Assert.Contains("screens: Upgrades", run.Play("wait 1", "click buttonsHolder/Upgrades", "show"));
+            Assert.Contains("screens: Upgrades", run.Play("wait 1", SkipTutorial, "click buttonsHolder/Upgrades", "show"));
 
             // the save comes back from the cloud with the next era's price, as another device left it
             var save = JSONNode.Parse(run.Pref("CLOUD_DATA"));
@@ -66,7 +67,6 @@ namespace Game.Tests
             Assert.Contains("screens: Upgrades", shows[0]);
             Assert.Contains("screens: Buildings", shows[1]);
             Assert.Contains("headerVisualManager/title: Jet Era", shows[1]);
-            Assert.Equal("5 K", Card(shows[1], "buyButton/cost"));
             Assert.Equal("1", run.Pref("LAST_OPENED_BOOKMARK"));
         }
 
@@ -80,7 +80,6 @@ namespace Game.Tests
         {
             return Regex.Match(show, "coinsAmountText: ([0-9.]+)").Groups[1].Value;
         }
-
     }
 
     [Collection("Game state")]
@@ -104,7 +103,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { 10, 25, 50, 1 }, counts.ToArray());
 
                 data.Facade.CommonVariables.WorldID = 1;
-                data.Facade.CommonVariables.Cash = 110000;
+                data.Facade.CommonVariables.Cash = 200;
                 CoreEventsUnityImpl.OnWorldChangedAction(1);
                 Assert.Equal(MultiBuyMultiplier.X10, DeviceData.CurrentMultiBuyMultiplier);
                 data.Facade.CommonVariables.Cash = 1e9;

@@ -111,6 +111,15 @@ namespace Game.Tests
             Assert.Equal("True", SavedString(run, "WAS_ANY_PLANE_NOTE_EVER_SEEN"));
         }
 
+        [Fact]
+        public void APurchasesLoadingPopupClosesWithTheStoresAnswerAndLeavesNoPopupOpenBehindIt()
+        {
+            using var run = new GameRun();
+            string output = run.Play("wait 1", "click agreeButton", "call buttonsHolder/Shop OnButtonClicked", "click Wallet/buyButton", "show",
+                "click resultPopup/closeButton", "key Escape", "wait 0.3", "show");
+            Assert.Equal(new[] { "resultPopup", "quitPopup" }, Popups(output));
+        }
+
         private static string[] Popups(string output)
         {
             return output.Split('\n').Where(l => l.StartsWith("popups:")).Select(l => l.Substring(7).Trim()).ToArray();

@@ -9,13 +9,10 @@ namespace Game.Tests
     // the start on a cloud snapshot that brings the cash (and the session income the engineers come from).
     public class ResearchTests
     {
-        private const string Boosts = "\"TEMPORARY_BOOSTS_DATA\":[{\"ID\":\"0\",\"IS_ACTIVE\":\"False\",\"TIME_LEFT\":\"0\",\"MULTIPLIER\":\"1\"},"
-            + "{\"ID\":\"1\",\"IS_ACTIVE\":\"False\",\"TIME_LEFT\":\"0\",\"MULTIPLIER\":\"1\"}]";
-
         private static GameRun WithSnapshot(string commonVariables, string rest = "")
         {
             var run = new GameRun();
-            run.PutCloudSnapshot("{\"COMMON_VARIABLES\":{" + commonVariables + "," + Boosts + "}" + rest + "}", DateTime.UtcNow.AddMinutes(1));
+            run.PutCloudSnapshot("{\"COMMON_VARIABLES\":{" + commonVariables + "}" + rest + "}", DateTime.UtcNow.AddMinutes(1));
             return run;
         }
 
@@ -34,7 +31,7 @@ namespace Game.Tests
         public void ResearchIsBoughtWithEnoughCashAndRefusedWithout()
         {
             using var run = WithSnapshot("\"CASH\":\"1000\"");
-            string output = run.Play("wait 1", "click agreeButton", "call buttonsHolder/Upgrades OnButtonClicked", "wait 0.3",
+            string output = run.Play("wait 1", "click agreeButton", "call tutorialController SkipTutorial", "click buttonsHolder/Upgrades", "wait 0.3",
                 "call UIUpgradeButtonController OnBuyButtonClicked", "wait 0.3",
                 "call UIUpgradeButtonController OnBuyButtonClicked", "wait 0.3", "show");
 
@@ -55,7 +52,7 @@ namespace Game.Tests
         {
             using var run = WithSnapshot("\"CASH\":\"5000000\",\"ENGINEERS\":\"2\",\"SESSION_INCOME\":\"25000000\",\"WORLD_ID\":\"1\"",
                 ",\"BUILDINGS_PROGRESS_DATA\":[{\"ID\":\"10\",\"LEVEL\":\"3\",\"INCOME_PROGRESS\":\"0\",\"WAS_EVER_BOUGHT\":\"True\"}]");
-            string output = run.Play("wait 1", "click agreeButton", "call buttonsHolder/Engineers OnButtonClicked", "wait 0.3", "show",
+            string output = run.Play("wait 1", "click agreeButton", "click buttonsHolder/Engineers", "wait 0.3", "show",
                 "click resetButtonVisuals", "show", "click resetPopup/yesButton", "wait 1.5", "show");
 
             string[] shows = output.Split("> show");
@@ -72,13 +69,20 @@ namespace Game.Tests
             Assert.Equal("0", Enumerable.Range(0, buildings.Count).Select(i => buildings[i]).First(b => b["ID"].Value == "10")["LEVEL"].Value);
         }
 
+        // The research list, seen before, follows into the new era.
         [Fact]
         public void TheNextEraCardAdvancesAtItsFullCost()
         {
             using var run = WithSnapshot("\"CASH\":\"12000000\"");
-            string output = run.Play("wait 1", "click agreeButton", "call UINextEraVisualItem OnAdvanceToNextEraButton", "wait 1.2", "show");
+            string output = run.Play("wait 1", "click agreeButton", "call tutorialController SkipTutorial", "click buttonsHolder/Upgrades", "wait 0.3",
+                "click buttonsHolder/Buildings", "call UINextEraVisualItem OnAdvanceToNextEraButton", "wait 1.2", "show",
+                "click buttonsHolder/Upgrades", "wait 0.3", "show");
 
-            Assert.Contains("headerVisualManager/title: Jet Era", LastShow(output));
+            string[] shows = output.Split("> show");
+            Assert.Contains("headerVisualManager/title: Jet Era", shows[1]);
+            Assert.Contains("coinsAmountText: 50", shows[1]);
+            Assert.Contains("UpgradeVisualItem/nameText: Parking research 1", shows[2]);
+            Assert.Contains("upgradeCostText: 500", shows[2]);
             Assert.Equal("1", Saved(run)["COMMON_VARIABLES"]["WORLD_ID"].Value);
         }
 
@@ -89,7 +93,7 @@ namespace Game.Tests
         public void TheNextEraIsRefusedWhenShortJumpsAtHalfCostAfterAVideoAndFreeInTheTutorial()
         {
             using var run = WithSnapshot("\"CASH\":\"6000000\"");
-            var commands = new[] { "wait 1", "click agreeButton", "call UINextEraVisualItem OnAdvanceToNextEraButton", "wait 1", "show" }
+            var commands = new[] { "wait 1", "click agreeButton", "call tutorialController SkipTutorial", "call UINextEraVisualItem OnAdvanceToNextEraButton", "wait 1", "show" }
                 .Concat(Enumerable.Repeat(new[] { "call UINextEraVisualItem OnJumpNowToNextEraButton", "wait 1" }, 6).SelectMany(c => c))
                 .Concat(new[] { "show", "call UINextEraVisualItem TurnOnFreeJumpNow", "call UINextEraVisualItem OnJumpNowToNextEraButton", "wait 1", "show" });
             string[] shows = run.Play(commands.ToArray()).Split("> show");

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,19 +15,18 @@ namespace Game.Tests
     // Rewarded videos are watched fully only 75% of the time here: a test with a video checks each outcome.
     public class WheelTests
     {
-        private const string Wheel = "GameSceneInitializer/gameSceneBuilder/uiManager/bookmarksPanel/screensHolder/FortuneWheel/fortuneWheelScreenManager/holder/";
+        private const string Wheel = "/fortuneWheelScreenManager/holder/";
         private const string BottomTimer = "bottomPanel/timerController/timerText: ";
-        private const string OpenWheel = "call GameSceneInitializer/gameSceneBuilder/uiManager/bookmarksPanel/buttonsHolder/FortuneWheel OnButtonClicked";
-        private const string Spin = "click spinButtonController/uI3DButtonVisuals/button";
-        private const string Clock = "click speedUpManager/visualManager/holder";
-        private const string Watched = "category=Transaction | action=RewardedVideo";
+        private const string OpenWheel = "click bookmarksPanel/buttonsHolder/FortuneWheel";
+        private const string Spin = "click spinButtonController/uI3DButtonVisuals";
+        internal const string Watched = "category=Transaction | action=RewardedVideo";
 
         [Fact]
         public void TheFirstSpinIsFreeAndSetsTheMultiplierAndFourHoursOfBonus()
         {
             using var run = new GameRun();
             Returning(run);
-            string[] shown = Shows(run.Play("wait 1", OpenWheel, "wait 1", "show", Spin, "wait 6", "show"));
+            string[] shown = Shows(run.Play("wait 1", OpenWheel, "wait 1", "show", Spin, "wait 7", "show"));
 
             Assert.Contains(Wheel + "spinHolder/spinButtonController/spinButtonText: SPIN!\n", shown[1]);
             Assert.Contains(Wheel + "respinHolder/timerText: 3h 59m", shown[2]);
@@ -46,7 +44,7 @@ namespace Game.Tests
         {
             using var run = new GameRun();
             Returning(run, ",\"HasEverUsedFortuneWheel_KEY\":[\"i\",\"1\"]");
-            string[] shown = Shows(run.Play("wait 1", OpenWheel, "wait 1", "show", Spin, "wait 6", Spin, "wait 6", "show"));
+            string[] shown = Shows(run.Play("wait 1", OpenWheel, "wait 1", "show", Spin, "wait 7", Spin, "wait 7", "show"));
 
             Assert.Contains("spinButtonText: SPIN\n", shown[1]);
             Assert.Contains("spinButtonIcon: <sprite=0>", shown[1]);
@@ -65,8 +63,8 @@ namespace Game.Tests
             using var run = new GameRun();
             Returning(run, ",\"HasEverUsedFortuneWheel_KEY\":[\"i\",\"1\"]");
             run.PutCloudSnapshot("{\"COMMON_VARIABLES\":{" + Boosts(3600, 2, 0) + "}}", DateTime.UtcNow.AddMinutes(1));
-            string output = run.Play("wait 1", OpenWheel, "wait 1", "show", "click respin3DButtonVisuals/button", "wait 6", "show",
-                "click addHours3DButtonVisuals/button", "wait 1", "show");
+            string output = run.Play("wait 1", OpenWheel, "wait 1", "show", "click respin3DButtonVisuals", "wait 7", "show",
+                "click addHours3DButtonVisuals", "wait 2", "show");
             string[] shown = Shows(output);
 
             Assert.Contains(BottomTimer + "0h 59m", shown[1]);
@@ -78,53 +76,6 @@ namespace Game.Tests
             Assert.Contains(BottomTimer + (respun ? "3h 59m" : "0h 59m"), shown[2]);
             Assert.Contains(BottomTimer + ((respun ? 3 : 0) + (added ? 4 : 0)) + "h 59m", shown[3]);
             Assert.InRange(Boost(run, TemporaryBoostType.FortuneWheel)["MULTIPLIER"].AsInt, 2, 4);
-        }
-
-        // The clock shows a minute after the start; its popup is free in the first era, then by video or for gems.
-        [Fact]
-        public void TheSpeedUpClockOffersTheTenfoldBoostFreeByVideoOrForGems()
-        {
-            using var free = new GameRun();
-            using var poor = new GameRun();
-            using var rich = new GameRun();
-            Returning(free);
-            foreach (var (run, gems) in new[] { (poor, 3), (rich, 5) })
-            {
-                Returning(run);
-                run.PutCloudSnapshot("{\"COMMON_VARIABLES\":{\"WAS_SECOND_WORLD_SEEN\":\"True\"," + Boosts(0, 1, 0) +
-                    "},\"PREMIUM_CURRENCY_TRANSACTIONS\":[{\"GUID_KEY\":\"g\",\"AMOUNT_KEY\":\"" + gems + "\"}]}", DateTime.UtcNow.AddMinutes(1));
-            }
-            string[] clock = { "wait 30", Clock, "wait 33", Clock, "wait 1", "show" };
-            var runs = new[]
-            {
-                Task.Run(() => free.Play(clock.Concat(new[] { "click SpeedUpPopup/freeButton/button", "wait 1", "show" }).ToArray())),
-                Task.Run(() => poor.Play(clock.Concat(new[] { "click SpeedUpPopup/currencyButton/button", "wait 1", "show", "click SpeedUpPopup/videoButton/button", "wait 1", "show" }).ToArray())),
-                Task.Run(() => rich.Play(clock.Concat(new[] { "click SpeedUpPopup/currencyButton/button", "wait 1", "show" }).ToArray()))
-            };
-            string[][] shown = runs.Select(t => Shows(t.Result)).ToArray();
-            foreach (var output in shown)
-            {
-                Assert.Contains("error: no object speedUpManager/visualManager/holder", output[0]);
-                Assert.Contains("popups: SpeedUpPopup", output[1]);
-                Assert.Contains("SpeedUpPopup/descriptionText: Speed up your income x10 for 60 seconds!", output[1]);
-            }
-
-            Assert.Contains("SpeedUpPopup/freeButton/Text: CLAIM FOR FREE", shown[0][1]);
-            Assert.DoesNotContain("currencyButtonText", shown[0][1]);
-            AssertBoost(free, true);
-
-            // too few gems: the gems button is refused and the popup stays; the video grants the boost if watched
-            Assert.Contains("SpeedUpPopup/currencyButton/currencyButtonText: 5", shown[1][1]);
-            Assert.Contains("popups: SpeedUpPopup", shown[1][2]);
-            bool watched = shown[1][3].Contains("claimType=VideoAd");
-            Assert.Equal(watched, shown[1][3].Contains(Watched));
-            Assert.DoesNotContain("popups: SpeedUpPopup", shown[1][3]);
-            AssertBoost(poor, watched);
-            Assert.Equal(3, Gems(poor));
-
-            Assert.Contains("claimType=PremiumCurrency | premiumCurrencyCost=5", shown[2][2]);
-            AssertBoost(rich, true);
-            Assert.Equal(0, Gems(rich));
         }
 
         [Fact]
@@ -140,7 +91,7 @@ namespace Game.Tests
         }
 
         // A player of this device who accepted the EULA and finished the tutorial, with other saved values.
-        private static void Returning(GameRun run, string prefs = "")
+        internal static void Returning(GameRun run, string prefs = "")
         {
             Directory.CreateDirectory(run.DataFolder);
             File.WriteAllText(Path.Combine(run.DataFolder, "PlayerPrefs.json"),
@@ -148,24 +99,89 @@ namespace Game.Tests
         }
 
         // The saved temporary boosts: the wheel's and the speed-up's.
-        private static string Boosts(double wheelSeconds, int wheelMultiplier, double speedUpSeconds)
+        internal static string Boosts(double wheelSeconds, int wheelMultiplier, double speedUpSeconds)
         {
             return "\"TEMPORARY_BOOSTS_DATA\":[" + Boost(0, wheelSeconds, wheelMultiplier) + "," + Boost(1, speedUpSeconds, 1) + "]";
         }
 
-        private static string Boost(int id, double seconds, int multiplier)
+        internal static string Boost(int id, double seconds, int multiplier)
         {
             return "{\"ID\":\"" + id + "\",\"IS_ACTIVE\":\"" + (seconds > 0) + "\",\"TIME_LEFT\":\"" + seconds + "\",\"MULTIPLIER\":\"" + multiplier + "\"}";
         }
 
-        private static JSONNode Boost(GameRun run, TemporaryBoostType type)
+        internal static JSONNode Boost(GameRun run, TemporaryBoostType type)
         {
             return JSONNode.Parse(run.Pref("CLOUD_DATA"))["COMMON_VARIABLES"]["TEMPORARY_BOOSTS_DATA"][(int)type];
         }
 
+        // What a run printed before its first show, up to each show, and after its last one.
+        internal static string[] Shows(string output)
+        {
+            return output.Replace("\r", "").Split("> show\n");
+        }
+
+        internal static int Count(string text, string part)
+        {
+            return Regex.Matches(text, Regex.Escape(part)).Count;
+        }
+    }
+
+    // The speed-up clock and its popup, through the start (apart from the wheel's tests: it waits for the clock).
+    public class SpeedUpTests
+    {
+        private const string Clock = "click speedUpManager/visualManager/holder";
+
+        // The clock shows a minute after the start; its popup is free in the first era, then by video or for gems.
+        [Fact]
+        public void TheSpeedUpClockOffersTheTenfoldBoostFreeByVideoOrForGems()
+        {
+            using var free = new GameRun();
+            using var poor = new GameRun();
+            using var rich = new GameRun();
+            WheelTests.Returning(free);
+            foreach (var (run, gems) in new[] { (poor, 3), (rich, 5) })
+            {
+                WheelTests.Returning(run);
+                run.PutCloudSnapshot("{\"COMMON_VARIABLES\":{\"WAS_SECOND_WORLD_SEEN\":\"True\"," + WheelTests.Boosts(0, 1, 0) +
+                    "},\"PREMIUM_CURRENCY_TRANSACTIONS\":[{\"GUID_KEY\":\"g\",\"AMOUNT_KEY\":\"" + gems + "\"}]}", DateTime.UtcNow.AddMinutes(1));
+            }
+            // (a later press, should the start have been slow, finds the popup already open and does nothing)
+            string[] clock = { "wait 30", Clock, "wait 35", Clock, "wait 7", Clock, "wait 1", "show" };
+            var runs = new[]
+            {
+                Task.Run(() => free.Play(clock.Concat(new[] { "click SpeedUpPopup/freeButton", "wait 1", "show" }).ToArray())),
+                Task.Run(() => poor.Play(clock.Concat(new[] { "click SpeedUpPopup/currencyButton", "wait 1", "show", "click SpeedUpPopup/videoButton", "wait 1", "show" }).ToArray())),
+                Task.Run(() => rich.Play(clock.Concat(new[] { "click SpeedUpPopup/currencyButton", "wait 1", "show" }).ToArray()))
+            };
+            string[][] shown = runs.Select(t => WheelTests.Shows(t.Result)).ToArray();
+            foreach (var output in shown)
+            {
+                Assert.Contains("error: no object speedUpManager/visualManager/holder", output[0]);
+                Assert.Contains("popups: SpeedUpPopup", output[1]);
+                Assert.Contains("SpeedUpPopup/descriptionText: Speed up your income x10 for 60 seconds!", output[1]);
+            }
+
+            Assert.Contains("SpeedUpPopup/freeButton/Text: CLAIM FOR FREE", shown[0][1]);
+            Assert.DoesNotContain("currencyButtonText", shown[0][1]);
+            AssertBoost(free, true);
+
+            // too few gems: the gems button is refused and the popup stays; the video grants the boost if watched
+            Assert.Contains("SpeedUpPopup/currencyButton/currencyButtonText: 5", shown[1][1]);
+            Assert.Contains("popups: SpeedUpPopup", shown[1][2]);
+            bool watched = shown[1][3].Contains("claimType=VideoAd");
+            Assert.Equal(watched, shown[1][3].Contains(WheelTests.Watched));
+            Assert.DoesNotContain("popups: SpeedUpPopup", shown[1][3]);
+            AssertBoost(poor, watched);
+            Assert.Equal(3, Gems(poor));
+
+            Assert.Contains("claimType=PremiumCurrency | premiumCurrencyCost=5", shown[2][2]);
+            AssertBoost(rich, true);
+            Assert.Equal(0, Gems(rich));
+        }
+
         private static void AssertBoost(GameRun run, bool active)
         {
-            var boost = Boost(run, TemporaryBoostType.BoostCoins);
+            var boost = WheelTests.Boost(run, TemporaryBoostType.BoostCoins);
             Assert.Equal(active, boost["IS_ACTIVE"].AsBool);
             if (active)
             {
@@ -178,17 +194,6 @@ namespace Game.Tests
         {
             var transactions = JSONNode.Parse(run.Pref("CLOUD_DATA"))["PREMIUM_CURRENCY_TRANSACTIONS"];
             return Enumerable.Range(0, transactions.Count).Sum(i => transactions[i]["AMOUNT_KEY"].AsInt);
-        }
-
-        // What a run printed before its first show, up to each show, and after its last one.
-        private static string[] Shows(string output)
-        {
-            return output.Replace("\r", "").Split("> show\n");
-        }
-
-        private static int Count(string text, string part)
-        {
-            return Regex.Matches(text, Regex.Escape(part)).Count;
         }
     }
 

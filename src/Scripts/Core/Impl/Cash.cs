@@ -33,7 +33,7 @@ namespace IdleCore
         }
 
         /// <summary>
-        /// The value scaled to the largest suffix whose exponent it reaches, e.g. 1234567 → "1.23" "M"
+        /// The value scaled to the largest suffix whose exponent it reaches, with two decimals at most: 1234567 → "1.23" "M", 2.5 → "2.5" ""
         /// </summary>
         public ValueAsString ValueAsString()
         {
@@ -46,7 +46,7 @@ namespace IdleCore
             }
 
             if (info == null)
-                return new ValueAsString(Math.Floor(Value).ToString("0", CultureInfo.InvariantCulture), string.Empty);
+                return new ValueAsString((Math.Floor(Value * 100) / 100).ToString("0.##", CultureInfo.InvariantCulture), string.Empty);
 
             double scaled = Math.Floor(Value / Math.Pow(10, info.Exponent) * 100) / 100;
             return new ValueAsString(scaled.ToString("0.##", CultureInfo.InvariantCulture), info.ShortName);

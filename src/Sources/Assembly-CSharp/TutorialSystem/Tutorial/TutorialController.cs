@@ -163,8 +163,7 @@ namespace Tutorial
             data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Shop, false);
             data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Upgrades, false);
 
-            data.researchScrollRectInput.IsEnabled = true;
-            data.buildingsScrollRectInput.IsEnabled = true;
+            data.EnableScrollsInput();
 
             data.MultiBuyButton.SetActive(true);
         }

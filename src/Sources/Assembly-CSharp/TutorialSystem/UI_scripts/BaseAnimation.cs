@@ -2,7 +2,8 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// A timed animation of its object: reports its start, plays over its duration, then reports its end.
+// A timed animation of its object: reports its start, plays over its duration, then reports its end;
+// asked again while it plays, it goes on playing.
 public class BaseAnimation : MonoBehaviour
 {
     [SerializeField]
@@ -10,14 +11,22 @@ public class BaseAnimation : MonoBehaviour
 
     public Action OnAnimationEnd = () => { };
 
+    private bool isPlaying;
+
     public void StartAnimation(AnimationListener listener = null)
     {
-        StopAllCoroutines();
-        StartCoroutine(Play(listener));
+        if (!isPlaying)
+            StartCoroutine(Play(listener));
+    }
+
+    private void OnDisable()
+    {
+        isPlaying = false;
     }
 
     private IEnumerator Play(AnimationListener listener)
     {
+        isPlaying = true;
         listener?.OnAnimationStart();
         for (float time = 0; time < duration; time += Time.deltaTime)
         {
@@ -25,6 +34,7 @@ public class BaseAnimation : MonoBehaviour
             yield return null;
         }
         Animate(1);
+        isPlaying = false;
         listener?.OnAnimationEnd();
         OnAnimationEnd();
     }

@@ -40,6 +40,9 @@ public class TutorialOverlay : Singleton<TutorialOverlay>
     [SerializeField, Required]
     private List<FingerAdditionalOffset> additionalFingerOffsets;
 
+    [SerializeField]
+    private float indicatorDuration = 5f;
+
     private GameObject target;
     private Button[] buttons;
     private int targetIndex;
@@ -70,7 +73,7 @@ public class TutorialOverlay : Singleton<TutorialOverlay>
 
     public void ActivateTutorialIndicator(Action displayTutorialCallback)
     {
-        displayTutorialCallback();
+        indicator.DisplayIndicator(indicatorDuration, displayTutorialCallback);
     }
 
     public void ActivateTutorialForButton(GameObject newTarget, Action onEndCallback, TutorialStory part, RectTransform targetMask = null)
@@ -101,6 +104,7 @@ public class TutorialOverlay : Singleton<TutorialOverlay>
             Close();
         }
 
+        CloseIndicatorIfVisible();
         tutorialStoriesController.ForceHide();
     }
 
