@@ -89,6 +89,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAbsenceIsPaidUpToThirtyDaysAndUsesUpTheBoosts()
+        {
+            using var data = new GameData();
+            var core = data.StartCore();
+            data.Facade.CommonVariables.Cash = 5;
+            core.UIWriter.TryUpgradeBuilding(0);
+            core.UIWriter.SetSpeedUpBonusTimeLeft(60);
+            data.Facade.CommonVariables.LastIncomeTime = LandaTia.UtcNow.AddDays(-40);
+            UnityEngine.Player.Frame();
+
+            Assert.Equal(2.5 * (TimeSpan.FromDays(30).TotalSeconds + 60 * 9), data.Facade.CommonVariables.Cash, 0);
+            Assert.False(data.Facade.CommonVariables.TemporaryBoostsData[(int)TemporaryBoostType.BoostCoins].IsActive);
+        }
+
+        [Fact]
         public void ResearchSpeedUpAndEngineersRaiseTheIncome()
         {
             using var data = new GameData();

@@ -98,7 +98,7 @@ namespace IdleCore
         private void InvokeOfflineCalculation(double secondsBetweenCalucaltions, DateTime currentTime, double offlineTime)
         {
             double cycleTimeInSeconds = secondsBetweenCalucaltions;
-            bool setFinalData = secondsBetweenCalucaltions == offlineTime;
+            bool setFinalData = timeToSkipInSeconds == 0;
             cycleTimeInSeconds = Math.Round(cycleTimeInSeconds);
             double calculatedOfflineTime = 0;
             for (int i = 0; i < CoreConstants.TEMPORARY_BOOSTS_COUNT; i++) {

@@ -24,7 +24,7 @@ public class UINextEraVisualItem : UIRefreshableItem
     [SerializeField] private double fastCostmodifier = .5;
 
 
-    private static int availableWorldsCount => DBs.CommonSettings.LastWorldID + 1;
+    private const int availableWorldsCount = 6;
 
     private bool freeJumpNow;
 

@@ -22,14 +22,17 @@ public static class LandaTia
 
     private static TimeSpan cachedOffset = new TimeSpan(0L);
 
+    private static TimeSpan landaTiaOffset = TimeSpan.FromHours(0);
+
     private static TimeSpan LandaTiaOffset
     {
         get
         {
-            return TimeSpan.FromHours(0);
+            return landaTiaOffset;
         }
         set
         {
+            landaTiaOffset = value;
         }
     }
 
