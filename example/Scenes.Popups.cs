@@ -86,7 +86,7 @@ static partial class Scenes
         var rateUs = Get<UIRateUsPopupManager>(popups, "rateUsPopupManager");
         var rateUsVisual = Get<UIRateUsPopupVisualManager>(rateUs, "visualManager");
         var rateUsHolder = PopupHolder(rateUsVisual, "rateUsPopup");
-        PopupLabel(rateUsHolder, "title", "Popups/RateUs/Title");
+        Label(rateUsHolder, "title", "Popups/RateUs/Title");
         PopupButton(Get<UIOrange3DButtonVisuals>(rateUsVisual, "rateNowButton"), rateUs.OnRateNowButton, "Popups/RateUs/RateNow");
         PopupPlainButton(rateUsHolder, "closeButton", rateUs.OnCloseButton, "Popups/RateUs/Later");
 
@@ -95,7 +95,7 @@ static partial class Scenes
         quit.gameObject.name = "quitPopup";
         quit.gameObject.AddComponent<Image>();
         quit.gameObject.SetActive(false);
-        PopupLabel(quit.gameObject, "title", "Popups/Quit/Title");
+        Label(quit.gameObject, "title", "Popups/Quit/Title");
         PopupPlainButton(quit.gameObject, "quitButton", quit.OnQuitButton, "Popups/Quit");
         PopupBackKey(PopupPlainButton(quit.gameObject, "cancelButton", quit.OnCancelButton, "Popups/No"));
         PopupBackKey(PopupPlainButton(popups.gameObject, "quitOnBackKey", popups.TryDisplayQuitPopup, null));
@@ -118,20 +118,20 @@ static partial class Scenes
         model.GetComponent<RectTransform>().sizeDelta = new Vector2(512, 512);
         Set(story, "modelTexture", model.GetComponent<RawImage>());
         var storyExit = PopupPlainButton(storyObject, "exitButton", story.OnCloseButton, null);
-        Set(story, "exitButtonText", PopupLabel(storyExit, "exitButtonText", "Popups/Ok").GetComponent<TextMeshProUGUI>());
+        Set(story, "exitButtonText", Label(storyExit, "exitButtonText", "Popups/Ok").GetComponent<TextMeshProUGUI>());
 
         // the popups with no manager of their own: loading, coming soon, the shop's info
         var loading = Get<GameObject>(popups, "loadingPopup");
         loading.AddComponent<Image>();
         loading.SetActive(false);
-        PopupLabel(loading, "text", "Popups/Loading");
+        Label(loading, "text", "Popups/Loading");
 
         var comingSoonObject = Get<GameObject>(popups, "comingSoonPopup");
         var comingSoon = comingSoonObject.AddComponent<UIComingSoonPopup>();
         comingSoonObject.SetActive(false);
-        Set(comingSoon, "localizeTitle", PopupLabel(comingSoonObject, "localizeTitle", null).GetComponent<Localize>());
-        Set(comingSoon, "localizeTitleShadow", PopupLabel(comingSoonObject, "localizeTitleShadow", null).GetComponent<Localize>());
-        PopupLabel(comingSoonObject, "text", "Popups/ComingSoon");
+        Set(comingSoon, "localizeTitle", Label(comingSoonObject, "localizeTitle", null));
+        Set(comingSoon, "localizeTitleShadow", Label(comingSoonObject, "localizeTitleShadow", null));
+        Label(comingSoonObject, "text", "Popups/ComingSoon");
         PopupPlainButton(comingSoonObject, "closeButton", comingSoon.OnCloseButton, "Popups/Ok");
 
         var shopInfoObject = Get<GameObject>(popups, "shopAndInappPopup");
@@ -182,14 +182,6 @@ static partial class Scenes
         return text.GetComponent<Localize>();
     }
 
-    private static GameObject PopupLabel(GameObject parent, string name, string term)
-    {
-        var label = Child(parent, name, typeof(RectTransform), typeof(TextMeshProUGUI), typeof(Localize));
-        if (term != null)
-            label.GetComponent<Localize>().mTerm = term;
-        return label;
-    }
-
     // A 3D button: its own object carries the button, its click animation and its visuals, and its label.
     private static void PopupButton(UI3DButtonVisuals visuals, UnityAction onClick, string term)
     {
@@ -199,7 +191,7 @@ static partial class Scenes
         PopupField(animation, "button", button);
         button.onClick.AddListener(onClick);
         if (term != null)
-            PopupLabel(visuals.gameObject, "label", term);
+            Label(visuals.gameObject, "label", term);
     }
 
     private static void ComebackButton(UIComebackPopupButtonsVisualController buttons, string field, UnityAction onClick, string term)
@@ -215,7 +207,7 @@ static partial class Scenes
         var button = Child(parent, name, typeof(RectTransform), typeof(Button));
         button.GetComponent<Button>().onClick.AddListener(onClick);
         if (term != null)
-            PopupLabel(button, "label", term);
+            Label(button, "label", term);
         return button;
     }
 

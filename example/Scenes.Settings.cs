@@ -116,11 +116,4 @@ static partial class Scenes
         icon.transform.SetParent(button.transform, false);
         Label(icon, "State", term);
     }
-
-    private static Localize Label(GameObject parent, string name, string term)
-    {
-        var localize = Child(parent, name, typeof(TextMeshProUGUI), typeof(Localize)).GetComponent<Localize>();
-        localize.mTerm = term;
-        return localize;
-    }
 }

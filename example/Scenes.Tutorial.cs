@@ -54,7 +54,7 @@ static partial class Scenes
         var guy = Child(indicatorObject, "guy", typeof(RectTransform), typeof(Image), typeof(Button), typeof(TutorialIndicatorAnimations));
         guy.SetActive(false);
         guy.GetComponent<Button>().onClick.AddListener(indicator.OnGuyButton);
-        TutorialLabel(guy, "label", "Tutorial/Indicator");
+        Label(guy, "label", "Tutorial/Indicator");
         var animations = guy.GetComponent<TutorialIndicatorAnimations>();
         Set(indicator, "animations", animations);
         Set(animations, "rect", guy.GetComponent<RectTransform>());
@@ -90,7 +90,7 @@ static partial class Scenes
         var holder = card.GetComponent<UITutorialStory>();
         Set(holder, "showAnimator", card.AddComponent<BaseAnimation>());
         Set(holder, "hideAnimator", card.AddComponent<BaseAnimation>());
-        TutorialLabel(card, "text", "Tutorial/" + story);
+        Label(card, "text", "Tutorial/" + story);
 
         var buttonHolder = Child(card, "buttonHolder", typeof(RectTransform));
         buttonHolder.SetActive(false);
@@ -100,12 +100,7 @@ static partial class Scenes
         Set(ok.GetComponent<TutorialOKButtonInit>(), "button", visuals);
         Set(visuals, "buttonAnimationController", ok.GetComponent<Button3DClickAnimationController>());
         Set(ok.GetComponent<Button3DClickAnimationController>(), "button", ok.GetComponent<ButtonWithPressedState>());
-        TutorialLabel(ok, "label", "Popups/Ok");
+        Label(ok, "label", "Popups/Ok");
         return holder;
-    }
-
-    private static void TutorialLabel(GameObject parent, string name, string term)
-    {
-        Child(parent, name, typeof(RectTransform), typeof(TextMeshProUGUI), typeof(Localize)).GetComponent<Localize>().mTerm = term;
     }
 }

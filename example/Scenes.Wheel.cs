@@ -57,7 +57,7 @@ static partial class Scenes
         var respin = Get<UIOrange3DButtonVisuals>(wheel, "respin3DButtonVisuals");
         respin.transform.SetParent(respinHolder, false);
         WheelButton(respin, wheel.OnRespinButton);
-        WheelLabel(respin.gameObject, "FortuneWheel/Respin");
+        Label(respin.gameObject, "Text", "FortuneWheel/Respin");
         var addHours = Get<UIOrange3DButtonVisuals>(wheel, "addHours3DButtonVisuals");
         addHours.transform.SetParent(respinHolder, false);
         WheelButton(addHours, wheel.OnAddHoursButton);
@@ -100,7 +100,7 @@ static partial class Scenes
         view.AddComponent<Image>();
         foreach (var field in new[] { "titleBg", "contentBg" })
             Get<Component>(visual, field).transform.SetParent(view.transform, false);
-        WheelLabel(view, "SpeedUp/Title");
+        Label(view, "Text", "SpeedUp/Title");
         WheelText(visual, "descriptionText", "SpeedUp/Description", view.transform, "descriptionTextParams");
 
         var free = Get<UIOrange3DButtonVisuals>(visual, "freeButton");
@@ -109,9 +109,9 @@ static partial class Scenes
         foreach (var button in new Component[] { free, video, currency })
             button.transform.SetParent(view.transform, false);
         WheelButton(free, popup.OnFreeButton);
-        WheelLabel(free.gameObject, "SpeedUp/Free");
+        Label(free.gameObject, "Text", "SpeedUp/Free");
         WheelButton(video, popup.OnVideoButton);
-        WheelLabel(video.gameObject, "SpeedUp/Video");
+        Label(video.gameObject, "Text", "SpeedUp/Video");
         WheelButton(currency, popup.OnCurrencyButton);
         Get<TextMeshProUGUI>(visual, "currencyButtonText").transform.SetParent(currency.transform, false);
         var close = Child(view, "closeButton", typeof(RectTransform), typeof(Button));
@@ -162,11 +162,5 @@ static partial class Scenes
         text.transform.SetParent(parent, false);
         if (term != null)
             text.GetComponent<Localize>().mTerm = term;
-    }
-
-    // A fixed label of the scene.
-    private static void WheelLabel(GameObject parent, string term)
-    {
-        Child(parent, "Text", typeof(RectTransform), typeof(TextMeshProUGUI), typeof(Localize)).GetComponent<Localize>().mTerm = term;
     }
 }
