@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 static partial class Scenes
 {
-    private static readonly string[] WorldNames = { "Pioneer", "Jet", "Space" };
+    private static readonly string[] WorldNames = { "Pioneer", "Jet", "Space", "Moon", "Mars", "Galaxy" };
 
     // After the player data and the sound manager; the spawner before ScreenElementsController, which
     // reads the spawned world on the same event.

@@ -69,26 +69,30 @@ namespace Game.Tests
             Assert.Equal("0", Enumerable.Range(0, buildings.Count).Select(i => buildings[i]).First(b => b["ID"].Value == "10")["LEVEL"].Value);
         }
 
-        // The research list, seen before, follows into the new era.
+        // The research list, seen before, follows into the new era. From the fifth era to the sixth, the last
+        // playable one, whose card names the coming era and opens the coming-soon popup instead.
         [Fact]
-        public void TheNextEraCardAdvancesAtItsFullCost()
+        public void TheNextEraCardAdvancesAtItsFullCostAndTheLastOneIsComingSoon()
         {
-            using var run = WithSnapshot("\"CASH\":\"12000000\"");
+            using var run = WithSnapshot("\"CASH\":\"900000000\",\"WORLD_ID\":\"4\"");
             string output = run.Play("wait 1", "click agreeButton", "call tutorialController SkipTutorial", "click buttonsHolder/Upgrades", "wait 0.3",
                 "click buttonsHolder/Buildings", "call UINextEraVisualItem OnAdvanceToNextEraButton", "wait 1.2", "show",
-                "click buttonsHolder/Upgrades", "wait 0.3", "show");
+                "click buttonsHolder/Upgrades", "wait 0.3", "show",
+                "click buttonsHolder/Buildings", "call UINextEraVisualItem OnAdvanceToNextEraButton", "wait 1.2", "show");
 
             string[] shows = output.Split("> show");
-            Assert.Contains("headerVisualManager/title: Jet Era", shows[1]);
+            Assert.Contains("headerVisualManager/title: Galaxy Era", shows[1]);
+            Assert.Contains("UINextEraVisualItem/title: Universe Era", shows[1]);
             Assert.Contains("coinsAmountText: 50", shows[1]);
             Assert.Contains("UpgradeVisualItem/nameText: Parking research 1", shows[2]);
-            Assert.Contains("upgradeCostText: 500", shows[2]);
-            Assert.Equal("1", Saved(run)["COMMON_VARIABLES"]["WORLD_ID"].Value);
+            Assert.Contains("upgradeCostText: 1.5 K", shows[2]);
+            Assert.Contains("popups: comingSoonPopup", shows[3]);
+            Assert.Contains("comingSoonPopup/localizeTitle: Universe Era", shows[3]);
+            Assert.Equal("5", Saved(run)["COMMON_VARIABLES"]["WORLD_ID"].Value);
         }
 
         // Short of the full cost the card's advance is refused and its jump now takes half after a video
         // (which may fail: it is tried again); in the tutorial's free mode it costs nothing and needs no video.
-        // The last era has no card.
         [Fact]
         public void TheNextEraIsRefusedWhenShortJumpsAtHalfCostAfterAVideoAndFreeInTheTutorial()
         {
@@ -101,7 +105,6 @@ namespace Game.Tests
             Assert.Contains("headerVisualManager/title: Pioneer Era", shows[1]);
             Assert.Contains("headerVisualManager/title: Jet Era", shows[2]);
             Assert.Contains("headerVisualManager/title: Space Era", shows[3]);
-            Assert.DoesNotContain("UINextEraVisualItem", shows[3]);
             Assert.Equal("2", Saved(run)["COMMON_VARIABLES"]["WORLD_ID"].Value);
         }
     }

@@ -195,10 +195,35 @@ namespace Game.Tests
                 Assert.Equal(1, CachedPlayerData.WorldID);
                 text.text = "99";
                 button.OnClick();
-                Assert.Equal(DBs.CommonSettings.LastWorldID, CachedPlayerData.WorldID);
+                Assert.Equal(DBs.CommonSettings.LastWorldID - 1, CachedPlayerData.WorldID);
                 text.text = "";
                 button.OnClick();
                 Assert.Equal(0, CachedPlayerData.WorldID);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+            }
+        }
+
+        // With no plain entry in MoneyInfoDB an amount with no suffix was read in decillions.
+        [Fact]
+        public void TheDebugMenuAddsTheCashTyped()
+        {
+            using var data = new GameData();
+            data.StartCore();
+            var go = new GameObject("addCash");
+            var text = go.AddComponent<Text>();
+            var button = go.AddComponent<AddCashButtonController>();
+            Set(button, "amountText", text);
+            try
+            {
+                double cash = StoredData.CloudData.CommonVariables.Cash;
+                text.text = "500";
+                button.OnClick();
+                text.text = "2 k";
+                button.OnClick();
+                Assert.Equal(cash + 2500, StoredData.CloudData.CommonVariables.Cash);
             }
             finally
             {

@@ -50,12 +50,13 @@ namespace IdleCore
         }
 
         /// <summary>
-        /// Opens the next world for its unlock cost times costReduction (1, half with a video, 0 when free)
+        /// Opens the next world for its unlock cost times costReduction (1, half with a video, 0 when free);
+        /// the world LastWorldID is the coming one, only named
         /// </summary>
         public void TryGoToNextWorld(double costReduction)
         {
             int worldID = progressReader.GetCurrentWorldID();
-            if (worldID >= DBs.CommonSettings.LastWorldID)
+            if (worldID + 1 >= DBs.CommonSettings.LastWorldID)
                 return;
             Cash cost = (Cash)(DBs.CommonWorldSettings.WorldSettings[worldID].NextWorldUnlockCost * costReduction);
             if (!progressReader.GetCurrentCash().HasAmmount(cost))
@@ -70,10 +71,11 @@ namespace IdleCore
         }
 
         /// <summary>
-        /// Opens a world at no cost (the debug menu)
+        /// Opens a world at no cost (the debug menu), at most the last playable one
         /// </summary>
         public void GoToWorld(int worldID)
         {
+            worldID = Math.Min(worldID, DBs.CommonSettings.LastWorldID - 1);
             progressWriter.StartNewCycle(worldID, false);
             coreEvents.OnWorldReloaded(false, worldID);
             coreEvents.OnTotalIncomesChanged();
