@@ -5,6 +5,7 @@ using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -23,7 +24,7 @@ static class Commands
             {
                 case "show": Show(); return 0;
                 case "wait": return double.Parse(words[1], CultureInfo.InvariantCulture);
-                case "click": Click(words[1]); return 0;
+                case "click": Click(words[1], words.Length > 2 ? words[2] : null); return 0;
                 case "call": CallMethod(words[1], words[2], words.Skip(3).ToArray()); return 0;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); return 0;
                 default: Console.WriteLine("unknown command: " + words[0]); return 0;
@@ -75,10 +76,13 @@ static class Commands
         return byPath.Distinct().Skip(n).FirstOrDefault() ?? byType.Skip(n).FirstOrDefault() ?? throw new ArgumentException("no object " + path);
     }
 
-    // A press as the event system delivers it: pointer down, up and click to the handlers on the object.
-    private static void Click(string path)
+    // A press as the event system delivers it: pointer down, up and click to the handlers on the object;
+    // with a WORD, the press is on a text where the word first appears in it.
+    private static void Click(string path, string word)
     {
         var go = Find(path);
+        if (word != null)
+            PointAt(go, word);
         var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
         var clickHandlers = go.GetComponents<IPointerClickHandler>();
         if (clickHandlers.Length == 0)
@@ -89,6 +93,18 @@ static class Commands
             h.OnPointerUp(data);
         foreach (var h in clickHandlers)
             h.OnPointerClick(data);
+    }
+
+    // The pointer over the word's first character, as TextMesh Pro lays the text out (the stand-in: one line across its rect).
+    private static void PointAt(GameObject go, string word)
+    {
+        string shown = Regex.Replace(go.GetComponent<TMPro.TMP_Text>().text, "<[^>]*>", "");
+        int index = shown.IndexOf(word, StringComparison.Ordinal);
+        if (index < 0)
+            throw new ArgumentException("no " + word + " in " + shown);
+        var corners = new Vector3[4];
+        ((RectTransform)go.transform).GetWorldCorners(corners);
+        Input.SetPointer(false, new Vector2(Mathf.Lerp(corners[0].x, corners[2].x, (index + 0.5f) / shown.Length), (corners[0].y + corners[2].y) / 2));
     }
 
     private static void CallMethod(string path, string methodName, string[] args)

@@ -1,7 +1,7 @@
 // The main screen's scene data: the bookmarks' buttons (each with its label, its press selecting the
 // bookmark) and screens, each screen under its bookmark; the buildings screen's header (the world's
-// name on its title, the multi-buy button) and its prefabs (the building card with its buy button,
-// and the next-era card); and the top panel under the UI root (cash, gems, the settings button).
+// name on its title, the multi-buy button) and its prefabs (the building card with its buy button and
+// story-note button, and the next-era card); and the top panel under the UI root (cash, gems, the settings button).
 using System;
 using I2.Loc;
 using IdleSpaceUI;
@@ -79,6 +79,13 @@ static partial class Scenes
         Set(buy.GetComponent<Button3DClickAnimationController>(), "button", buy.GetComponent<ButtonWithPressedState>());
         Set(upgradeButton, "localizeButtonText", Child(buy, "label", typeof(RectTransform), typeof(TextMeshProUGUI), typeof(Localize)).GetComponent<Localize>());
         Set(upgradeButton, "upgradeCostText", Child(buy, "cost", typeof(RectTransform), typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+
+        // the story-note button opens the building's story note
+        var storyNote = Child(card.gameObject, "storyNoteController", typeof(RectTransform), typeof(StoryNoteController)).GetComponent<StoryNoteController>();
+        Set(card, "storyNoteController", storyNote);
+        var storyNoteButton = Child(storyNote.gameObject, "button", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
+        Set(storyNote, "button", storyNoteButton);
+        storyNoteButton.onClick.AddPersistentListener(storyNote.OnStoryNoteButton);
     }
 
     // A text whose Localize sits on its own object, in place of the separate object the loader made for it.

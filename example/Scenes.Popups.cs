@@ -1,6 +1,9 @@
 // The popups' scene data: each popup the popup manager opens, hidden as the scene file saves it, with
 // the component the code gets from it, what it shows under its holder with the terms the scene sets,
-// and its buttons wired to their handlers; the back key opens the quit popup.
+// and its buttons wired to their handlers; the back key presses a popup's closing button while it is
+// shown (a popup with no way out keeps the key) and otherwise opens the quit popup. Each popup's background
+// fades in and its frame and screws take the theme's colours and sprites.
+using System.Collections.Generic;
 using I2.Loc;
 using TMPro;
 using UnityEngine;
@@ -18,10 +21,16 @@ static partial class Scenes
         var eula = Get<UIEulaPopupManager>(popups, "eulaPopupManager");
         PopupField(eula, "tutorialController", Get<Tutorial.TutorialController>(Get<GameSceneBuilder>(scene), "tutorialController"));
         var eulaVisual = Get<UIEulaPopupVisualManager>(eula, "visualManager");
-        PopupHolder(eulaVisual, "eulaPopup");
+        var eulaHolder = PopupHolder(eulaVisual, "eulaPopup");
+        PopupNoBackKey(eulaHolder);
+        PopupDecorations(eulaHolder);
         PopupText(eulaVisual, "title", null, "Popups/Eula/Title");
         PopupText(eulaVisual, "titleShadow", null, "Popups/Eula/Title");
         PopupText(eulaVisual, "descriptionText", null, "Popups/Eula/Text");
+        // the text's two links open the terms of service and the privacy policy
+        var eulaLinks = Get<TextMeshProUGUI>(eulaVisual, "descriptionText").gameObject.AddComponent<TMPLink>();
+        Set(eulaLinks, "m_TextMeshPro", Get<TextMeshProUGUI>(eulaVisual, "descriptionText"));
+        Set(eulaLinks, "supportedCommonLinks", new List<TMPLink.LinkEnum> { TMPLink.LinkEnum.terms_of_service, TMPLink.LinkEnum.privacy_policy });
         var userIdObject = Get<GameObject>(eulaVisual, "userIdObject");
         var userIdParams = Get<LocalizationParamsManager>(eulaVisual, "userIdParams");
         userIdParams.transform.SetParent(userIdObject.transform, false);
@@ -51,50 +60,57 @@ static partial class Scenes
         var comebackExit = Child(comebackObject, "popupExitButton", typeof(RectTransform), typeof(Button), typeof(UIPopupExitButton));
         Set(comeback, "popupExitButton", comebackExit.GetComponent<UIPopupExitButton>());
         comebackExit.GetComponent<Button>().onClick.AddListener(comeback.OnCloseButton);
+        PopupBackKey(comebackExit);
+        PopupDecorations(comebackObject);
 
         // reset confirmation and, after the reset, the offer of more engineers for a video
         var reset = Get<UIResetPopupManager>(popups, "resetPopupManager");
         var resetVisual = Get<UIResetPopupVisualManager>(reset, "visualManager");
-        PopupHolder(resetVisual, "resetPopup");
+        PopupDecorations(PopupHolder(resetVisual, "resetPopup"));
         PopupText(resetVisual, "title", null, "Popups/Reset/Title");
         PopupText(resetVisual, "titleShadow", null, "Popups/Reset/Title");
         PopupText(resetVisual, "firstText", null, "Popups/Reset/Text1");
         PopupText(resetVisual, "secondText", null, "Popups/Reset/Text2");
         PopupButton(Get<UIOrange3DButtonVisuals>(resetVisual, "yesButton"), reset.OnResetButton, "Popups/Yes");
         PopupButton(Get<UIOrange3DButtonVisuals>(resetVisual, "noButton"), reset.OnCloseButton, "Popups/No");
+        PopupBackKey(Get<UIOrange3DButtonVisuals>(resetVisual, "noButton").gameObject);
 
         var resetOffer = Get<UIResetOfferPopupManager>(popups, "resetOfferPopupManager");
         var resetOfferVisual = Get<UIResetOfferPopupVisualManager>(resetOffer, "visualManager");
-        PopupHolder(resetOfferVisual, "resetOfferPopup");
+        PopupDecorations(PopupHolder(resetOfferVisual, "resetOfferPopup"));
         PopupText(resetOfferVisual, "title", null, "Popups/ResetOffer/Title");
         PopupText(resetOfferVisual, "titleShadow", null, "Popups/ResetOffer/Title");
         var offerText = PopupText(resetOfferVisual, "descriptionText", null, "Popups/ResetOffer/Text");
         PopupField(resetOfferVisual, "localizationParamsManager", offerText.gameObject.AddComponent<LocalizationParamsManager>());
         PopupButton(Get<UIOrange3DButtonVisuals>(resetOfferVisual, "videoButton"), resetOffer.OnVideoButton, "Popups/Video");
         PopupButton(Get<UIOrange3DButtonVisuals>(resetOfferVisual, "noButton"), resetOffer.OnCloseButton, "Popups/No");
+        PopupBackKey(Get<UIOrange3DButtonVisuals>(resetOfferVisual, "noButton").gameObject);
 
         // withdrawn consent: the game can only be left
         var withdraw = Get<UIWithdrawConsentPopupManager>(popups, "withdrawConsentPopupManager");
         var withdrawVisual = Get<UIWithdrawConsentPopupVisualManager>(withdraw, "visualManager");
-        PopupHolder(withdrawVisual, "withdrawConsentPopup");
+        PopupDecorations(PopupHolder(withdrawVisual, "withdrawConsentPopup"));
         PopupText(withdrawVisual, "title", null, "Popups/WithdrawConsent/Title");
         PopupText(withdrawVisual, "titleShadow", null, "Popups/WithdrawConsent/Title");
         PopupText(withdrawVisual, "descriptionText", null, "Popups/WithdrawConsent/Text");
         PopupButton(Get<UIOrange3DButtonVisuals>(withdrawVisual, "quitButton"), withdraw.OnQuitButton, "Popups/Quit");
+        PopupBackKey(Get<UIOrange3DButtonVisuals>(withdrawVisual, "quitButton").gameObject);
 
         // rate us: rate now or close
         var rateUs = Get<UIRateUsPopupManager>(popups, "rateUsPopupManager");
         var rateUsVisual = Get<UIRateUsPopupVisualManager>(rateUs, "visualManager");
         var rateUsHolder = PopupHolder(rateUsVisual, "rateUsPopup");
+        PopupDecorations(rateUsHolder);
         Label(rateUsHolder, "title", "Popups/RateUs/Title");
         PopupButton(Get<UIOrange3DButtonVisuals>(rateUsVisual, "rateNowButton"), rateUs.OnRateNowButton, "Popups/RateUs/RateNow");
-        PopupPlainButton(rateUsHolder, "closeButton", rateUs.OnCloseButton, "Popups/RateUs/Later");
+        PopupBackKey(PopupPlainButton(rateUsHolder, "closeButton", rateUs.OnCloseButton, "Popups/RateUs/Later"));
 
         // quit: the popup is the manager's own object; the back key opens it and, while it is shown, cancels it
         var quit = Get<UIQuitPopupManager>(popups, "quitPopupManager");
         quit.gameObject.name = "quitPopup";
         quit.gameObject.AddComponent<Image>();
         quit.gameObject.SetActive(false);
+        PopupDecorations(quit.gameObject);
         Label(quit.gameObject, "title", "Popups/Quit/Title");
         PopupPlainButton(quit.gameObject, "quitButton", quit.OnQuitButton, "Popups/Quit");
         PopupBackKey(PopupPlainButton(quit.gameObject, "cancelButton", quit.OnCancelButton, "Popups/No"));
@@ -119,12 +135,17 @@ static partial class Scenes
         Set(story, "modelTexture", model.GetComponent<RawImage>());
         var storyExit = PopupPlainButton(storyObject, "exitButton", story.OnCloseButton, null);
         Set(story, "exitButtonText", Label(storyExit, "exitButtonText", "Popups/Ok").GetComponent<TextMeshProUGUI>());
+        PopupBackKey(storyExit);
+        PopupDecorations(storyObject);
 
         // the popups with no manager of their own: loading, coming soon, the shop's info
         var loading = Get<GameObject>(popups, "loadingPopup");
         loading.AddComponent<Image>();
         loading.SetActive(false);
         Label(loading, "text", "Popups/Loading");
+        Set(Child(loading, "arrow", typeof(RectTransform), typeof(Image), typeof(UILoadingArrow)).GetComponent<UILoadingArrow>(), "speed", -360f);
+        PopupNoBackKey(loading);
+        PopupDecorations(loading);
 
         var comingSoonObject = Get<GameObject>(popups, "comingSoonPopup");
         var comingSoon = comingSoonObject.AddComponent<UIComingSoonPopup>();
@@ -132,12 +153,14 @@ static partial class Scenes
         Set(comingSoon, "localizeTitle", Label(comingSoonObject, "localizeTitle", null));
         Set(comingSoon, "localizeTitleShadow", Label(comingSoonObject, "localizeTitleShadow", null));
         Label(comingSoonObject, "text", "Popups/ComingSoon");
-        PopupPlainButton(comingSoonObject, "closeButton", comingSoon.OnCloseButton, "Popups/Ok");
+        PopupBackKey(PopupPlainButton(comingSoonObject, "closeButton", comingSoon.OnCloseButton, "Popups/Ok"));
+        PopupDecorations(comingSoonObject);
 
         var shopInfoObject = Get<GameObject>(popups, "shopAndInappPopup");
         var shopInfo = shopInfoObject.AddComponent<UIShopAndInAppPopupVisualController>();
         shopInfoObject.SetActive(false);
         PopupPlainButton(shopInfoObject, "closeButton", shopInfo.OnCloseButton, "Popups/Ok");
+        PopupDecorations(shopInfoObject);
     }
 
     // The popup's content lies under its holder, its background, which the scene saves hidden.
@@ -215,5 +238,27 @@ static partial class Scenes
     private static void PopupBackKey(GameObject button)
     {
         Set(button.AddComponent<BackButtonSupport>(), "button", button.GetComponent<Button>());
+    }
+
+    // A popup with no way out takes the back key while it is shown and does nothing with it.
+    private static void PopupNoBackKey(GameObject popup)
+    {
+        var support = popup.AddComponent<BackButtonSupport>();
+        var action = Field(support, "action");
+        action.SetValue(support, System.Enum.Parse(action.FieldType, "DoNothing"));
+    }
+
+    // The popup's background (its view's image) fades in when it is shown; its frame and the frame's
+    // screws take the theme's colours and sprites.
+    private static void PopupDecorations(GameObject popup)
+    {
+        var fade = popup.AddComponent<FadeInOnEnable>();
+        Set(fade, "image", popup.GetComponent<Image>() ?? popup.AddComponent<Image>());
+        Set(fade, "floatMaxAlpha", 0.8f);
+        Set(fade, "duration", 0.3f);
+        Set(fade, "curve", new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(1, 1, 1, 1)));
+        var frame = Child(popup, "frame", typeof(RectTransform), typeof(UIPopupRefreshableItem));
+        for (int i = 0; i < 4; i++)
+            Child(frame, "screw" + i, typeof(RectTransform), typeof(Image), typeof(UIScrewRefreshableItem));
     }
 }

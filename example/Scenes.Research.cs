@@ -91,6 +91,8 @@ static partial class Scenes
         Set(jumpNow.GetComponent<JumpNowButtonController>(), "uI3DButtonVisuals", Button3D(jumpNow, card.OnJumpNowToNextEraButton));
         ResearchLocalized(Child(jumpNow, "Text", typeof(TextMeshProUGUI)), "NextEra/JumpNow");
         ResearchText(jumpNow.GetComponent<JumpNowButtonController>(), "icon").GetComponent<TextMeshProUGUI>().text = "<sprite index=0>";
+        // the picture of the next era, the theme's teaser
+        Child(card.gameObject, "teaser", typeof(RectTransform), typeof(UINextEraTeaserVisualController));
     }
 
     // A screen header's title and its shadow, both showing the screen's name.

@@ -32,6 +32,7 @@ static partial class Scenes
         Get<Transform>(player, "soundGroupPrefab").gameObject.AddComponent<AudioSource>();
 
         // the debug console: package and URL checked, its canvas with one tab, "Gameplay", holding the debug menu
+        // with its buttons and input texts, wired in the canvas prefab
         var allowedDevices = Get<DebugConsoleAllowedDevices>(Get<DebugConsoleManager>(scene), "allowedDevices");
         Set(allowedDevices, "iosURLToCheck", "idleskiesdebug://");
         Set(allowedDevices, "androidAppBundleId", "com.examplestudio.idleskies.debug");
@@ -41,8 +42,26 @@ static partial class Scenes
         Set(canvas, "tabsManager", tabs.GetComponent<DebugConsoleTabsManager>());
         var tabContents = Child(canvasPrefab, "tabContentsHolder");
         Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabContentsHolder", tabContents.transform);
-        Child(tabContents, "Gameplay", typeof(DebugConsoleGameplayTab), typeof(SkipTimeButtonsController), typeof(GoToWorldButtonController),
+        var gameplay = Child(tabContents, "Gameplay", typeof(DebugConsoleGameplayTab), typeof(SkipTimeButtonsController), typeof(GoToWorldButtonController),
             typeof(AddCashButtonController), typeof(DebugBonusButtonsController), typeof(PrefsResetButtonController));
+        var consoleLogic = Child(canvasPrefab, "consoleLogic", typeof(DebugConsoleLogic)).GetComponent<DebugConsoleLogic>();
+        Set(tabs.GetComponent<DebugConsoleTabsManager>(), "consoleLogic", consoleLogic);
+        var skipTime = gameplay.GetComponent<SkipTimeButtonsController>();
+        DebugButton(gameplay, "skip1hButton", skipTime.OnClick1);
+        DebugButton(gameplay, "skip6hButton", skipTime.OnClick6);
+        DebugButton(gameplay, "skip24hButton", skipTime.OnClick24);
+        DebugButton(gameplay, "skip7dButton", skipTime.OnClick7d);
+        var goToWorld = gameplay.GetComponent<GoToWorldButtonController>();
+        Set(goToWorld, "worldIDtext", DebugInput(gameplay, "worldIDInput"));
+        DebugButton(gameplay, "goToWorldButton", goToWorld.OnClick);
+        var addCash = gameplay.GetComponent<AddCashButtonController>();
+        Set(addCash, "amountText", DebugInput(gameplay, "cashInput"));
+        DebugButton(gameplay, "addCashButton", addCash.OnClick);
+        var bonuses = gameplay.GetComponent<DebugBonusButtonsController>();
+        bonuses.speedUpButtonBG = DebugButton(gameplay, "speedUpBonusButton", bonuses.OnSpeedUpBonusClick);
+        bonuses.spinnerBonusBG = DebugButton(gameplay, "spinnerBonusButton", bonuses.OnSpinnerBonusClick);
+        DebugButton(gameplay, "prefsResetButton", gameplay.GetComponent<PrefsResetButtonController>().OnClick);
+        DebugButton(gameplay, "clearCloudDataButton", consoleLogic.OnClearCloudDataButton);
         Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabPrefab", Prefab("DebugConsoleTab", typeof(DebugConsoleTab)));
 
         // the settings screen: what it shows lies under its holder, which Show and Hide switch; the scene saves it hidden
@@ -108,6 +127,21 @@ static partial class Scenes
             button.AddComponent<ButtonClickSound>();
         b.onClick.AddListener(onClick);
         Label(button, "Text", term);
+    }
+
+    // a debug menu button, its background image coloured by some controllers, wired as the prefab holds it
+    private static Image DebugButton(GameObject tab, string name, UnityEngine.Events.UnityAction onClick)
+    {
+        var button = Child(tab, name, typeof(RectTransform), typeof(Image), typeof(Button));
+        button.GetComponent<Button>().onClick.AddPersistentListener(onClick);
+        return button.GetComponent<Image>();
+    }
+
+    // a debug menu input field, whose typed text its controller reads
+    private static Text DebugInput(GameObject tab, string name)
+    {
+        var input = Child(tab, name, typeof(RectTransform), typeof(InputField));
+        return Child(input, "Text", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
     }
 
     // an icon moved onto its button, showing its state

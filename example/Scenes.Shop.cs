@@ -1,6 +1,7 @@
 // The shop's scene data: the in-app manager (its UI, its Unity IAP and dummy store prefabs, the result
-// popup, hidden), the shop screen's nine cards, one per ShopItemType, each with its texts and its buy button,
-// the daily gift's shine, and the get-gems button by the top panel's gems counter.
+// popup, hidden), the shop screen's header and nine cards, one per ShopItemType, each with its texts and its
+// buy button (the premium cards' with the gem icon), the daily gift's shine, and the get-gems button by the
+// top panel's gems counter.
 using System;
 using I2.Loc;
 using TMPro;
@@ -24,9 +25,13 @@ static partial class Scenes
     {
         var resultPopup = Get<InAppResultPopupUI>(Get<InAppManagerUI>(scene), "resultPopup");
         resultPopup.gameObject.SetActive(false);
-        ShopButton(Child(resultPopup.gameObject, "closeButton"), resultPopup.OnCloseButtonClicked);
+        var resultClose = Child(resultPopup.gameObject, "closeButton");
+        ShopButton(resultClose, resultPopup.OnCloseButtonClicked);
+        PopupBackKey(resultClose);
+        PopupDecorations(resultPopup.gameObject);
 
         var shop = Get<UIShopScreenVisualManager>(scene);
+        ResearchTitle(Child(shop.gameObject, "header", typeof(RectTransform), typeof(UIShopScreenHeaderVisualManager)).GetComponent<UIShopScreenHeaderVisualManager>(), "Screens/Shop");
         var scroll = Get<UIScrollRectDisabledUnityInput>(shop, "scrollRect");
         var items = new UIRefreshableItem[Enum.GetValues(typeof(ShopItemType)).Length];
         foreach (ShopItemType type in Enum.GetValues(typeof(ShopItemType)))
@@ -36,6 +41,8 @@ static partial class Scenes
             var controller = type <= ShopItemType.Treasure ? typeof(UIShopInAppButtonController)
                 : type <= ShopItemType.ClockAccelerator ? typeof(UIShopPremiumButtonController) : typeof(UIShopSpecialElementButtonController);
             items[(int)type] = (UIRefreshableItem)ShopCard(scroll.content.gameObject, type, card, controller);
+            if (card == typeof(ShopPremiumVisualItemNew))
+                GemIcon(Get<UI3DButtonVisuals>(Get<Component>(items[(int)type], "buttonController"), "uI3DButtonVisuals"), typeof(UIDiamondRefreshableItem));
         }
         Set(shop, "shopItems", items);
         Set(shop, "dailyGiftButton", Get<Component>(items[(int)ShopItemType.DailyGift], "buttonController").gameObject);

@@ -1,6 +1,6 @@
 // Area 9's part of the gameplay scene: the fortune wheel screen (its wheel with the pieces, the spin,
 // respin and add-hours buttons and their texts), the bottom panel with the wheel bonus timer, and the
-// speed-up clock with its popup, as the scene file holds them. The ads (AdAdapter) are a root in Scenes.cs.
+// speed-up clock with its popup (its gems button with the gem icon), as the scene file holds them. The ads (AdAdapter) are a root in Scenes.cs.
 using System.Collections.Generic;
 using IdleSpaceUI;
 using I2.Loc;
@@ -113,9 +113,12 @@ static partial class Scenes
         WheelButton(video, popup.OnVideoButton);
         Label(video.gameObject, "Text", "SpeedUp/Video");
         WheelButton(currency, popup.OnCurrencyButton);
+        GemIcon(currency, typeof(UIDiamondWithOutlineRefreshableItem));
         Get<TextMeshProUGUI>(visual, "currencyButtonText").transform.SetParent(currency.transform, false);
         var close = Child(view, "closeButton", typeof(RectTransform), typeof(Button));
         close.GetComponent<Button>().onClick.AddListener(popup.OnCloseButton);
+        PopupBackKey(close);
+        PopupDecorations(view);
     }
 
     // A 3D button: its click animation controller (RequireComponent) and the button it watches are on its

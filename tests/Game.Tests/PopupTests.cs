@@ -15,9 +15,12 @@ namespace Game.Tests
         public void TheEulaIsShownOnAFirstStartAndAgreeingAcceptsItForGood()
         {
             using var run = new GameRun();
-            string output = run.Play("wait 1", "show", "click agreeButton", "wait 0.3", "show");
+            string output = run.Play("wait 1", "show", "click eulaPopup/descriptionText Privacy", "click eulaPopup/descriptionText play",
+                "click agreeButton", "wait 0.3", "show");
             Assert.Equal(new[] { "eulaPopup", "" }, Popups(output));
-            Assert.Contains("eulaPopup/descriptionText: To play, please accept our Terms of Service and Privacy Policy.", output);
+            Assert.Contains("eulaPopup/descriptionText: To play, please accept our <link=\"terms_of_service\">Terms of Service</link>", output);
+            // the text's link opens its address; a press off the links opens nothing
+            Assert.Equal(new[] { "OpenURL: http://127.0.0.1:38080/privacy.html" }, output.Split('\n').Where(l => l.StartsWith("OpenURL")));
             Assert.Equal("1", run.Pref("IsGDPRAccepted_KEY"));
 
             output = run.Play("wait 1", "show");
@@ -99,12 +102,13 @@ namespace Game.Tests
             Assert.Equal(new[] { "eulaPopup" }, Popups(output));
         }
 
+        // The note opens from the bought building's button; the back key presses the popup's exit button.
         [Fact]
         public void ABuildingsStoryNoteOpensInItsPopupAndCloses()
         {
             using var run = new GameRun();
-            string output = run.Play("wait 1", "click agreeButton", "call StoryNoteController OnStoryNoteButton", "wait 0.3", "show",
-                "click storyNoteInfoPopup/exitButton", "wait 0.3", "show");
+            string output = run.Play("wait 1", "click agreeButton", "call BuildingVisualItem OnBuyButtonClicked", "click storyNoteController/button", "wait 0.3", "show",
+                "key Escape", "wait 0.3", "show");
             Assert.Equal(new[] { "storyNoteInfoPopup", "" }, Popups(output));
             Assert.Contains("storyNoteInfoPopup/title: Parking", output);
             Assert.Contains("storyNoteInfoPopup/scrollRectContent/noteText: The story of the Parking.", output);

@@ -75,7 +75,8 @@ namespace Game.Tests
         public void WithdrawingConsentShowsItsPopupQuitsAndAsksForTheEulaAgain()
         {
             using var run = new GameRun();
-            string output = run.Play(Open.Concat(new[] { "click withdrawConsentButton", "show", "click quitButton", "wait 5" }).ToArray());
+            // the popup's only way out, quitting, is taken by the back key too
+            string output = run.Play(Open.Concat(new[] { "click withdrawConsentButton", "show", "key Escape", "wait 1", "wait 5" }).ToArray());
             Assert.Matches("popups: [^\n]*withdrawConsentPopup", output);
             Assert.DoesNotContain("> wait 5", output);
             Assert.Equal("0", run.Pref("IsGDPRAccepted_KEY"));

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, KeyCode, Touch and TouchPhase: nobody touches the stand-in's screen, so no key is pressed unless the start presses one (PressKey), the mouse buttons are up unless a test holds the left one (SetPointer) and there are no touches.
+// Stand-in for UnityEngine.Input, KeyCode, Touch and TouchPhase: nobody touches the stand-in's screen, so no key is pressed unless the start presses one (PressKey), the mouse buttons are up unless a test holds the left one and the pointer stays where the start or a test sets it (SetPointer) and there are no touches.
 using System;
 
 namespace UnityEngine
@@ -37,7 +37,7 @@ namespace UnityEngine
         private static bool s_pointerDown;
         private static Vector2 s_pointerPosition;
 
-        // Not a Unity API: a test holds the left mouse button down at a position (down = true) or lets it go.
+        // Not a Unity API: the pointer is set at a position, with the left mouse button held down (down = true) or up.
         public static void SetPointer(bool down, Vector2 position)
         {
             s_pointerDown = down;
