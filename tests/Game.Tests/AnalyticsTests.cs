@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -63,6 +62,21 @@ namespace Game.Tests
             Assert.DoesNotContain("AppStarted", run.Pref(Queue));
         }
 
+        // A value published in Remote Config reaches the game through the fetch and its cache, which a start
+        // with nothing published keeps.
+        [Fact]
+        public void APublishedValueIsFetchedCachedAndKeptWhenNothingIsPublished()
+        {
+            using var run = new GameRun();
+            Publish(run, ("PremiumProductCost_PocketBooster", "25"));
+            string[] commands = { "wait 1", "call buttonsHolder/Shop OnButtonClicked", "wait 0.3", "show" };
+            Assert.Contains("PocketBooster/buyButton/upgradeCostText: 25", run.Play(commands));
+            Assert.Contains("\"CONFIG_PAIR_VALUE_KEY\":\"25\"", File.ReadAllText(Path.Combine(run.DataFolder, "RVConfig.dat")));
+
+            File.Delete(Path.Combine(run.DataFolder, "RemoteConfig.json"));
+            Assert.Contains("PocketBooster/buyButton/upgradeCostText: 25", run.Play(commands));
+        }
+
         [Fact]
         public void ARemoteValueOverridesItsDefaultOnlyWhenItParses()
         {
@@ -81,15 +95,19 @@ namespace Game.Tests
             Assert.NotEqual("4.75", VigenereCipher.Decode(encoded, "3cpm" + "otherpass").Replace("PEPPER", string.Empty));
         }
 
-        // The game's remote config as a fetch would have cached it: the server addresses at the port, and the given values.
+        // The game's remote config as published: the server addresses at the port, and the given values.
         private static void Configure(GameRun run, int port, params (string, string)[] values)
         {
             string url = "http://127.0.0.1:" + port + "/";
-            var pairs = new[] { ("MicroAnalyticsURL", url + "microanalytics"), ("CountryURL", url + "country.json"),
-                ("BaseEcpmURL", url + "ecpm"), ("NotificationAssetsURL", url + "notifications") }.Concat(values)
-                .Select(p => new Dictionary<string, string> { ["CONFIG_PAIR_KEY_KEY"] = p.Item1, ["CONFIG_PAIR_VALUE_KEY"] = p.Item2 });
+            Publish(run, new[] { ("MicroAnalyticsURL", url + "microanalytics"), ("CountryURL", url + "country.json"),
+                ("BaseEcpmURL", url + "ecpm"), ("NotificationAssetsURL", url + "notifications") }.Concat(values).ToArray());
+        }
+
+        // The values published in Remote Config, which the game fetches at its start.
+        private static void Publish(GameRun run, params (string, string)[] values)
+        {
             Directory.CreateDirectory(run.DataFolder);
-            File.WriteAllText(Path.Combine(run.DataFolder, "RVConfig.dat"), JsonSerializer.Serialize(new { CONFIG_KEY = pairs }));
+            File.WriteAllText(Path.Combine(run.DataFolder, "RemoteConfig.json"), JsonSerializer.Serialize(values.ToDictionary(v => v.Item1, v => v.Item2)));
         }
 
         private static int FreePort()
