@@ -41,8 +41,6 @@ static partial class Scenes
             var controller = type <= ShopItemType.Treasure ? typeof(UIShopInAppButtonController)
                 : type <= ShopItemType.ClockAccelerator ? typeof(UIShopPremiumButtonController) : typeof(UIShopSpecialElementButtonController);
             items[(int)type] = (UIRefreshableItem)ShopCard(scroll.content.gameObject, type, card, controller);
-            if (card == typeof(ShopPremiumVisualItemNew))
-                GemIcon(Get<UI3DButtonVisuals>(Get<Component>(items[(int)type], "buttonController"), "uI3DButtonVisuals"), typeof(UIDiamondRefreshableItem));
         }
         Set(shop, "shopItems", items);
         Set(shop, "dailyGiftButton", Get<Component>(items[(int)ShopItemType.DailyGift], "buttonController").gameObject);
@@ -96,6 +94,8 @@ static partial class Scenes
         Set(animation, "button", button.GetComponent<ButtonWithPressedState>());
         Set(visuals, "buttonAnimationController", animation);
         Set(controller, "uI3DButtonVisuals", visuals);
+        if (cardType == typeof(ShopPremiumVisualItemNew))
+            GemIcon(visuals, typeof(UIDiamondRefreshableItem));
         Set(card, "buttonController", controller);
         ShopButton(button, (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), controller, "OnBuyButtonClicked"));
         return card;
