@@ -31,16 +31,24 @@ static partial class Scenes
         Set(player, "soundGroups", Enum.GetValues(typeof(SoundType)).Cast<SoundType>().Select(t => new SoundPlayer.SoundGroup { type = t }).ToList());
         Get<Transform>(player, "soundGroupPrefab").gameObject.AddComponent<AudioSource>();
 
-        // the debug console: package and URL checked, its canvas with one tab, "Gameplay", holding the debug menu
-        // with its buttons and input texts, wired in the canvas prefab
+        // the debug console: package and URL checked, its canvas with its panel (open the console, close the panel) and
+        // its console (the tabs, one, "Gameplay", holding the debug menu with its buttons and input texts, and close),
+        // wired in the canvas prefab
         var allowedDevices = Get<DebugConsoleAllowedDevices>(Get<DebugConsoleManager>(scene), "allowedDevices");
         Set(allowedDevices, "iosURLToCheck", "idleskiesdebug://");
         Set(allowedDevices, "androidAppBundleId", "com.examplestudio.idleskies.debug");
         var canvasPrefab = Get<GameObject>(Get<DebugConsoleManager>(scene), "consoleCanvasPrefab");
         var canvas = canvasPrefab.AddComponent<DebugConsoleCanvas>();
-        var tabs = Child(canvasPrefab, "tabsManager", typeof(DebugConsoleTabsManager));
+        var panel = Child(canvasPrefab, "panelHolder", typeof(RectTransform));
+        Set(canvas, "panelHolder", panel);
+        DebugButton(panel, "openConsoleButton", canvas.ShowConsole, "Debug console");
+        DebugButton(panel, "closePanelButton", canvas.ClosePanel, "X");
+        var console = Child(canvasPrefab, "consoleHolder", typeof(RectTransform));
+        Set(canvas, "consoleHolder", console);
+        DebugButton(console, "closeConsoleButton", canvas.CloseConsole, "Close");
+        var tabs = Child(console, "tabsManager", typeof(DebugConsoleTabsManager));
         Set(canvas, "tabsManager", tabs.GetComponent<DebugConsoleTabsManager>());
-        var tabContents = Child(canvasPrefab, "tabContentsHolder");
+        var tabContents = Child(console, "tabContentsHolder");
         Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabContentsHolder", tabContents.transform);
         var gameplay = Child(tabContents, "Gameplay", typeof(DebugConsoleGameplayTab), typeof(SkipTimeButtonsController), typeof(GoToWorldButtonController),
             typeof(AddCashButtonController), typeof(DebugBonusButtonsController), typeof(PrefsResetButtonController));
@@ -62,7 +70,10 @@ static partial class Scenes
         bonuses.spinnerBonusBG = DebugButton(gameplay, "spinnerBonusButton", bonuses.OnSpinnerBonusClick);
         DebugButton(gameplay, "prefsResetButton", gameplay.GetComponent<PrefsResetButtonController>().OnClick);
         DebugButton(gameplay, "clearCloudDataButton", consoleLogic.OnClearCloudDataButton);
-        Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabPrefab", Prefab("DebugConsoleTab", typeof(DebugConsoleTab)));
+        var tab = Prefab("DebugConsoleTab", typeof(RectTransform), typeof(Image), typeof(Button), typeof(DebugConsoleTab));
+        Set(tab.GetComponent<DebugConsoleTab>(), "text", Child(tab, "text", typeof(RectTransform), typeof(Text)).GetComponent<Text>());
+        tab.GetComponent<Button>().onClick.AddPersistentListener(tab.GetComponent<DebugConsoleTab>().OnButton);
+        Set(tabs.GetComponent<DebugConsoleTabsManager>(), "tabPrefab", tab);
 
         // the settings screen: what it shows lies under its holder, which Show and Hide switch; the scene saves it hidden
         var settings = Get<UISettingsScreenManager>(scene);
@@ -129,11 +140,13 @@ static partial class Scenes
         Label(button, "Text", term);
     }
 
-    // a debug menu button, its background image coloured by some controllers, wired as the prefab holds it
-    private static Image DebugButton(GameObject tab, string name, UnityEngine.Events.UnityAction onClick)
+    // a debug menu button, its background image coloured by some controllers, wired as the prefab holds it, with its plain label
+    private static Image DebugButton(GameObject tab, string name, UnityEngine.Events.UnityAction onClick, string label = null)
     {
         var button = Child(tab, name, typeof(RectTransform), typeof(Image), typeof(Button));
         button.GetComponent<Button>().onClick.AddPersistentListener(onClick);
+        if (label != null)
+            Child(button, "Text", typeof(RectTransform), typeof(Text)).GetComponent<Text>().text = label;
         return button.GetComponent<Image>();
     }
 

@@ -1,5 +1,8 @@
-// Stand-in for Stan's Assets Android Native package check (and its Singleton): no package is ever installed, so every check answers not installed.
+// Stand-in for Stan's Assets Android Native package check (and its Singleton): the apps installed on the device are
+// listed in InstalledPackages.txt in the data folder, a package id a line; with no file nothing is installed.
 using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public class AN_PackageCheckResult
@@ -20,7 +23,9 @@ public class AndroidNativeUtility : SA.Common.Pattern.Singleton<AndroidNativeUti
 
     public void CheckIsPackageInstalled(string packageName)
     {
-        OnPackageCheckResult(new AN_PackageCheckResult(packageName, false));
+        string list = Path.Combine(Application.persistentDataPath, "InstalledPackages.txt");
+        bool installed = File.Exists(list) && File.ReadAllLines(list).Any(line => line.Trim() == packageName);
+        OnPackageCheckResult(new AN_PackageCheckResult(packageName, installed));
     }
 }
 

@@ -104,7 +104,7 @@ namespace Game.Tests
         }
 
         // The values published in Remote Config, which the game fetches at its start.
-        private static void Publish(GameRun run, params (string, string)[] values)
+        internal static void Publish(GameRun run, params (string, string)[] values)
         {
             Directory.CreateDirectory(run.DataFolder);
             File.WriteAllText(Path.Combine(run.DataFolder, "RemoteConfig.json"), JsonSerializer.Serialize(values.ToDictionary(v => v.Item1, v => v.Item2)));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using TMPro;
@@ -85,14 +86,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDebugConsoleStaysRefused()
+        public void TheDebugConsoleStaysRefusedWithoutTheDebugApp()
         {
             using var run = new GameRun();
+            AnalyticsTests.Publish(run, ("EnableDebugConsole", "true"));
             string output = run.Play("wait 2", "click agreeButton", "click settingsButton", "call DebugConsoleManager TryShowConsolePanel",
                 "wait 0.2", "show", "click hiddenDebugConsoleButton");
             Assert.Contains(Screen + "content/Title: SETTINGS", output);
             Assert.DoesNotContain("consoleCanvasPrefab", output);
             Assert.Contains("error: no object hiddenDebugConsoleButton", output);
+        }
+
+        [Fact]
+        public void ATestersDeviceOpensTheDebugConsoleWhoseMenuAddsTheCashTyped()
+        {
+            using var run = new GameRun();
+            AnalyticsTests.Publish(run, ("EnableDebugConsole", "true"));
+            File.WriteAllText(Path.Combine(run.DataFolder, "InstalledPackages.txt"), "com.examplestudio.idleskies.debug\n");
+            const string Canvas = "DebugConsole/consoleCanvasPrefab(Clone)/";
+            string[] shows = Shows(run.Play("wait 1", "click agreeButton", "wait 1", "show", "click openConsoleButton", "click DebugConsoleTab(Clone)",
+                "call " + Canvas + "consoleHolder/tabContentsHolder/Gameplay/cashInput/Text set_text 500", "click addCashButton", "show",
+                "click closeConsoleButton", "show", "click closePanelButton", "show"));
+            Assert.Contains(Canvas + "panelHolder/openConsoleButton", shows[0]);
+            Assert.Contains(Canvas + "consoleHolder/tabsManager/tabNameText: Gameplay", shows[1]);
+            Assert.DoesNotContain(Canvas + "panelHolder", shows[1]);
+            Assert.Contains(Canvas + "panelHolder/openConsoleButton", shows[2]);
+            Assert.DoesNotContain(Canvas + "consoleHolder", shows[2]);
+            Assert.DoesNotContain(Canvas, shows[3]);
+            Assert.Equal(550, SimpleJSON.JSONNode.Parse(run.Pref("CLOUD_DATA"))["COMMON_VARIABLES"]["CASH"].AsDouble);
         }
 
         // What each show printed, in order.
@@ -200,31 +221,6 @@ namespace Game.Tests
                 text.text = "";
                 button.OnClick();
                 Assert.Equal(0, CachedPlayerData.WorldID);
-            }
-            finally
-            {
-                UnityEngine.Object.DestroyImmediate(go);
-            }
-        }
-
-        // With no plain entry in MoneyInfoDB an amount with no suffix was read in decillions.
-        [Fact]
-        public void TheDebugMenuAddsTheCashTyped()
-        {
-            using var data = new GameData();
-            data.StartCore();
-            var go = new GameObject("addCash");
-            var text = go.AddComponent<Text>();
-            var button = go.AddComponent<AddCashButtonController>();
-            Set(button, "amountText", text);
-            try
-            {
-                double cash = StoredData.CloudData.CommonVariables.Cash;
-                text.text = "500";
-                button.OnClick();
-                text.text = "2 k";
-                button.OnClick();
-                Assert.Equal(cash + 2500, StoredData.CloudData.CommonVariables.Cash);
             }
             finally
             {

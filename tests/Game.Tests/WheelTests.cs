@@ -84,7 +84,7 @@ namespace Game.Tests
             using var run = new GameRun();
             Returning(run);
             run.Play("wait 1", "call BuildingVisualItem OnBuyButtonClicked",
-                "call Prefabs/consoleCanvasPrefab/tabContentsHolder/Gameplay OnClick24", "wait 1");
+                "call Prefabs/consoleCanvasPrefab/consoleHolder/tabContentsHolder/Gameplay OnClick24", "wait 1");
 
             double cash = JSONNode.Parse(run.Pref("CLOUD_DATA"))["COMMON_VARIABLES"]["CASH"].AsDouble;
             Assert.InRange(cash, 50 - 5 + 2.5 * 24 * 3600, 50 - 5 + 2.5 * (24 * 3600 + 10));
