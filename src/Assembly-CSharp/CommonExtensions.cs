@@ -149,11 +149,11 @@ public static class CommonExtensions
 				string[] objprob = element.Split(object_propabilitySeparator);
 				if (typeof(OBJECT_TYPE).IsEnum)
 				{
-					result.Add(new ObjectWithProbability<OBJECT_TYPE>((OBJECT_TYPE)Enum.Parse(typeof(OBJECT_TYPE), objprob[0]), float.Parse(objprob[1])));
+					result.Add(new ObjectWithProbability<OBJECT_TYPE>((OBJECT_TYPE)Enum.Parse(typeof(OBJECT_TYPE), objprob[0]), float.Parse(objprob[1], CommonGetters.IndependentCultureInfo)));
 				}
 				else
 				{
-					result.Add(new ObjectWithProbability<OBJECT_TYPE>((OBJECT_TYPE)Convert.ChangeType(objprob[0], typeof(OBJECT_TYPE)), float.Parse(objprob[1])));
+					result.Add(new ObjectWithProbability<OBJECT_TYPE>((OBJECT_TYPE)Convert.ChangeType(objprob[0], typeof(OBJECT_TYPE)), float.Parse(objprob[1], CommonGetters.IndependentCultureInfo)));
 				}
 			}
 			catch (Exception)

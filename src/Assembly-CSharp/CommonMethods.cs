@@ -29,7 +29,7 @@ public class CommonMethods : MonoBehaviour
 			for (int i = 0; i < values.Length; i++)
 			{
 				float value = 0;
-				if (float.TryParse(values[i], out value))
+				if (float.TryParse(values[i], NumberStyles.Float | NumberStyles.AllowThousands, CommonGetters.IndependentCultureInfo, out value))
 				{
 					result.Add(value);
 				}
@@ -436,7 +436,7 @@ public class CommonMethods : MonoBehaviour
 	{
 		input = input.ToLower();
 
-		string[] lenticularBracket = input.Split(' ');
+		string[] lenticularBracket = input.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string output = string.Empty;
 
 		for (int i = 0; i < lenticularBracket.Length; i++)

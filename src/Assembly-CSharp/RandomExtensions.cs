@@ -44,7 +44,7 @@ public static class RandomExtensions
 		do
 		{
 			result = list.RandomElement();
-		} while (list.Count > 1 && result.Equals(elementToExclude));
+		} while (list.Count > 1 && result.Equals(elementToExclude) && list.Exists(x => !x.Equals(elementToExclude)));
 
 		return result;
 	}

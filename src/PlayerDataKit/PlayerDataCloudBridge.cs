@@ -65,9 +65,15 @@ public class PlayerDataCloudBridge : SaveLoadManager<PlayerDataCloudBridge>
     private PlayerDataFacade ResolveConflicts(PlayerDataFacade localData, PlayerDataFacade cloudData, PlayerDataFacade result)
     {
         PlayerDataFacadeMain.Lock();
-        result = PlayerDataConflictResolver.Resolve(localData, cloudData, result);
-        result.PlayerData.Data.MergeUnknownData(localData.PlayerData.Data, cloudData.PlayerData.Data);
-        PlayerDataFacadeMain.Unlock();
+        try
+        {
+            result = PlayerDataConflictResolver.Resolve(localData, cloudData, result);
+            result.PlayerData.Data.MergeUnknownData(localData.PlayerData.Data, cloudData.PlayerData.Data);
+        }
+        finally
+        {
+            PlayerDataFacadeMain.Unlock();
+        }
         return result;
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using IdleCore;
 using Xunit;
@@ -152,6 +153,35 @@ namespace Game.Tests
             Assert.Equal(3, core.UIReader.GetCurrentEngineersCount());
             Assert.Equal(2, core.UIReader.GetResetNumber());
             Assert.Equal(0, core.UIReader.GetSessionIncome());
+        }
+
+        [Fact]
+        public void TheEconomySheetsReadDotDecimalsOnACommaLocaleDevice()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var buildings = UnityEngine.ScriptableObject.CreateInstance<BuildingsEconomyDB>();
+                var sheet = new string[5, 5];
+                (sheet[0, 1], sheet[1, 1], sheet[2, 1]) = ("2.5", "1,000.25", "0.5");
+                buildings.AddElemToList(sheet, 1);
+                var level = buildings.Buildings[0].EconomyInfo[0];
+                Assert.Equal((2.5, 1000.25, 0.5), (level.Income, level.Cost, level.Time));
+
+                var upgrades = UnityEngine.ScriptableObject.CreateInstance<UpgradesEconomyDB>();
+                var costs = new string[4, 3];
+                (costs[0, 1], costs[1, 1], costs[3, 1]) = ("u2", "b1", "12.5");
+                upgrades.AddElemToList(costs, 0);
+                Assert.Equal(12.5, upgrades.UpgradesInfo[0].Costs[0]);
+
+                Assert.Equal(new[] { 0.5f, 1.25f }, CommonMethods.GetFloatList("0.5;1.25", ';'));
+                Assert.Equal(0.25f, "Jet:0.25".SplitToObjectWithProbabilities<string, float>(';', ':')[0].probability);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -44,6 +44,7 @@ namespace Game.Tests
             playerData.SetValue("LONG_KEY", 5);
             Assert.Equal(5, playerData.GetValue("LONG_KEY", -1));
             Assert.True(((ISaveable)playerData).NeedSave);
+            Assert.Null(playerData.GetValue<BuildingProgressData>("MISSING_KEY", null));
         }
 
         [Fact]

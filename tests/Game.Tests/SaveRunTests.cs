@@ -21,5 +21,16 @@ namespace Game.Tests
             saved = JSONNode.Parse(run.Pref("CLOUD_DATA"))["COMMON_VARIABLES"];
             Assert.Equal("5", saved["ENGINEERS"].Value);
         }
+
+        [Fact]
+        public void ProgressIsStillSavedAfterAMalformedCloudSnapshot()
+        {
+            using var run = new GameRun();
+            run.Play("wait 1");
+            run.PutCloudSnapshot("5", DateTime.UtcNow.AddMinutes(1));
+
+            run.Play("wait 1", "click buyButton", "wait 0.3");
+            Assert.Equal("1", JSONNode.Parse(run.Pref("CLOUD_DATA"))["BUILDINGS_PROGRESS_DATA"][0]["LEVEL"].Value);
+        }
     }
 }

@@ -231,7 +231,7 @@ public class DBs : MonoBehaviour
     }
     public static UpgradesEconomyDB UpgradesEconomyDB(int worldID, int economyVariant = 1, bool dbInit = false)
     {
-        if (!dbInit)
+        if (dbInit)
         {
             return UpgradesEconomyMultiCachedDB.Get(Names.DBSuffix.GetWorldDBSuffix(worldID) + Names.DBSuffix.GetEconomyExperimentVariantDBSuffix(economyVariant, dbInit), economyVariant, dbInit);
         }

@@ -2,6 +2,7 @@ using UnityEngine;
 using IdleCore;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [Serializable]
 public class UpgradeInfo
@@ -45,7 +46,7 @@ public class UpgradesEconomyDB : ScriptableObject
             targetID = GetTargetID(data[1, i]);
             if (type == UpgradeType.BuildingIncomeUpgrade)
                 targetID += 10 * worldID;
-            Double.TryParse(data[3, i], out cost);
+            Double.TryParse(data[3, i], NumberStyles.Float, CommonGetters.IndependentCultureInfo, out cost);
             UpgradeInfo info = upgradesInfo.Find(x => x.TargetID == targetID && x.UpgradeType == type);
             if (info == null)
                 upgradesInfo.Add(new UpgradeInfo(targetID, type, cost));

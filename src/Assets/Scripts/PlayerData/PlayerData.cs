@@ -81,6 +81,6 @@ public class PlayerData : ISaveable
             return;
 
         var classData = (PlayerDataSerializable)(object)data;
-        classData.MarkAsSerializableClass(key);
+        classData?.MarkAsSerializableClass(key);
     }
 }

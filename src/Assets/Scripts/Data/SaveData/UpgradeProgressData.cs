@@ -48,7 +48,7 @@ public class UpgradeProgressData : PlayerDataSerializable
         {
             try
             {
-                return (UpgradeType)upgradeType.p_value;
+                return Enum.IsDefined(typeof(UpgradeType), upgradeType.p_value) ? (UpgradeType)upgradeType.p_value : throw new InvalidCastException();
             }
             catch
             {

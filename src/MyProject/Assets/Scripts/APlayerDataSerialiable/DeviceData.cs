@@ -250,7 +250,7 @@ public class DeviceData
             string dateString = PlayerPrefs.GetString(ECPM_DOWNLOADED_DATE, null);
             if (dateString != null && dateString.Length > 0)
             {
-                return DateTime.Parse(dateString);
+                return dateString.ReadIndependentDate();
             }
             else
             {
@@ -258,7 +258,7 @@ public class DeviceData
             }
             
         }
-        set => PlayerPrefs.SetString(ECPM_DOWNLOADED_DATE, value.ToString());
+        set => PlayerPrefs.SetString(ECPM_DOWNLOADED_DATE, value.IndependentFormat());
     }
 
     //Notifications

@@ -92,6 +92,7 @@ public class PlayerDataList<T> : PlayerDataSerializable, IEnumerable<T>
 
     public void Insert(int index, T obj)
     {
+        this.TryCastAndInit<T>(obj, "Data");
         data.Insert(index, obj);
         this.OnDataChanged<List<T>>("Data", data);
     }
@@ -109,6 +110,7 @@ public class PlayerDataList<T> : PlayerDataSerializable, IEnumerable<T>
         }
         set
         {
+            this.TryCastAndInit<T>(value, "Data");
             data[index] = value;        
             this.OnDataChanged<List<T>>("Data", data);
         }

@@ -107,7 +107,7 @@ namespace StoredDataHelper
                 return Convert.ToSingle((cashMissing.Value/deltaFirst.Value)*timeFirst);
 
             //Cash earned during time second.
-            IdleCore.Cash deltaSecond = revenuePerSecond * multiplierSecond * (timeSecond - timeFirst);
+            IdleCore.Cash deltaSecond = revenuePerSecond * multiplierFirst * (timeSecond - timeFirst);
 
             //Can earn money in first time + second time windows.
             if (deltaFirst.Value+deltaSecond.Value > cashMissing.Value)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Sirenix.OdinInspector;
 
@@ -28,9 +29,9 @@ public class BuildingsEconomyDB : ScriptableObject
                 data[k, j] = RemoveCommas(data[k, j]);
                 data[k + 1, j] = RemoveCommas(data[k + 1, j]);
                 data[k + 2, j] = RemoveCommas(data[k + 2, j]);
-                double.TryParse(data[k, j], out income);
-                double.TryParse(data[k + 1, j], out cost);
-                double.TryParse(data[k + 2, j], out seconds);
+                double.TryParse(data[k, j], NumberStyles.Float, CommonGetters.IndependentCultureInfo, out income);
+                double.TryParse(data[k + 1, j], NumberStyles.Float, CommonGetters.IndependentCultureInfo, out cost);
+                double.TryParse(data[k + 2, j], NumberStyles.Float, CommonGetters.IndependentCultureInfo, out seconds);
                 building.AddElemToList(cost, income, seconds);
             }
             buildings.Add(building);
