@@ -159,7 +159,7 @@ static partial class Scenes
         var shopInfoObject = Get<GameObject>(popups, "shopAndInappPopup");
         var shopInfo = shopInfoObject.AddComponent<UIShopAndInAppPopupVisualController>();
         shopInfoObject.SetActive(false);
-        PopupPlainButton(shopInfoObject, "closeButton", shopInfo.OnCloseButton, "Popups/Ok");
+        PopupBackKey(PopupPlainButton(shopInfoObject, "closeButton", shopInfo.OnCloseButton, "Popups/Ok"));
         PopupDecorations(shopInfoObject);
     }
 
@@ -189,7 +189,7 @@ static partial class Scenes
     private static Localize PopupText(Component owner, string textField, string localizeField, string term)
     {
         var text = Get<TextMeshProUGUI>(owner, textField);
-        var localize = text.GetComponent<Localize>() ?? text.gameObject.AddComponent<Localize>();
+        var localize = GetOrAdd<Localize>(text.gameObject);
         if (localizeField != null)
             PopupField(owner, localizeField, localize);
         if (term != null)
@@ -208,7 +208,7 @@ static partial class Scenes
     // A 3D button: its own object carries the button, its click animation and its visuals, and its label.
     private static void PopupButton(UI3DButtonVisuals visuals, UnityAction onClick, string term)
     {
-        var button = visuals.GetComponent<ButtonWithPressedState>() ?? visuals.gameObject.AddComponent<ButtonWithPressedState>();
+        var button = GetOrAdd<ButtonWithPressedState>(visuals.gameObject);
         var animation = visuals.GetComponent<Button3DClickAnimationController>();
         PopupField(visuals, "buttonAnimationController", animation);
         PopupField(animation, "button", button);
@@ -253,7 +253,7 @@ static partial class Scenes
     private static void PopupDecorations(GameObject popup)
     {
         var fade = popup.AddComponent<FadeInOnEnable>();
-        Set(fade, "image", popup.GetComponent<Image>() ?? popup.AddComponent<Image>());
+        Set(fade, "image", GetOrAdd<Image>(popup));
         Set(fade, "floatMaxAlpha", 0.8f);
         Set(fade, "duration", 0.3f);
         Set(fade, "curve", new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(1, 1, 1, 1)));

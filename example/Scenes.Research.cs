@@ -122,7 +122,7 @@ static partial class Scenes
 
     private static Localize ResearchLocalized(GameObject text, string term)
     {
-        var localize = text.GetComponent<Localize>() ?? text.AddComponent<Localize>();
+        var localize = GetOrAdd<Localize>(text);
         if (term != null)
             localize.mTerm = term;
         return localize;

@@ -84,9 +84,9 @@ static partial class Scenes
         Get<Button>(settings, "hiddenDebugConsoleButton").transform.SetParent(holder.transform, false);
 
         var userID = Get<TextMeshProUGUI>(visual, "userIDText");
-        var userIDLocalize = userID.gameObject.GetComponent<Localize>() ?? userID.gameObject.AddComponent<Localize>();
+        var userIDLocalize = GetOrAdd<Localize>(userID.gameObject);
         userIDLocalize.mTerm = "Settings/UserID";
-        var userIDParams = userID.gameObject.GetComponent<LocalizationParamsManager>() ?? userID.gameObject.AddComponent<LocalizationParamsManager>();
+        var userIDParams = GetOrAdd<LocalizationParamsManager>(userID.gameObject);
         UnityEngine.Object.Destroy(Get<LocalizationParamsManager>(visual, "userIDTextParams").gameObject);
         Set(visual, "userIDTextParams", userIDParams);
 
@@ -133,7 +133,7 @@ static partial class Scenes
     // a button with its click sound and its label
     private static void Wire(GameObject button, string term, UnityEngine.Events.UnityAction onClick)
     {
-        var b = button.GetComponent<Button>() ?? button.AddComponent<Button>();
+        var b = GetOrAdd<Button>(button);
         if (button.GetComponent<ButtonClickSound>() == null)
             button.AddComponent<ButtonClickSound>();
         b.onClick.AddListener(onClick);

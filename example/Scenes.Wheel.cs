@@ -132,7 +132,7 @@ static partial class Scenes
             UnityEngine.Object.DestroyImmediate(madeController.gameObject);
             Set(visuals, "buttonAnimationController", controller);
         }
-        var button = visuals.GetComponent<ButtonWithPressedState>() ?? visuals.gameObject.AddComponent<ButtonWithPressedState>();
+        var button = GetOrAdd<ButtonWithPressedState>(visuals.gameObject);
         if (controller.Button != button)
         {
             UnityEngine.Object.DestroyImmediate(controller.Button.gameObject);

@@ -8,6 +8,11 @@ public class ForUTMChannelTesting : MonoBehaviour
         DynamicLinks.DynamicLinkReceived += OnDynamicLink;
     }
 
+    private void OnDestroy()
+    {
+        DynamicLinks.DynamicLinkReceived -= OnDynamicLink;
+    }
+
     private void OnDynamicLink(object arg1, ReceivedDynamicLinkEventArgs args)
     {
         var receivedDynamicLinkEventArgs = args;

@@ -4,13 +4,11 @@ public class SkipTimeButtonsController : MonoBehaviour
 {
     public void OnClick1()
     {
-        Fabric.Crashlytics.Crashlytics.Crash();
         DebugMethods.SkipTime(1);
     }
 
     public void OnClick6()
     {
-        Fabric.Crashlytics.Crashlytics.ThrowNonFatal();
         DebugMethods.SkipTime(6);
     }
    

@@ -27,7 +27,7 @@ public class AddCashButtonController : MonoBehaviour
 
 		for (int i = 0; i < text.Length; i++) 
 		{
-			if (text [i] >= '0' && text [i] <= '9') 
+			if ((text [i] >= '0' && text [i] <= '9') || text [i] == '.') 
 			{
 				amountString += text [i];
 			}
@@ -45,7 +45,7 @@ public class AddCashButtonController : MonoBehaviour
 
 		exponent = GetPowerIndex (shortName);
 
-		double.TryParse (amountString, out value);
+		double.TryParse (amountString, System.Globalization.NumberStyles.Float, CommonGetters.IndependentCultureInfo, out value);
 
 		cash = (Cash)(value * Math.Pow (10, exponent));
 

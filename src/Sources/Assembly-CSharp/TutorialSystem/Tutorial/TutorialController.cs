@@ -120,6 +120,7 @@ namespace Tutorial
             Debug.Log("Tutorial. TutorialCompleted");
             DeviceData.TutorialCompleted = true;
             IsEnable = false;
+            PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
             DeactivateAllTutorialChanges();
             OnTutorialEnd.Invoke();
         }
@@ -153,6 +154,7 @@ namespace Tutorial
             Singleton<TutorialOverlay>.Instance.ForceClose();
             DeviceData.TutorialCompleted = true;
             IsEnable = false;
+            PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
         }
 
         private void DeactivateAllTutorialChanges()

@@ -48,11 +48,11 @@ public class TutorialStoriesController : MonoBehaviour
 
     public void ForceHide()
     {
+        onStoryButtonClickCallback = null;
         if (currenetStory != null)
         {
             currenetStory.holder.ForceHide();
             currenetStory = null;
-            onStoryButtonClickCallback = null;
         }
     }
 
@@ -63,7 +63,7 @@ public class TutorialStoriesController : MonoBehaviour
 
     private void OnStoryHideEnd()
     {
-        onStoryButtonClickCallback();
+        onStoryButtonClickCallback?.Invoke();
         onStoryButtonClickCallback = null;
     }
 }

@@ -82,7 +82,6 @@ namespace Tutorial
 
         private void End()
         {
-            SelbeDor.Milestones.TutorialAdvanceStarted.LogEvent();
             SelbeDor.Milestones.TutorialAdvanceEnded.LogEvent();
             Singleton<TutorialOverlay>.Instance.CloseIndicatorIfVisible();
             OnComplete();
