@@ -72,6 +72,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     private void OnCloudLoaded()
     {
         bool worldChanged = cachedCloudWorldID != StoredData.CloudData.CommonVariables.WorldID;
+        cachedCloudWorldID = StoredData.CloudData.CommonVariables.WorldID;
         if (worldChanged) {
             CollectActiveElements();
             rtSizeOnCloudLoaded = buildings[0].GetRtSize();
@@ -200,6 +201,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
 
     private void OnWorldChanged(int worldID)
     {
+        cachedCloudWorldID = worldID;
         InitScreenListElements();
         // force layout rebuild to avoid scroll anchors coming to the empty top
         LayoutRebuilder.ForceRebuildLayoutImmediate(waterfall.GetComponent<RectTransform>());
@@ -341,6 +343,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
         scrollRect.onValueChanged.RemoveListener(TryDeactivateScreenElements);
         CoreEventsUnityImpl.OnWorldChangedAction -= OnWorldChanged;
         CoreEventsUnityImpl.OnWorldResetAction -= OnReset;
+        PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
     }
 
     protected override void OnEnable()

@@ -23,6 +23,7 @@ public class BannerAnimation : MonoBehaviour
     void Awake()
     {
         childCount = WowAnim.childCount - 1;
+        timeTillNextAnim = animationDelayAfterStart;
     }
 
     void Update()

@@ -484,7 +484,7 @@ public class UIScrollRectInput : MonoBehaviour
     private void SaveVelocity()
     {
         Vector2 delta = GetNormalizedPointerPosition() - lastNormalizedPointerPosition;
-        Vector2 velocity = (delta / Time.deltaTime) * canvasRT.rect.height;
+        Vector2 velocity = (delta / Time.deltaTime).Multiply(canvasRT.rect.size);
         velocity.x *= GetScaleFactor().x;
         velocity.y *= GetScaleFactor().y;
         

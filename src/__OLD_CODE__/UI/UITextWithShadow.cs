@@ -24,6 +24,11 @@ public class UITextWithShadow : UIRefreshableItem
         I2.Loc.LocalizationManager.OnLocalizeEvent += OnLanguageChanged;
     }
 
+    private void OnDestroy()
+    {
+        I2.Loc.LocalizationManager.OnLocalizeEvent -= OnLanguageChanged;
+    }
+
     private void OnLanguageChanged()
     {
         RefreshShadowIfTextChanged();
@@ -121,7 +126,8 @@ public class UITextWithShadow : UIRefreshableItem
         List<TextMeshProUGUI> texts = new List<TextMeshProUGUI>();
 
         texts = additionalTextEntriesForRecolor.FindAll(x => x.ShadowText != null).Select(x => x.ShadowText).ToList();
-        texts.Add(mainTextEntry.ShadowText);
+        if (mainTextEntry.ShadowText != null)
+            texts.Add(mainTextEntry.ShadowText);
 
         return texts;
     }

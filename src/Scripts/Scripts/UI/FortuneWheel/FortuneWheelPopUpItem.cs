@@ -90,6 +90,7 @@ public class FortuneWheelPopUpItem : MonoBehaviour
 		titleText.text = "CONGRATULATIONS!";
 		messageText.text = string.Format ("YOU HAVE WON\n <size=72>{0}x <size=62><sprite=0></size> MULTIPLIER!</size>", multiplier);
 		resultButtonText.text = "CLAIM";
+		resultButton.onClick.RemoveAllListeners ();
 		resultButton.onClick.AddListener (() =>
 		{
 			OnActivateButtonClicked();
@@ -98,9 +99,11 @@ public class FortuneWheelPopUpItem : MonoBehaviour
 
 	void ShowError()
 	{
+		ignoreButton.interactable = true;
 		titleText.text = "OOOPS!";
 		messageText.text = "AN ERROR HAS OCCURED WHILE COLLECTING THE BONUS!";
 		resultButtonText.text = "OK";
+		resultButton.onClick.RemoveAllListeners ();
 		resultButton.onClick.AddListener (() =>
 		{
 			DisableObject();

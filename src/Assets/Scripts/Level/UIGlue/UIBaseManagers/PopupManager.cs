@@ -151,6 +151,7 @@ public class PopupManager : MonoBehaviour
         if (IsAnyPopUpActive == false)
         {
             IsAnyPopUpActive = true;
+            OnPopupOpened.Invoke();
             resetOfferPopupManager.Show(engineersGained);
         }
     }

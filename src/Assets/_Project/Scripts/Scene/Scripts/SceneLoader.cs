@@ -176,7 +176,7 @@ public class SceneLoader : MonoBehaviour
 			AsyncOperation asyncOperation = SceneManager.LoadSceneAsync(corData.m_sceneName, corData.m_additiveLoad ? LoadSceneMode.Additive : LoadSceneMode.Single);
 			corData.asyncOperatiom = asyncOperation;
 			asyncOperation.allowSceneActivation = false;
-			while (!corData.ActivateScene)
+			while (!corData.ActivateScene && !activateAsyncOperation)
 				yield return 0;
 			asyncOperation.allowSceneActivation = true;
 			activateAsyncOperation = false;

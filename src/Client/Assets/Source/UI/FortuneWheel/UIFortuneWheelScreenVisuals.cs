@@ -164,6 +164,7 @@ public class UIFortuneWheelScreenVisuals : UIRefreshableItem
         {
             if (PlatformRecognition.IsEditor && !PlatformRecognition.IsPlaying)
             {
+                DestroyImmediate(bgObject.gameObject);
             }
             else
             {

@@ -192,6 +192,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     {
         Cash playerCash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
         Cash upgradeCost = (Cash)0;
+        actionAvailable = false;
 
         foreach (UpgradeVisualItem item in currentUpgrades)
         {

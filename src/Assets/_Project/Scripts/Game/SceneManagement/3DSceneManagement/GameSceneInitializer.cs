@@ -23,9 +23,9 @@ public class GameSceneInitializer : MonoBehaviour
                 var spawnedObject = Object.Instantiate(t);
                 spawnedObject.SetParent(this.gameObject.transform);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                Debug.LogError("Something went wrong!");
+                Debug.LogError("Something went wrong! " + e);
             }
         }
 

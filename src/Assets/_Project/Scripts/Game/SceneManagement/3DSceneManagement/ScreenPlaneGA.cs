@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class ScreenPlaneGoldenAge : MonoBehaviour
 {
-    [SerializeField] private ScreenPlaneGoldenAge type;
+    [SerializeField] private ScreenPlaneType type;
     [SerializeField, Required] private Camera cam;
 
     public Camera Camera => cam;
@@ -15,6 +15,6 @@ public class ScreenPlaneGoldenAge : MonoBehaviour
         cam = transform.GetComponentInChildren<Camera>();
         string newName = transform.name;
 	    newName = newName.Replace("GoldenAge", string.Empty);
-        type = (ScreenPlaneGoldenAge)Enum.Parse(typeof(ScreenPlaneGoldenAge), newName);
+        type = (ScreenPlaneType)Enum.Parse(typeof(ScreenPlaneType), newName);
     }
 }
