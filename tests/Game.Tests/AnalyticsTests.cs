@@ -137,4 +137,22 @@ namespace Game.Tests
             return server;
         }
     }
+
+    [Collection("Game state")]
+    public class AnalyticsQueueTests
+    {
+        [Fact]
+        public void QueuedEventsKeepValuesWithSeparatorsAcrossReloads()
+        {
+            using var data = new GameData();
+            var micro = new UnityEngine.GameObject("MicroAnalytics").AddComponent<CA.MicroAnalytics.MicroAnalytics>();
+            micro.LogEvent(new System.Collections.Generic.Dictionary<string, object> { { "label", "a=b;c" } });
+            micro.LogEvent(new System.Collections.Generic.Dictionary<string, object> { { "label", "d" } });
+
+            string queue = UnityEngine.PlayerPrefs.GetString("MICRO_ANALYTICS_EVENTS_PREFS_KEY");
+            Assert.Contains("\"label\":\"a=b;c\"", queue);
+            Assert.Contains("\"label\":\"d\"", queue);
+            UnityEngine.Object.DestroyImmediate(micro.gameObject);
+        }
+    }
 }

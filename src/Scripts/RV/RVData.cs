@@ -23,7 +23,7 @@ namespace RV {
 
         public RVData(string stringValue, string defaultValue) {
             if (string.IsNullOrEmpty(stringValue)) {
-                stringValue = defaultValue;
+                stringValue = defaultValue ?? string.Empty;
                 Debug.LogError("RVData. Value is empty or null!");
             }
 

@@ -103,6 +103,7 @@ namespace CA {
 			} else {
 				Destroy(gameObject);
                 Debug.LogError("More than one CA instance");
+				return;
 			}
 
 			InitializeAdapters();

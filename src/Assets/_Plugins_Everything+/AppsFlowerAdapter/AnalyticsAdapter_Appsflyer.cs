@@ -56,14 +56,14 @@ public class AnalyticsAdapter_Appsflyer : MonoBehaviour, IAnalyticsAdapter
             
                 Dictionary<string, string> eventValues = new Dictionary<string, string>();
                 eventValues.Add("af_currency", "USD"); 
-                eventValues.Add("af_revenue", incomeToReport.ToString());
+                eventValues.Add("af_revenue", incomeToReport.ToString(CommonGetters.IndependentCultureInfo));
                 eventValues.Add("af_quantity", "1");
             
                 AppsFlyer.trackRichEvent (eventName, eventValues);
             }
             else
             {
-                AppsFlyer.trackEvent("Ads", incomeToReport.ToString()); 
+                AppsFlyer.trackEvent("Ads", incomeToReport.ToString(CommonGetters.IndependentCultureInfo)); 
             }
         }
     }
@@ -78,14 +78,14 @@ public class AnalyticsAdapter_Appsflyer : MonoBehaviour, IAnalyticsAdapter
             
                 Dictionary<string, string> eventValues = new Dictionary<string, string>();
                 eventValues.Add("af_currency", "USD");
-                eventValues.Add("af_revenue", income.ToString());
+                eventValues.Add("af_revenue", income.ToString(CommonGetters.IndependentCultureInfo));
                 eventValues.Add("af_quantity", "1");
             
                 AppsFlyer.trackRichEvent (eventName, eventValues);
             }
             else
             {
-                AppsFlyer.trackEvent(transactionType.ToString(), income.ToString()); 
+                AppsFlyer.trackEvent(transactionType.ToString(), income.ToString(CommonGetters.IndependentCultureInfo)); 
             }
         }
     }

@@ -71,6 +71,11 @@ public class SoundPlayer : MonoBehaviour
         InstantiateAudioSources();
     }
 
+    private void OnDestroy()
+    {
+        OnSFXChanged -= OnSFXChangedAction;
+    }
+
     void Update()
     {
         foreach (SoundType soundType in scheduledSoundTypes)

@@ -46,7 +46,7 @@ namespace CA.MicroAnalytics
             }
             else if (value.GetType() == typeof(float))
             {
-                rootNode[key] = String.Format("{0:0.000}", value);
+                rootNode[key] = String.Format(CommonGetters.IndependentCultureInfo, "{0:0.000}", value);
             }
 
             else

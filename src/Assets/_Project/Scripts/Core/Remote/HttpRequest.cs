@@ -76,6 +76,11 @@ public class HttpRequest : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		TryDispose();
+	}
+
 	public void ClearCachedData()
 	{
 		m_fileData = null;

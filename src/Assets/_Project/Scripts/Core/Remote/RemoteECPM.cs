@@ -180,7 +180,7 @@ public class RemoteECPM : MonoBehaviour
 	{
 		float ecpm;
 		string ecpmEncoded = ExtractAndDecodeField(httpBytes, this.ecpmSecretPass, "ecpm");
-		if (float.TryParse(ecpmEncoded, out ecpm))
+		if (float.TryParse(ecpmEncoded, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, CommonGetters.IndependentCultureInfo, out ecpm))
 		{
 			Debug.Log("ECPM: Ecpm decoded : " + ecpm + " : will multiply by " + modifierVal);
 			return ecpm;

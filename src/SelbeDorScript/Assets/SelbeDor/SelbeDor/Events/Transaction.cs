@@ -69,7 +69,7 @@ namespace SelbeDor
                     {"product", product},
                     {"price", DBs.InAppDB.GetInAppInfo(product).Price}
                     };
-                    Analytics.LogEvent(CategoryName, ActionName, parameters);
+                    Analytics.LogEvent(CategoryName, ActionName, LabelName, parameters);
                 }
             }
         }
