@@ -74,8 +74,8 @@ public class ShopPremiumVisualItemNew : UIShopVisualItem, IShopItem
         if (shopItemType == ShopItemType.ExtraEnginners)
         {
             Cash cash = new Cash((int)Singleton<IdleCoreManager>.Instance.UIReader.GetEngineersCountAfterReset());
-            var temp = cash.ValueAsString();
-            var text = string.Format("{0} {1}", temp.value, temp.suffix);
+            var valueWithSuffix = cash.ValueAsString();
+            var text = string.Format("{0} {1}", valueWithSuffix.value, valueWithSuffix.suffix);
             paramsManager.SetParameterValue("ENG_AMOUNT", text, true);
         }
     }

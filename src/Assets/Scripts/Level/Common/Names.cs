@@ -20,21 +20,18 @@ public class Names
     {
         public static string GetWorldDBSuffix(int worldID)
         {
-            string s = "_World" + (worldID);
-            return s;
+            return "_World" + worldID;
         }
 
         public static string GetEconomyExperimentVariantDBSuffix(int economyVariant = 1, bool dbInit = false)
         {
             if (dbInit == false)
             {
-                string s = "_v1";
-                return s;
+                return "_v1";
             }
             else
             {
-                string s = "_v" + economyVariant;
-                return s;
+                return "_v" + economyVariant;
             }
         }
     }

@@ -42,11 +42,11 @@ public class UIShopPremiumButtonController : MonoBehaviour
 
     private void RefreshPocketBooster()
     {
-        double productCost = RV.RV.PremiumProductCost(PremiumShopProduct.PocketBooster);
+        int productCost = RV.RV.PremiumProductCost(PremiumShopProduct.PocketBooster);
         var level = Singleton<IdleCoreManager>.Instance.UIReader.GetPocketBoosterLevel();
 
         description.SetParameterValue("BOOSTER_BOOST", Mathf.Pow(2, level + 1).ToString(), true);
-        upgradeCostText.SetText(Convert.ToInt32(productCost).ToString());
+        upgradeCostText.SetText(productCost.ToString());
     }
 
     #endregion

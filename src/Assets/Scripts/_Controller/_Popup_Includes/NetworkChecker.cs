@@ -45,7 +45,7 @@ public class NetworkChecker : Singleton<NetworkChecker>
             if ( stream != null ) stream.Dispose();
             
             // long cooldown when connected, short cooldown when connection is lost
-            m_cooldownTime = (p_isConnectedToInternet ? (float)(2 * 60) : (float)(45));
+            m_cooldownTime = (p_isConnectedToInternet ? 2 * 60 : 45);
         }
     }
 

@@ -14,9 +14,9 @@ public class PlatformRecognition
         get {
             var ratio = (float)Screen.width / (float)Screen.height;
             var tabletRatio = 3f / 4;
-            var iPhone11ProMaxRatio = 9 / 16f;
+            var phoneRatio = 9 / 16f;
 
-            return Mathf.Abs(ratio - tabletRatio) < Mathf.Abs(ratio - iPhone11ProMaxRatio);
+            return Mathf.Abs(ratio - tabletRatio) < Mathf.Abs(ratio - phoneRatio);
         }
     }
 
