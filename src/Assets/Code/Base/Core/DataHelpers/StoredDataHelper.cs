@@ -38,9 +38,7 @@ namespace StoredDataHelper
         {
             string data = DeviceData.CurrentMultiBuyMultiplier.ToString();
             data = data.TrimStart(new[] {'X'});
-            int multiplier = Convert.ToInt32(data);
-
-            return multiplier;
+            return Convert.ToInt32(data);
         }
 
         /// <summary>
@@ -151,9 +149,7 @@ namespace StoredDataHelper
             string key = string.Empty;
 
             int worldID = StoredData.CloudData.CommonVariables.WorldID;
-            BuildingProgressData building = null;
-
-            building = StoredData.CloudData.BuildingsProgressData.FirstOrDefault(x => x.ID / 10 == worldID && x.Level == 0);
+            BuildingProgressData building = StoredData.CloudData.BuildingsProgressData.FirstOrDefault(x => x.ID / 10 == worldID && x.Level == 0);
 
             if (building != null)
             {

@@ -135,9 +135,9 @@ public class BannerAnimationController : DoubleSingletonFixMe<BannerAnimationCon
 	private List<BannerAnimationItem> GetAllItems()
 	{
 		List<BannerAnimationItem> allItems = new List<BannerAnimationItem>();
-		allItems.AddRange(particleItems.Select(x => (BannerAnimationItem)x));
-		allItems.AddRange(staticItems.Select(x => (BannerAnimationItem)x));
-		allItems.AddRange(spawnableItems.Select(x => (BannerAnimationItem)x));
+		allItems.AddRange(particleItems);
+		allItems.AddRange(staticItems);
+		allItems.AddRange(spawnableItems);
 		return allItems;
 	}
 

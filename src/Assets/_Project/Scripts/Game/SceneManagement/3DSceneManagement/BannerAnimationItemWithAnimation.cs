@@ -24,9 +24,9 @@ public abstract class BannerAnimationItemWithAnimation : BannerAnimationWithSoun
 	protected float GetAnimationLength()
 	{
 		var speedMultiParameter = GetAnimator().parameters.ToList().Find(x => x.name == "SpeedMulti");
-		float length = speedMultiParameter?.defaultFloat ?? 1f;
+		float speedMulti = speedMultiParameter?.defaultFloat ?? 1f;
 		
-		return GetAnimator().runtimeAnimatorController.animationClips[0].length / length;
+		return GetAnimator().runtimeAnimatorController.animationClips[0].length / speedMulti;
 	}
 
 	protected abstract Animator GetAnimator();

@@ -25,17 +25,17 @@ public class ScreenElementsController : Singleton<ScreenElementsController>
 
     public void SetActivePlane(int id, bool isActive)
     {
-        (screenPlanes[id]).gameObject.SetActive(isActive);
+        screenPlanes[id].gameObject.SetActive(isActive);
     }
 
     public ScreenPlane GetPlane(int id)
     {
-        return (screenPlanes[id]);
+        return screenPlanes[id];
     }
 
     public ScreenUpgrade GetUpgrade(int id)
     {
-        return (screenUpgrades[id]);
+        return screenUpgrades[id];
     }
 
     private void Refresh(int worldID)

@@ -12,17 +12,17 @@ public class ScreenElementsControllerGA : Singleton<ScreenElementsController>
 
     public void SetActivePlane(int id, bool isActive)
     {
-        (screenPlanesGA[id]).gameObject.SetActive(isActive);
+        screenPlanesGA[id].gameObject.SetActive(isActive);
     }
 
     public ScreenPlaneGoldenAge GetPlane(int id)
     {
-        return (screenPlanesGA[id]);
+        return screenPlanesGA[id];
     }
 
     public ScreenUpgradeGA GetUpgrade(int id)
     {
-        return (screenUpgrades[id]);
+        return screenUpgrades[id];
     }
 
     [Button]

@@ -39,10 +39,6 @@ public class RatioSpacing : RatioDependent<RatioSpacingData>
 	protected override void RefreshVisuals()
 	{
 		RatioSpacingData data = GetInterpolatedData();
-		float newSpacing = startSpacing;
-
-		newSpacing = data.uniformSpacing;
-
-		horLayoutGroup.spacing = newSpacing;
+		horLayoutGroup.spacing = data.uniformSpacing;
 	}
 }
