@@ -269,8 +269,8 @@ public class CommonMethods : MonoBehaviour
 			wantedRatioMax = 3f / 4f;
 		}
 
-		float currentRatio = Screen.height;
-		float screenRatio = currentRatio / Screen.width;
+		float screenHeight = Screen.height;
+		float screenRatio = screenHeight / Screen.width;
 
 		float diff = wantedRatioMin - wantedRatioMax;
 		float diff2 = wantedRatioMin - screenRatio;
@@ -316,11 +316,8 @@ public class CommonMethods : MonoBehaviour
 
 	public static bool IsFirstVersionHigherThanSecond(string first, string second)
 	{
-		string myString = first;
-		string myString2 = second;
-
-		Version myVersion = new Version(myString);
-		Version myVersion2 = new Version(myString2);
+		Version myVersion = new Version(first);
+		Version myVersion2 = new Version(second);
 
 		int versionComparison = myVersion.CompareTo(myVersion2);
 
@@ -436,15 +433,15 @@ public class CommonMethods : MonoBehaviour
 	{
 		input = input.ToLower();
 
-		string[] lenticularBracket = input.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string[] words = input.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string output = string.Empty;
 
-		for (int i = 0; i < lenticularBracket.Length; i++)
+		for (int i = 0; i < words.Length; i++)
 		{
-			lenticularBracket[i] = lenticularBracket[i].First().ToString().ToUpper() + lenticularBracket[i].Substring(1);
-			output += lenticularBracket[i];
+			words[i] = words[i].First().ToString().ToUpper() + words[i].Substring(1);
+			output += words[i];
 
-			if ((i + 1) < lenticularBracket.Length)
+			if ((i + 1) < words.Length)
 			{
 				output += " ";
 			}

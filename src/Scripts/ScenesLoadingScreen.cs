@@ -27,7 +27,7 @@ public class ScenesLoadingScreen : MonoBehaviour
         do
         {
             yield return null;
-            sum = scenesCorData.Sum((x => x.asyncOperatiom.progress));
+            sum = scenesCorData.Sum(x => x.asyncOperatiom.progress);
             progressBar.fillAmount = Mathf.InverseLerp(0, maxSum, sum);
         } while (sum < maxSum);
 

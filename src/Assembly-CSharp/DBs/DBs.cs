@@ -5,7 +5,7 @@ using UnityEngine;
 public class DBs : MonoBehaviour
 {
 
-    public static class SingleCashedDB<T> where T : ScriptableObject
+    public static class SingleCachedDB<T> where T : ScriptableObject
     {
         static T dbInstance;
 
@@ -25,7 +25,7 @@ public class DBs : MonoBehaviour
      
     }
 
-    public class MultiCashedDB<T> where T : ScriptableObject
+    public class MultiCachedDB<T> where T : ScriptableObject
     {
         protected static Dictionary<string, T> dbInstances = new Dictionary<string, T>();
 
@@ -40,7 +40,7 @@ public class DBs : MonoBehaviour
         }
     }
 
-    public class BuildingsEconomyMultiCachedDB : MultiCashedDB<BuildingsEconomyDB>
+    public class BuildingsEconomyMultiCachedDB : MultiCachedDB<BuildingsEconomyDB>
     {
         public static new BuildingsEconomyDB Get(string keySuffix, int economyVariant = 1, bool dbInit = false)
         {
@@ -61,7 +61,7 @@ public class DBs : MonoBehaviour
         }
     }
 
-    public class UpgradesEconomyMultiCachedDB : MultiCashedDB<UpgradesEconomyDB>
+    public class UpgradesEconomyMultiCachedDB : MultiCachedDB<UpgradesEconomyDB>
     {
         public static new UpgradesEconomyDB Get(string keySuffix, int economyVariant = 1, bool dbInit = false)
         {
@@ -83,7 +83,7 @@ public class DBs : MonoBehaviour
 
 
 
-    public class ShopVisualInfoMultiCachedDB : MultiCashedDB<ShopVisualInfoDB>
+    public class ShopVisualInfoMultiCachedDB : MultiCachedDB<ShopVisualInfoDB>
     {
         public static new ShopVisualInfoDB Get(string keySuffix)
         {
@@ -96,7 +96,7 @@ public class DBs : MonoBehaviour
         }
     }
 
-    public class BuildingsVisualInfoMultiCachedDB : MultiCashedDB<BuildingsVisualInfoDB>
+    public class BuildingsVisualInfoMultiCachedDB : MultiCachedDB<BuildingsVisualInfoDB>
     {
         public static new BuildingsVisualInfoDB Get(string keySuffix)
         {
@@ -109,7 +109,7 @@ public class DBs : MonoBehaviour
         }
     }
 
-    public class UpgradesVisualInfoMultiCachedDB : MultiCashedDB<UpgradesVisualInfoDB>
+    public class UpgradesVisualInfoMultiCachedDB : MultiCachedDB<UpgradesVisualInfoDB>
     {
         public static new UpgradesVisualInfoDB Get(string keySuffix)
         {
@@ -127,42 +127,42 @@ public class DBs : MonoBehaviour
     {
         get
         {
-            return SingleCashedDB<SoundsDB>.Get;
+            return SingleCachedDB<SoundsDB>.Get;
         }
     }
     public static ShopPrices ShopPrices
     {
         get
         {
-            return SingleCashedDB<ShopPrices>.Get;
+            return SingleCachedDB<ShopPrices>.Get;
         }
     }
     public static CommonVisuals CommonVisuals
     {
         get
         {
-            return SingleCashedDB<CommonVisuals>.Get;
+            return SingleCachedDB<CommonVisuals>.Get;
         }
     }
     public static CommonSettings CommonSettings
     {
         get
         {
-            return SingleCashedDB<CommonSettings>.Get;
+            return SingleCachedDB<CommonSettings>.Get;
         }
     }
     public static UIVisuals UIVisuals
     {
         get
         {
-            return SingleCashedDB<UIVisuals>.Get;
+            return SingleCachedDB<UIVisuals>.Get;
         }
     }
      public static UIThemeDB UIThemeDB
     {
         get
         {
-            return SingleCashedDB<UIThemeDB>.Get;
+            return SingleCachedDB<UIThemeDB>.Get;
         }
     }
 
@@ -171,7 +171,7 @@ public class DBs : MonoBehaviour
     {
         get
         {
-            return SingleCashedDB<CommonWorldSettings>.Get;
+            return SingleCachedDB<CommonWorldSettings>.Get;
         }
     }
 
@@ -179,7 +179,7 @@ public class DBs : MonoBehaviour
     {
         get
         {
-            return SingleCashedDB<BuildSettingsDB>.Get;
+            return SingleCachedDB<BuildSettingsDB>.Get;
         }
     }
 
@@ -187,7 +187,7 @@ public class DBs : MonoBehaviour
     {
         get
         {
-            return SingleCashedDB<MoneyInfoDB>.Get;
+            return SingleCachedDB<MoneyInfoDB>.Get;
         }
     }
     
@@ -195,7 +195,7 @@ public class DBs : MonoBehaviour
     {
         get
         {
-            return SingleCashedDB<InAppDB>.Get;
+            return SingleCachedDB<InAppDB>.Get;
         }
     }
     

@@ -13,11 +13,10 @@ public class ForUTMChannelTesting : MonoBehaviour
         DynamicLinks.DynamicLinkReceived -= OnDynamicLink;
     }
 
-    private void OnDynamicLink(object arg1, ReceivedDynamicLinkEventArgs args)
+    private void OnDynamicLink(object sender, ReceivedDynamicLinkEventArgs args)
     {
-        var receivedDynamicLinkEventArgs = args;
         Debug.LogWarning("XXXXXXXXXXXXXX");
         // Display the dynamic link received by the application.
-        Debug.LogFormat("Received dynamic link {0} ;;; {1}", receivedDynamicLinkEventArgs.ReceivedDynamicLink.Url.OriginalString, arg1.ToString());
+        Debug.LogFormat("Received dynamic link {0} ;;; {1}", args.ReceivedDynamicLink.Url.OriginalString, sender.ToString());
     }
 }

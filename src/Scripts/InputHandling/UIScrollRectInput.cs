@@ -37,8 +37,8 @@ public class UIScrollRectInput : MonoBehaviour
 
     private float threshold;
 
-    protected UIScrollRectInput.ScrollData HorizontalData => horizontalData;
-    protected UIScrollRectInput.ScrollData VerticalData => verticalData;
+    protected ScrollData HorizontalData => horizontalData;
+    protected ScrollData VerticalData => verticalData;
 
     protected Vector2 StartTrueDragRectPointerPosition => startTrueDragRectPointerPosition;
     protected Vector2 StartTrueDragNormalizedPointerPosition => startTrueDragNormalizedPointerPosition;

@@ -55,7 +55,7 @@ public class FortuneWheelController : MonoBehaviour
         float angle = -(360 * this.rotationsPerSecond * this.rotationTime + anglePerItem + 1) + (piece 
             * anglePerItem + anglePerItem / 2 + anglePerItem * devRelativelyToCenter);
 
-        this.StartCoroutine(this.SpinTheWheel((float)this.rotationTime, angle, multiplier, onSpinEnded));
+        this.StartCoroutine(this.SpinTheWheel(this.rotationTime, angle, multiplier, onSpinEnded));
 	}
 
 	int FakeRandomElem ()
