@@ -63,15 +63,15 @@ public class UIEngineersScreenVisualManager : UIRefreshableItem
     public void RefreshTexts(Cash currentEngineersCount, Cash currentEngineersBonus, 
         Cash additionalResetEngineersCount, Cash additionalResetEngineersBonus)
     {
-        var first = (currentEngineersBonus.ValueAsString().suffix == string.Empty ? string.Empty : " ");
-        var second = (additionalResetEngineersBonus.ValueAsString().suffix == string.Empty ? string.Empty : " ");
+        var currentBonusSuffixSeparator = (currentEngineersBonus.ValueAsString().suffix == string.Empty ? string.Empty : " ");
+        var additionalBonusSuffixSeparator = (additionalResetEngineersBonus.ValueAsString().suffix == string.Empty ? string.Empty : " ");
         engineersCountTextParams.SetParameterValue("ENGINEER_COUNT", currentEngineersCount.ValueAsString().value + 
             " " + currentEngineersCount.ValueAsString().suffix, true);
-        bonusEngineersTextParams.SetParameterValue("BONUS", currentEngineersBonus.ValueAsString().value + first + 
+        bonusEngineersTextParams.SetParameterValue("BONUS", currentEngineersBonus.ValueAsString().value + currentBonusSuffixSeparator + 
             currentEngineersBonus.ValueAsString().suffix, true);
         resetButtonEngineersTextParams.SetParameterValue("ENGINEER_COUNT", additionalResetEngineersCount.ValueAsString().value +
             " " + additionalResetEngineersCount.ValueAsString().suffix, true);
-        resetButtonBonusTextParams.SetParameterValue("BONUS", additionalResetEngineersBonus.ValueAsString().value + second +
+        resetButtonBonusTextParams.SetParameterValue("BONUS", additionalResetEngineersBonus.ValueAsString().value + additionalBonusSuffixSeparator +
             additionalResetEngineersBonus.ValueAsString().suffix, true);
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static class DebugDisplayWordInGame
+public static class DebugDisplayWorldInGame
 {
     public static int debugDisplayWorldID = 0;
     public static void ChangeWorldID(int newWorldID)

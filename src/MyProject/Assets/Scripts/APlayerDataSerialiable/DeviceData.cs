@@ -254,7 +254,7 @@ public class DeviceData
             }
             else
             {
-                return new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                return CommonGetters.OldDate;
             }
             
         }

@@ -126,7 +126,7 @@ public class UIStoryNoteInfoPopupVisualController : UIRefreshableItem
     {
         Vector2 imageSize = modelTexture.GetComponent<RectTransform>().rect.size;
         float imageAspect = imageSize.y / imageSize.x;
-        float cameraAspect = Screen.width;
-        return new Vector2Int((int)cameraAspect, (int)(cameraAspect * imageAspect));
+        float previewWidth = Screen.width;
+        return new Vector2Int((int)previewWidth, (int)(previewWidth * imageAspect));
     }
 }

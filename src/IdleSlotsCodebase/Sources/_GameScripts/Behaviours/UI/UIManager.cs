@@ -41,8 +41,8 @@ public class UIManager : MonoBehaviour, RefreshableItemsManager
     private static int GetCurrentWorldID()
     {
         var isDebugWorldDisp = PlatformRecognition.IsEditor && PlatformRecognition.IsPlaying &&
-                               DebugDisplayWordInGame.useDebugDisplayedWorldInGame;
-        var debugWorld = DebugDisplayWordInGame.debugDisplayWorldID;
+                               DebugDisplayWorldInGame.useDebugDisplayedWorldInGame;
+        var debugWorld = DebugDisplayWorldInGame.debugDisplayWorldID;
 
         return isDebugWorldDisp ? debugWorld : CachedPlayerData.WorldID;
     }

@@ -1,6 +1,6 @@
 namespace JalvoVio
 {
-    // The count of ads viewed since AdAdapter set up its provider; AdAdapter restarts it, nothing in the game adds to it or reads it.
+    // The count of ads viewed since AdAdapter set up its provider; AdAdapter restarts it.
     public static class AdsViewsCountCheck
     {
         private static int s_viewsCount;

@@ -98,10 +98,7 @@ public abstract class PlayerDataSerializable
                 {
                     foreach (JSONNode jsonNode in jsonArray)
                     {
-                        T asd;
-                        asd = PlayerDataUtilities.ChangeType<T>(Activator.CreateInstance(typeof(T), jsonNode, key));
-
-                        objects.Add(asd);
+                        objects.Add(PlayerDataUtilities.ChangeType<T>(Activator.CreateInstance(typeof(T), jsonNode, key)));
                     }
 
                     break;

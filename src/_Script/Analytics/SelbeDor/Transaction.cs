@@ -105,7 +105,7 @@ namespace SelbeDor
                         {"product", product},
                         {"price", DBs.InAppDB.GetInAppInfo(product).Price}
                     };
-                    Analytics.LogTransaction(CategoryName, ActionName, LabelName, (float)DBs.InAppDB.GetInAppInfo(product).Price, parameters, CA.CA.LogTransactionType.InapBought);
+                    Analytics.LogTransaction(CategoryName, ActionName, LabelName, DBs.InAppDB.GetInAppInfo(product).Price, parameters, CA.CA.LogTransactionType.InapBought);
                 }
             }
 

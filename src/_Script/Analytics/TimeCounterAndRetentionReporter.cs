@@ -51,14 +51,14 @@ public class TimeCounterAndRetentionReporter : MonoBehaviour
 
     private void ReportRetention()
     {
-        var timeSpan1 = LastTimeReportedRetention - DeviceData.InstallTime;
-        var timeSpan2 = LandaTia.Now - DeviceData.InstallTime;
-        int[] numArray = { 0, 1, 2, 3, 5, 7, 10, 14 };
-        foreach (var num in numArray)
+        var timeSinceInstallAtLastReport = LastTimeReportedRetention - DeviceData.InstallTime;
+        var timeSinceInstall = LandaTia.Now - DeviceData.InstallTime;
+        int[] retentionDays = { 0, 1, 2, 3, 5, 7, 10, 14 };
+        foreach (var day in retentionDays)
         {
-            if (timeSpan1.Days < num && timeSpan2.Days >= num)
+            if (timeSinceInstallAtLastReport.Days < day && timeSinceInstall.Days >= day)
             {
-                PlayerInfo.Retention.LogEvent(num);
+                PlayerInfo.Retention.LogEvent(day);
             }
         }
         LastTimeReportedRetention = LandaTia.Now;
