@@ -1,12 +1,10 @@
 // The start: Unity's part and no more. It sets the data folder (--data DIR), registers the scenes,
 // loads the boot scene and runs the frames at about 30 a second, reading the player's typed commands
-// between frames: show, click PATH, call PATH METHOD [ARGS], wait SECONDS, quit.
+// between frames: show, click PATH [WORD], call PATH METHOD [ARGS], key KEY, wait SECONDS, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -2,7 +2,6 @@
 // bookmark) and screens, each screen under its bookmark; the buildings screen's header (the world's
 // name on its title, the multi-buy button) and its prefabs (the building card with its buy button and
 // story-note button, and the next-era card); and the top panel under the UI root (cash, gems, the settings button).
-using System;
 using I2.Loc;
 using IdleSpaceUI;
 using TMPro;

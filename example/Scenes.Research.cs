@@ -22,7 +22,7 @@ static partial class Scenes
     // localized with the level parameter, its target text, and its buy button with the cost.
     private static void FillResearchScreen(UIUpgradesScreenVisualManager screen)
     {
-        ResearchTitle(Get<UIUpgradesScreenHeaderVisualManager>(screen, "headerVisualManager"), "Screens/Research");
+        HeaderTitle(Get<UIUpgradesScreenHeaderVisualManager>(screen, "headerVisualManager"), "Screens/Research");
 
         var scroll = Get<UIScrollRectDisabledUnityInput>(screen, "scrollRect");
         Object.Destroy(Get<UIScrollRectInput>(screen, "scrollRectInput").gameObject);
@@ -53,7 +53,7 @@ static partial class Scenes
     // sit on the text's object), the reset explanation, and the reset button, which opens the reset popup.
     private static void FillEngineersScreen(UIEngineersScreenManager screen)
     {
-        ResearchTitle(Child(screen.gameObject, "header", typeof(RectTransform), typeof(UIEngineersScreenHeaderVisualManager)).GetComponent<UIEngineersScreenHeaderVisualManager>(), "Screens/Engineers");
+        HeaderTitle(Child(screen.gameObject, "header", typeof(RectTransform), typeof(UIEngineersScreenHeaderVisualManager)).GetComponent<UIEngineersScreenHeaderVisualManager>(), "Screens/Engineers");
 
         var visual = Get<UIEngineersScreenVisualManager>(screen, "visualManager");
         ResearchParamsText(visual, "engineersCountText", "engineersCountTextParams", "Engineers/Count");
@@ -96,7 +96,7 @@ static partial class Scenes
     }
 
     // A screen header's title and its shadow, both showing the screen's name.
-    private static void ResearchTitle(Component header, string term)
+    private static void HeaderTitle(Component header, string term)
     {
         ResearchLocalized(ResearchText(header, "title"), term);
         ResearchLocalized(ResearchText(header, "titleShadow"), term);

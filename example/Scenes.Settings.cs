@@ -1,4 +1,4 @@
-// Area 11's part of the gameplay scene: sound, music, back key, network check, the debug console and
+// The sound and settings scene data: sound, music, back key, network check, the debug console and
 // the settings screen, as the scene file holds them.
 using System;
 using System.Linq;

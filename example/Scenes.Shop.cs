@@ -31,7 +31,7 @@ static partial class Scenes
         PopupDecorations(resultPopup.gameObject);
 
         var shop = Get<UIShopScreenVisualManager>(scene);
-        ResearchTitle(Child(shop.gameObject, "header", typeof(RectTransform), typeof(UIShopScreenHeaderVisualManager)).GetComponent<UIShopScreenHeaderVisualManager>(), "Screens/Shop");
+        HeaderTitle(Child(shop.gameObject, "header", typeof(RectTransform), typeof(UIShopScreenHeaderVisualManager)).GetComponent<UIShopScreenHeaderVisualManager>(), "Screens/Shop");
         var scroll = Get<UIScrollRectDisabledUnityInput>(shop, "scrollRect");
         var items = new UIRefreshableItem[Enum.GetValues(typeof(ShopItemType)).Length];
         foreach (ShopItemType type in Enum.GetValues(typeof(ShopItemType)))

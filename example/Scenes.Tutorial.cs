@@ -7,8 +7,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using I2.Loc;
-using TMPro;
 using Tutorial;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,6 +1,6 @@
-// Area 9's part of the gameplay scene: the fortune wheel screen (its wheel with the pieces, the spin,
+// The fortune wheel's and speed-up's scene data: the fortune wheel screen (its wheel with the pieces, the spin,
 // respin and add-hours buttons and their texts), the bottom panel with the wheel bonus timer, and the
-// speed-up clock with its popup (its gems button with the gem icon), as the scene file holds them. The ads (AdAdapter) are a root in Scenes.cs.
+// speed-up clock with its popup (its gems button with the gem icon), as the scene file holds them.
 using System.Collections.Generic;
 using IdleSpaceUI;
 using I2.Loc;

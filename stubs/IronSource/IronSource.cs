@@ -11,7 +11,7 @@ public class IronSource
 
     public void showRewardedVideo()
     {
-        IronSourceEvents.RaiseRewardedVideoShown(new IronSourcePlacement("DefaultRewardedVideo", "Virtual Item", 1));
+        IronSourceEvents.RaiseRewardedVideoShown(new IronSourcePlacement());
     }
 }
 
@@ -33,19 +33,9 @@ public static class IronSourceEvents
     }
 }
 
+// The placement a rewarded video was shown for; the game reads nothing of it.
 public class IronSourcePlacement
 {
-    private readonly string m_placementName, m_rewardName;
-    private readonly int m_rewardAmount;
-
-    public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
-    {
-        m_placementName = placementName;
-        m_rewardName = rewardName;
-        m_rewardAmount = rewardAmount;
-    }
-
-    public override string ToString() { return m_placementName + " : " + m_rewardName + " : " + m_rewardAmount; }
 }
 
 public class IronSourceError

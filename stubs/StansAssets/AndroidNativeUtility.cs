@@ -7,13 +7,11 @@ using UnityEngine;
 
 public class AN_PackageCheckResult
 {
-    public AN_PackageCheckResult(string packageName, bool isSucceeded)
+    public AN_PackageCheckResult(bool isSucceeded)
     {
-        this.packageName = packageName;
         IsSucceeded = isSucceeded;
     }
 
-    public string packageName { get; }
     public bool IsSucceeded { get; }
 }
 
@@ -25,7 +23,7 @@ public class AndroidNativeUtility : SA.Common.Pattern.Singleton<AndroidNativeUti
     {
         string list = Path.Combine(Application.persistentDataPath, "InstalledPackages.txt");
         bool installed = File.Exists(list) && File.ReadAllLines(list).Any(line => line.Trim() == packageName);
-        OnPackageCheckResult(new AN_PackageCheckResult(packageName, installed));
+        OnPackageCheckResult(new AN_PackageCheckResult(installed));
     }
 }
 

@@ -6,7 +6,6 @@ namespace TMPro
 {
     public struct TMP_LinkInfo
     {
-        public TMP_Text textComponent;
         public int linkTextfirstCharacterIndex;
         public int linkTextLength;
         internal string linkID;
@@ -16,14 +15,12 @@ namespace TMPro
 
     public class TMP_TextInfo
     {
-        public TMP_Text textComponent;
         public int characterCount;
         public int linkCount;
         public TMP_LinkInfo[] linkInfo;
 
         public TMP_TextInfo(TMP_Text textComponent)
         {
-            this.textComponent = textComponent;
             string s = textComponent.text ?? "";
             var links = new List<TMP_LinkInfo>();
             int open = -1;
@@ -40,7 +37,7 @@ namespace TMPro
                 if (tag.StartsWith("link=", System.StringComparison.OrdinalIgnoreCase))
                 {
                     CloseLink();
-                    links.Add(new TMP_LinkInfo { textComponent = textComponent, linkTextfirstCharacterIndex = characterCount, linkID = tag.Substring(5).Trim('"', '\'') });
+                    links.Add(new TMP_LinkInfo { linkTextfirstCharacterIndex = characterCount, linkID = tag.Substring(5).Trim('"', '\'') });
                     open = links.Count - 1;
                 }
                 else if (tag.Equals("/link", System.StringComparison.OrdinalIgnoreCase))

@@ -15,11 +15,9 @@ namespace UnityEngine
         public Transform transform => m_gameObject.transform;
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return m_gameObject.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -55,7 +53,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine, null); }
         public Coroutine StartCoroutine(string methodName) { return Player.StartCoroutine(this, (IEnumerator)Player.Call(this, methodName), methodName); }
         public void StopCoroutine(Coroutine routine) { Player.StopCoroutines(this, c => c == routine); }
-        public void StopCoroutine(IEnumerator routine) { Player.StopCoroutines(this, c => c.m_root == routine); }
         public void StopCoroutine(string methodName) { Player.StopCoroutines(this, c => c.m_methodName == methodName); }
         public void StopAllCoroutines() { Player.StopCoroutines(this, c => true); }
 
@@ -63,7 +60,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Player.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Player.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }

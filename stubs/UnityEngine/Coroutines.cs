@@ -11,13 +11,12 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
-        internal IEnumerator m_root;
         internal string m_methodName;
         internal MonoBehaviour m_owner;
         internal bool m_done;
         internal object m_wait;
         internal int m_waitFrame;
-        internal float m_waitUntil;
+        internal float m_resumeAt;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -62,14 +61,11 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
 
         internal void Complete()
         {
             progress = 1f;
             isDone = true;
-            completed?.Invoke(this);
         }
     }
 }

@@ -356,7 +356,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_root = routine, m_owner = owner, m_methodName = methodName, m_waitFrame = int.MinValue };
+            var co = new Coroutine { m_owner = owner, m_methodName = methodName, m_waitFrame = int.MinValue };
             co.m_stack.Push(routine);
             owner.m_coroutines.Add(co);
             Step(co);
@@ -400,7 +400,7 @@ namespace UnityEngine
                 co.m_wait = y;
                 co.m_waitFrame = Time.frameCount;
                 if (y is WaitForSeconds w)
-                    co.m_waitUntil = Time.time + w.m_Seconds;
+                    co.m_resumeAt = Time.time + w.m_Seconds;
                 return;
             }
         }
@@ -413,7 +413,7 @@ namespace UnityEngine
                 return false;
             switch (co.m_wait)
             {
-                case WaitForSeconds _: return Time.time >= co.m_waitUntil;
+                case WaitForSeconds _: return Time.time >= co.m_resumeAt;
                 case Coroutine other: return other.m_done;
                 case AsyncOperation op: return op.isDone;
                 default: return true;

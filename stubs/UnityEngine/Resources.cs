@@ -15,7 +15,6 @@ namespace UnityEngine
         internal static string Folder => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(ScriptableObject)); }
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -46,7 +45,5 @@ namespace UnityEngine
             string path = Path.ChangeExtension(Path.GetRelativePath(Folder, file), null).Replace('\\', '/');
             return Load(path, type);
         }
-
-        public static void UnloadUnusedAssets() { }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
     internal sealed class SceneData
     {
         public string name;
-        public int buildIndex;
         public bool loaded;
         public readonly List<GameObject> roots = new List<GameObject>();
     }
@@ -25,10 +24,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { m_data = data; }
 
         public string name => m_data?.name;
-        public int buildIndex => m_data?.buildIndex ?? -1;
-        public bool isLoaded => m_data != null && m_data.loaded;
-        public int rootCount => m_data?.roots.Count ?? 0;
-        public bool IsValid() { return m_data != null; }
         public GameObject[] GetRootGameObjects() { return m_data?.roots.ToArray() ?? new GameObject[0]; }
 
         public static bool operator ==(Scene a, Scene b) { return a.m_data == b.m_data; }
@@ -41,7 +36,6 @@ namespace UnityEngine.SceneManagement
     {
         private sealed class Definition
         {
-            public int index;
             public Action roots;
             public Action<Scene> fill;
         }
@@ -57,12 +51,11 @@ namespace UnityEngine.SceneManagement
         private static readonly Dictionary<string, Definition> s_registry = new Dictionary<string, Definition>();
         private static readonly List<SceneData> s_loaded = new List<SceneData>();
         private static readonly List<Pending> s_pending = new List<Pending>();
-        private static readonly SceneData s_dontDestroyOnLoad = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true };
+        private static readonly SceneData s_dontDestroyOnLoad = new SceneData { name = "DontDestroyOnLoad", loaded = true };
         private static SceneData s_active;
         private static SceneData s_building;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
 
         public static int sceneCount => s_loaded.Count;
 
@@ -71,13 +64,11 @@ namespace UnityEngine.SceneManagement
         // the prefabs; the objects it adds get their fields filled too.
         public static void Register(string sceneName, Action roots, Action<Scene> fill = null)
         {
-            s_registry[sceneName] = new Definition { index = s_registry.Count, roots = roots, fill = fill };
+            s_registry[sceneName] = new Definition { roots = roots, fill = fill };
         }
 
         public static Scene GetActiveScene() { return new Scene(s_active); }
         public static Scene GetSceneAt(int index) { return new Scene(s_loaded[index]); }
-        public static Scene GetSceneByName(string name) { return new Scene(s_loaded.FirstOrDefault(s => s.name == name)); }
-        public static bool SetActiveScene(Scene scene) { s_active = scene.m_data; return scene.isLoaded; }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
@@ -132,7 +123,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single)
                 foreach (var old in s_loaded.ToArray())
                     Unload(old);
-            var data = new SceneData { name = sceneName, buildIndex = definition.index };
+            var data = new SceneData { name = sceneName };
             s_loaded.Add(data);
             if (mode == LoadSceneMode.Single || s_active == null || !s_active.loaded)
                 s_active = data;
@@ -164,7 +155,6 @@ namespace UnityEngine.SceneManagement
             s_loaded.Remove(scene);
             if (s_active == scene)
                 s_active = s_loaded.FirstOrDefault();
-            sceneUnloaded?.Invoke(new Scene(scene));
         }
 
         // Not in Unity: the inactive root that holds a scene's prefabs, which therefore do not wake;

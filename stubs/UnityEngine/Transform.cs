@@ -98,8 +98,6 @@ namespace UnityEngine
 
         private List<Transform> Siblings => m_parent != null ? m_parent.m_children : gameObject.m_scene?.roots.ConvertAll(g => g.transform) ?? new List<Transform>();
         public int GetSiblingIndex() { return Siblings.IndexOf(this); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         public void SetSiblingIndex(int index)
         {
@@ -113,7 +111,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale => m_parent == null ? m_LocalScale : Vector3.Scale(m_parent.lossyScale, m_LocalScale);
         public Quaternion rotation
@@ -139,7 +136,6 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers); }
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-        public void Translate(Vector3 translation) { position += rotation * translation; }
     }
 
     public class RectTransform : Transform

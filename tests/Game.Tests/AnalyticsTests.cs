@@ -21,7 +21,7 @@ namespace Game.Tests
             string www = run.DataFolder + "-www";
             int port = FreePort();
             Configure(run, port, ("MicroAnalyticsSendTimeSpan", "1"));
-            // the picture paths an earlier SetPicsNotification leaves cached (nothing in the code calls it yet)
+            // the picture paths an earlier SetPicsNotification leaves cached (no code calls it)
             File.WriteAllText(Path.Combine(run.DataFolder, "PlayerPrefs.json"),
                 "{\"NOTIF_FILE_URL_TO_DOWNLOAD1\":[\"s\",\"type1/android_background.png||type1/android_big_picture.png\"]}");
             var server = StartServer(port, www);

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Fields;
 
 namespace Game.Tests
 {
@@ -126,7 +126,7 @@ namespace Game.Tests
     [Collection("Game state")]
     public class SettingsRulesTests
     {
-        // SettingsMusic/SoundsButtonController.Init wrote "ON" and left the knob when the switch was already muted.
+        // Each Init shows the saved state, its text and its knob, also when the switch already shows it.
         [Fact]
         public void ASwitchShowsTheSavedStateEachTimeItIsInitialised()
         {
@@ -200,7 +200,7 @@ namespace Game.Tests
             }
         }
 
-        // GoToWorldButtonController turned an empty or "0" entry into world -1.
+        // The typed era counts from 1 and is kept within the eras; an empty entry goes to the first.
         [Fact]
         public void TheDebugMenuGoesToTheEraTypedKeptWithinTheEras()
         {
@@ -254,20 +254,5 @@ namespace Game.Tests
             child.transform.SetParent(parent.transform, false);
             return child;
         }
-
-        private static FieldInfo Info(object target, string field)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                    return info;
-            }
-            throw new ArgumentException(field);
-        }
-
-        private static void Set(object target, string field, object value) { Info(target, field).SetValue(target, value); }
-
-        private static T Field<T>(object target, string field) { return (T)Info(target, field).GetValue(target); }
     }
 }

@@ -19,7 +19,5 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public int depth;
-        public Vector2 screenPosition;
     }
 }

@@ -10,12 +10,6 @@ namespace UnityEngine.EventSystems
         public static EventSystem current
         {
             get { return s_EventSystems.Count > 0 ? s_EventSystems[0] : null; }
-            set
-            {
-                if (value == null || !s_EventSystems.Remove(value))
-                    return;
-                s_EventSystems.Insert(0, value);
-            }
         }
 
         protected override void OnEnable() { s_EventSystems.Add(this); }

@@ -18,18 +18,11 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         private Texture2D() { }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 
     public class RenderTexture : Texture
     {
         [SerializeField] private int m_Depth;
-        private bool m_Created;
 
         private RenderTexture() { }
 
@@ -39,24 +32,15 @@ namespace UnityEngine
             this.height = height;
             m_Depth = depth;
         }
-
-        public int depth { get { return m_Depth; } set { m_Depth = value; } }
-        public bool Create() { return m_Created = true; }
-        public bool IsCreated() { return m_Created; }
-        public void Release() { m_Created = false; }
     }
 
     public sealed class Sprite : Object
     {
-        [SerializeField] private Texture2D m_Texture;
         [SerializeField] private Rect m_Rect;
-        [SerializeField] private Vector2 m_Pivot;
 
         private Sprite() { }
 
-        public Texture2D texture => m_Texture;
         public Rect rect => m_Rect;
-        public Vector2 pivot => m_Pivot;
     }
 
     public class Material : Object
@@ -82,12 +66,9 @@ namespace UnityEngine
                 m_Properties.Add(new Property { name = p.name, color = p.color, value = p.value });
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
         public void SetColor(string name, Color value) { Find(name, true).color = value; }
         public Color GetColor(string name) { return Find(name, false)?.color ?? default(Color); }
         public void SetFloat(string name, float value) { Find(name, true).value = value; }
-        public float GetFloat(string name) { return Find(name, false)?.value ?? 0f; }
 
         private Property Find(string name, bool create)
         {

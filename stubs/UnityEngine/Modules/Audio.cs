@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AudioSource and AudioClip: the source keeps clip, volume, loop, mute and mixer group, and is playing from Play/PlayDelayed until the clip's length has passed (for ever when looping) or Stop; nothing is heard.
+// Stand-in for UnityEngine.AudioSource and AudioClip: the source keeps clip, volume, loop and mixer group, and is playing from Play/PlayDelayed until the clip's length has passed (for ever when looping) or Stop; nothing is heard.
 using UnityEngine.Audio;
 
 namespace UnityEngine
@@ -18,7 +18,6 @@ namespace UnityEngine
         [SerializeField, HideInInspector] private AudioMixerGroup m_OutputAudioMixerGroup;
         [SerializeField] private float m_Volume = 1f;
         [SerializeField] private bool m_Loop;
-        [SerializeField] private bool m_Mute;
         [SerializeField] private bool m_PlayOnAwake = true;
         private bool m_Playing;
         private float m_PlayStart;
@@ -28,7 +27,6 @@ namespace UnityEngine
         public AudioMixerGroup outputAudioMixerGroup { get { return m_OutputAudioMixerGroup; } set { m_OutputAudioMixerGroup = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
         public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 
         // Sound runs on the real clock, whatever Time.timeScale is.

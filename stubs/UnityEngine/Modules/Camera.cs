@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera and Light: they keep the settings the game sets and reads (projection, clip planes, target texture, background; intensity, color) and render nothing.
+// Stand-in for UnityEngine.Camera and Light: they keep the settings the game sets and reads (projection, clip planes, target texture, background; intensity) and render nothing.
 namespace UnityEngine
 {
     public sealed class Camera : Behaviour
@@ -10,7 +10,6 @@ namespace UnityEngine
         [SerializeField] private float m_FarClipPlane = 1000f;
         [SerializeField] private float m_Depth;
         [SerializeField, HideInInspector] private RenderTexture m_TargetTexture;
-        private float m_Aspect = -1f;
 
         public Color backgroundColor { get { return m_BackGroundColor; } set { m_BackGroundColor = value; } }
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
@@ -20,29 +19,22 @@ namespace UnityEngine
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
 
-        // Unity: the aspect set by the game, else that of the target texture, else that of the screen.
+        // Unity: that of the target texture, else that of the screen.
         public float aspect
         {
             get
             {
-                if (m_Aspect > 0f)
-                    return m_Aspect;
                 if (m_TargetTexture != null && m_TargetTexture.height > 0)
                     return (float)m_TargetTexture.width / m_TargetTexture.height;
                 return (float)Screen.width / Screen.height;
             }
-            set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
     }
 
     public sealed class Light : Behaviour
     {
         [SerializeField] private float m_Intensity = 1f;
-        [SerializeField] private Color m_Color = Color.white;
 
         public float intensity { get { return m_Intensity; } set { m_Intensity = value; } }
-        public Color color { get { return m_Color; } set { m_Color = value; } }
     }
 }

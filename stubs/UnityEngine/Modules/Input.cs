@@ -15,11 +15,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -46,15 +43,10 @@ namespace UnityEngine
 
         public static Vector3 mousePosition => s_pointerPosition;
         public static int touchCount => 0;
-        public static bool anyKey => false;
-        public static bool anyKeyDown => false;
 
-        public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return key == s_pressedKey && Time.frameCount == s_pressedFrame; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return button == 0 && s_pointerDown; }
         public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
 
         public static Touch GetTouch(int index)
         {

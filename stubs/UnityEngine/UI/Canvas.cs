@@ -44,7 +44,7 @@ namespace UnityEngine.UI
             var hits = new List<Graphic>();
             Collect(transform, eventData.position, hits);
             for (int i = hits.Count - 1; i >= 0; i--)
-                resultAppendList.Add(new RaycastResult { gameObject = hits[i].gameObject, depth = i, screenPosition = eventData.position });
+                resultAppendList.Add(new RaycastResult { gameObject = hits[i].gameObject });
         }
 
         private static bool BlocksRaycasts(Transform t)

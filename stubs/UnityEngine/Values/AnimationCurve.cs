@@ -18,18 +18,6 @@ namespace UnityEngine
             inSlope = inTangent;
             outSlope = outTangent;
         }
-
-        public float inTangent
-        {
-            get => inSlope;
-            set => inSlope = value;
-        }
-
-        public float outTangent
-        {
-            get => outSlope;
-            set => outSlope = value;
-        }
     }
 
     [Serializable]

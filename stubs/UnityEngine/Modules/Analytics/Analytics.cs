@@ -8,10 +8,8 @@ namespace UnityEngine.Analytics
     public static class Analytics
     {
         public static bool limitUserTracking { get; set; }
-        public static bool enabled { get; set; } = true;
 
         public static AnalyticsResult SetUserId(string userId) { return AnalyticsResult.Ok; }
-        public static AnalyticsResult CustomEvent(string customEventName) { return AnalyticsResult.Ok; }
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData) { return AnalyticsResult.Ok; }
         public static AnalyticsResult FlushEvents() { return AnalyticsResult.Ok; }
     }

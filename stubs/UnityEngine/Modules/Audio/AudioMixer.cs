@@ -16,7 +16,7 @@ namespace UnityEngine.Audio
             var found = m_Groups.Where(g => g.m_Path == subPath || g.m_Path.StartsWith(subPath + "/")).ToArray();
             if (found.Length > 0)
                 return found;
-            var group = new AudioMixerGroup { m_Path = subPath, m_Mixer = this, name = subPath.Split('/').Last() };
+            var group = new AudioMixerGroup { m_Path = subPath, name = subPath.Split('/').Last() };
             m_Groups.Add(group);
             return new[] { group };
         }
@@ -28,17 +28,12 @@ namespace UnityEngine.Audio
         }
 
         public bool GetFloat(string name, out float value) { return m_Values.TryGetValue(name, out value); }
-
-        public bool ClearFloat(string name) { return m_Values.Remove(name); }
     }
 
     public class AudioMixerGroup : Object
     {
         internal string m_Path = "";
-        internal AudioMixer m_Mixer;
 
         internal AudioMixerGroup() { }
-
-        public AudioMixer audioMixer => m_Mixer;
     }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine.Networking
         private long m_responseCode;
         private string m_error;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
@@ -57,7 +55,7 @@ namespace UnityEngine.Networking
         {
             if (m_operation != null)
                 throw new InvalidOperationException("UnityWebRequest has already been sent; cannot begin sending the request again");
-            m_operation = new UnityWebRequestAsyncOperation(this);
+            m_operation = new UnityWebRequestAsyncOperation();
             if (timeout > 0)
                 m_cancel.CancelAfter(TimeSpan.FromSeconds(timeout));
             Task.Run(Run);
@@ -151,9 +149,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
-
-        public UnityWebRequest webRequest { get; }
+        internal UnityWebRequestAsyncOperation() { }
     }
 
     public class DownloadHandler : IDisposable
@@ -161,7 +157,6 @@ namespace UnityEngine.Networking
         internal volatile byte[] m_data;
 
         public byte[] data => m_data;
-        public string text => m_data == null ? "" : Encoding.UTF8.GetString(m_data);
         public void Dispose() { }
     }
 
