@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -35,25 +34,6 @@ namespace Game.Tests
                 UnityEngine.Object.DestroyImmediate(core.gameObject);
             Directory.Delete(Application.persistentDataPath, true);
         }
-    }
-
-    // A component's serialized field, set or read as the scene file fills it (private ones of base classes too).
-    internal static class Fields
-    {
-        private static FieldInfo Info(object target, string field)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                    return info;
-            }
-            throw new ArgumentException(target.GetType().Name + " has no field " + field);
-        }
-
-        public static void Set(object target, string field, object value) { Info(target, field).SetValue(target, value); }
-
-        public static T Field<T>(object target, string field) { return (T)Info(target, field).GetValue(target); }
     }
 
     [CollectionDefinition("Game state", DisableParallelization = true)]

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.Fields;
+using static Scenes;
 
 namespace Game.Tests
 {
@@ -148,7 +148,7 @@ namespace Game.Tests
             music.Init(info);
             sounds.Init(info);
             Assert.Equal(("ON", "ON"), (State(music), State(sounds)));
-            Assert.Equal((0f, 0f), (Field<Image>(music, "mainBG").transform.localPosition.x, Field<Image>(sounds, "mainBG").transform.localPosition.x));
+            Assert.Equal((0f, 0f), (Get<Image>(music, "mainBG").transform.localPosition.x, Get<Image>(sounds, "mainBG").transform.localPosition.x));
             UnityEngine.Object.DestroyImmediate(music.gameObject);
             UnityEngine.Object.DestroyImmediate(sounds.gameObject);
         }
@@ -173,7 +173,7 @@ namespace Game.Tests
             musicObject.SetActive(true);
             soundsObject.SetActive(true);
             Player.Frame();
-            var group = Field<List<SoundPlayer.SoundGroup>>(player, "soundGroups")[0].audioSource;
+            var group = Get<List<SoundPlayer.SoundGroup>>(player, "soundGroups")[0].audioSource;
             try
             {
                 Assert.True(music.isPlaying);
@@ -238,14 +238,14 @@ namespace Game.Tests
                 Set(sw, field, Child(go, field, typeof(Image)).GetComponent<Image>());
             Set(sw, "stateText", Child(go, "stateText", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             Set(sw, "mainBGOffset", 100f);
-            Set(Child(go, "button", typeof(DraggableButton)).GetComponent<DraggableButton>(), "objectToDrag", Field<Image>(sw, "mainBG").gameObject);
+            Set(Child(go, "button", typeof(DraggableButton)).GetComponent<DraggableButton>(), "objectToDrag", Get<Image>(sw, "mainBG").gameObject);
             go.SetActive(true);
             return sw;
         }
 
         private static string State(MonoBehaviour sw)
         {
-            return Field<TextMeshProUGUI>(sw, "stateText").text;
+            return Get<TextMeshProUGUI>(sw, "stateText").text;
         }
 
         private static GameObject Child(GameObject parent, string name, Type component)

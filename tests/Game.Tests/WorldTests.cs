@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.Fields;
+using static Scenes;
 
 namespace Game.Tests
 {
